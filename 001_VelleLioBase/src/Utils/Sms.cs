@@ -1,0 +1,12 @@
+namespace VelleLio.Base.Utils
+{
+
+    public static class Sms
+    {
+        public static void EnviarSMS()
+       {
+            
+             
+       }
+    }
+}

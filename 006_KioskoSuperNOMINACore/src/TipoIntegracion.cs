@@ -1,0 +1,55 @@
+using System.Collections.ObjectModel;
+
+namespace KioskoSuperNOMINA.Core
+{
+    /// <summary>
+    /// Integration type catalogue entry exposed through the service contract.
+    /// </summary>
+    [System.Runtime.Serialization.DataContract()]
+    public class TipoIntegracion
+    {
+        #region "Atributos"
+
+        private int _id;
+        private int _clave;
+        private string _nombre;
+
+        #endregion
+
+        #region "Constructores"
+
+        public TipoIntegracion() { }
+
+        #endregion
+
+        #region "Propiedades"
+
+        [System.Runtime.Serialization.DataMember()]
+        public int Id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        [System.Runtime.Serialization.DataMember()]
+        public int Clave
+        {
+            get { return _clave; }
+            set { _clave = value; }
+        }
+
+        [System.Runtime.Serialization.DataMember()]
+        public string Nombre
+        {
+            get { return _nombre; }
+            set { _nombre = value; }
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Observable list of integration types, so bound views refresh on changes.
+    /// </summary>
+    public class ListaTipoIntegracion : ObservableCollection<TipoIntegracion> { }
+}

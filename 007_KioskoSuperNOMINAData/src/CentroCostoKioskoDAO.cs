@@ -1,0 +1,23 @@
+using KioskoSuperNOMINA.Core;
+using KioskoSuperNOMINA.Core.DataInterfaces;
+
+
+
+using NHibernate;
+using NHibernate.Criterion;
+using NHibernate.SqlCommand;
+using NHibernate.Expression;
+
+using VelleLio.Infraestructure.Core;
+using VelleLio.Infraestructure.Core.SearchHelper;
+using KioskoSuperNOMINA.Core.DTO;
+
+namespace KioskoSuperNOMINA.Data
+{
+    public class CentroCostoKioskoDAO : VelleLio.Infraestructure.Data.GenericNHibernateDAO<CentroCostoKiosko, int>
+        , ICentroCostoKioskoDAO
+    {
+        public CentroCostoKioskoDAO(string sf) : base(sf) { }
+
+    }
+}

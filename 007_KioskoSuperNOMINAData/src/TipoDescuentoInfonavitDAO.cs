@@ -1,0 +1,22 @@
+using KioskoSuperNOMINA.Core;
+using KioskoSuperNOMINA.Core.DataInterfaces;
+
+
+
+using NHibernate;
+using NHibernate.Criterion;
+using NHibernate.SqlCommand;
+using NHibernate.Expression;
+
+using VelleLio.Infraestructure.Core;
+using VelleLio.Infraestructure.Core.SearchHelper;
+using KioskoSuperNOMINA.Core.DTO;
+
+namespace KioskoSuperNOMINA.Data
+{
+    public class TipoDescuentoInfonavitDAO : VelleLio.Infraestructure.Data.GenericNHibernateDAO<TipoDescuentoInfonavit, int>, ITipoDescuentoInfonavitDAO
+    {
+        public TipoDescuentoInfonavitDAO(string sf) : base(sf) { }
+
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.ObjectModel;
+
+namespace KioskoSylaRo.UI.Core
+{
+    /// <summary>
+    /// Observable list of e-mail recipients.
+    /// </summary>
+    public class ListaCorreoElectronicoDTO:ObservableCollection<CorreoElectronicoDTO>
+    {
+    }
+}

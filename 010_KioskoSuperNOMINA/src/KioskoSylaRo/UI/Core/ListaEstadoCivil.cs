@@ -1,0 +1,13 @@
+using System.Collections.ObjectModel;
+
+namespace KioskoSylaRo.UI.Core
+{
+    /// <summary>
+    /// Observable list of marital statuses for binding.
+    /// </summary>
+    public class ListaEstadoCivil : ObservableCollection<EstadoCivil>
+    {
+
+    }
+
+}

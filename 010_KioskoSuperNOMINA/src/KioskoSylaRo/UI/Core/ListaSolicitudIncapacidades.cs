@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+
+namespace KioskoSylaRo.UI.Core
+{
+    /// <summary>
+    /// Observable list of sick-leave requests; the class name is plural while the file name is
+    /// singular.
+    /// </summary>
+    public class ListaSolicitudIncapacidades : ObservableCollection<SolicitudIncapacidad>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Collections.ObjectModel;
+
+namespace KioskoSylaRo.UI.Core
+{
+    /// <summary>
+    /// Observable list of discount types.
+    /// </summary>
+    public class ListaTipoDescuentoInfonavit : ObservableCollection<TipoDescuentoInfonavit>
+    {
+
+    }
+}

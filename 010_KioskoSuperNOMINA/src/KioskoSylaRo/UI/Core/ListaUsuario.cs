@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Collections.ObjectModel;
+
+namespace KioskoSylaRo.UI.Core
+{
+    /// <summary>
+    /// Observable list of users, so bound lists update on add and remove.
+    /// </summary>
+    public class ListaUsuario : ObservableCollection<Usuario>
+    {
+
+    }
+}

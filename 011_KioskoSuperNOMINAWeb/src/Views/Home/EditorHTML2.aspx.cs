@@ -1,0 +1,6 @@
+namespace KioskoSuperNOMINA.Web.Views.Home
+{
+    public partial class EditorHTML2 : System.Web.Mvc.ViewPage
+    {
+    }
+}

@@ -1,5 +1,4 @@
 using System;
-using VelleLio.Silverlight.Base;
 
 namespace VelleLio.Base.Security
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// One chat message.

@@ -1,4 +1,4 @@
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// One payslip line, identified by employee, payroll, year, month and period.

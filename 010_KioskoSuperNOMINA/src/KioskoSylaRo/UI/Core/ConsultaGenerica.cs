@@ -1,4 +1,4 @@
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Generic lookup row. Clave is text here, unlike the integer keys in the other models.

@@ -1,4 +1,4 @@
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Marital status lookup entry.

@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Incident type lookup entry.

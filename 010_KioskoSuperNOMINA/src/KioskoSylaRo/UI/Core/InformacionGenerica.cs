@@ -1,6 +1,6 @@
 using System;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Shared audit block with creation, change and cancellation dates, the person, and a free

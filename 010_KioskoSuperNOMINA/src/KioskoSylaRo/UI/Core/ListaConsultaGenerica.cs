@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Observable list of generic lookup rows.

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Collections.ObjectModel;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Observable list of incident types for binding.

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Observable list of sick-leave requests; the class name is plural while the file name is

@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Payroll lookup entry. Clave is the business key, and Id is kept separately.

@@ -1,6 +1,6 @@
 using System;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Sick-leave request. The constructor fills the nested lookups so render properties and

@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Lookup entry for an Infonavit discount type.

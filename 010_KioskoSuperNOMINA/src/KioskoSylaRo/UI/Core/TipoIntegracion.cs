@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Integration type lookup entry with id, key and name.

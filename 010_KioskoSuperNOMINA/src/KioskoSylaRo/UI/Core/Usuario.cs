@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Collections;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Signed-in kiosk user. Each setter raises change notification under the property's own name,

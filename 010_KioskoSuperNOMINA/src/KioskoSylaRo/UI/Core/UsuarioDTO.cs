@@ -1,6 +1,6 @@
 using System;
 
-namespace KioskoSylaRo.UI.Core
+namespace KioskoSuperNOMINA.UI.Core
 {
     /// <summary>
     /// Lightweight user reference used wherever only id, key and name are needed, such as approvers

@@ -29,7 +29,6 @@ using System.Drawing;
 using System.Runtime.Serialization.Json;
 using System.Web.SessionState;
 using System.Web.UI;
-using Clases.Entidades;
 
 
 namespace VelleLio.Base.Utils

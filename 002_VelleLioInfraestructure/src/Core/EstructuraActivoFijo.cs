@@ -1,4 +1,3 @@
-using VelleLio.Base.Core;
 
 
 namespace VelleLio.Infraestructure.Core

@@ -1,5 +1,3 @@
-using VelleLio.CFD.Complementos.Nomina12.Normal;
-using VelleLio.CFD.Complementos.Nomina12;
 
 namespace VelleLio.Infraestructure.Core
 {

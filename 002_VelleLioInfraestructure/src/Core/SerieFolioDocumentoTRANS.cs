@@ -1,4 +1,3 @@
-using VelleLio.CodigoBarras;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -491,20 +491,6 @@ namespace VelleLio.Infraestructure.Services
             this._DAO.ActualizarTicketIdFactura(idTicket, idFactura, sqlTrans);
         }
 
-        public List<VelleLio.Infraestructure.Core.EstructuraCentroCosto> ObtenerEstructuraCentroCosto(string conn)
-        {
-            return this._DAO.ObtenerEstructuraCentroCosto(conn);
-        }
-
-        public List<VelleLio.Infraestructure.Core.EstructuraLineaArticulo> ObtenerEstructuraLineas(string conn)
-        {
-            return this._DAO.ObtenerEstructuraLineas(conn);
-        }
-
-        public List<VelleLio.Infraestructure.Core.EstructuraCuentaContable> ObtenerEstrucutrasCuentaContable(string conn)
-        {
-            return this._DAO.ObtenerEstrucutrasCuentaContable(conn);
-        }
         public List<VelleLio.Infraestructure.Core.EstructuraActivoFijo> ObtenerEstrucutrasEstructuraActivoFijo(string conn)
         {
             return this._DAO.ObtenerEstrucutrasActivoFijo(conn);

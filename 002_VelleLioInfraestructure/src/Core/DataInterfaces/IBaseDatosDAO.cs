@@ -9,13 +9,8 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
     /// <summary>
     /// Raw ADO.NET access for database upkeep, ledger postings, sessions and configuration.
     /// </summary>
-    public interface IBaseDatosDAO
+    public partial interface IBaseDatosDAO
     {
-        /// <summary>
-        /// Methods that take a SqlTransaction run inside the caller's transaction, so the caller
-        /// commits or rolls back.
-        /// </summary>
-        void ActualizarDiferenciaDetalleMovimientoCXCAbono(long idMovimientoDetalle, decimal diferencia, SqlTransaction trans);
         string ObtenerClaveAccesoUsuario(int idUsuario, string cadenaConexion);
         /// <summary>
         /// Detail rows arrive as positional string lists, so the order of values has to match what
@@ -48,15 +43,6 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         void GrabarBitacora(string conn, Bitacora b, bool usarTransaccion = true);
 
         string ObtenerNombreEmpresa(string conn, int id);
-        string ObtenerNombreSucursal(string conn, int id);
-        string ObtenerNombreUsuario(string conn, int id);
-
-        //Para guardar el último usuario que se ha logueado en el sistema.
-        void ActualizarUltimoUsuarioLogin(string conn, int idEmpresa, int idSucursal, string ip);
-        /// <summary>
-        /// Last-login records are keyed by client IP.
-        /// </summary>
-        void EliminarUltimoUsuarioLogin(string conn, string ip);
         void GrabarUltimoUsuarioLogin(string conn, string query);
         DataTable ObtenerUltimoUsuarioLogin(string conn, string ip);
 
@@ -79,7 +65,6 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         void EliminarEmpresaSucursal(int id, string sqlEliminaRelaciones, SqlTransaction sqlTrans, string entidad);
 
         bool ExisteBaseDatos(BaseDatos entity);
-        string ObtenerVersionActualBaseDatos(BaseDatos entity);
         void EliminarBaseDatos(BaseDatos entity);
         /// <summary>
         /// Checks whether the server named in the entity can be reached.
@@ -92,9 +77,6 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         void CrearBaseDatos(BaseDatos entity);
         void CrearTablas(BaseDatos entity, string ruta);
         void CrearVersion(BaseDatos entity);
-        void CrearRelaciones(BaseDatos entity, string ruta);
-        string ObtenerDirectorioFisicoSQL(BaseDatos entity);
-        void RespaldarBaseDatos(BaseDatos entity);
 
         /// <summary>
         /// Executes arbitrary SQL text.
@@ -103,15 +85,7 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         DataTable ObtenerDataTable(string Conn, string SQLQuery);
         DataTable ObtenerDataTable(SqlTransaction trans, string query);
 
-        void RenombrarBaseDatos(BaseDatos entity, string NuevoNombre, string NombreAnterior);
-
         string CrearConexionBaseDatos(BaseDatos entity);
-        string CrearConexionServidor(BaseDatos entity);
-
-        IList<BaseDatos> ObtenerListaBaseDatosServidor(string conn);
-
-        string ObtenerNombreBaseDatos(string Conn);
-        void RestaurarBaseDatos(BaseDatos entity, string rutaArchivo);
 
         /// <summary>
         /// Clears pooled connections, for example before a restore or rename that needs exclusive
@@ -121,21 +95,6 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
 
         BaseDatos ObtenerBaseDatosEntidad(string Conn);
         string ObtenerVersionBaseDatos(BaseDatos entity);
-
-        /// <summary>
-        /// Returns the entity with its active connections filled in.
-        /// </summary>
-        BaseDatos ObtenerConexionesActivas(BaseDatos entity);
-
-        int ObtenerTotalParches(BaseDatos entity, string ruta, EnumTipoParche tipoParche);
-
-        /// <summary>
-        /// Applies patches from a folder and reports progress through cb; it returns the updated
-        /// global percentage, so chained calls accumulate it.
-        /// </summary>
-        double EjecutarParches(BaseDatos entity, string ruta, EnumTipoParche tipoParche, double porcentajeGlobal, double porcentajeActividad, EventHandler cb = null);
-
-        void AplicarFiltrosBaseDatos(BaseDatos entity, int iempresa, int isucursal, string scomando);
 
         DataTable ObtenerSucursalesBaseDatos(BaseDatos entity, string conn);
 
@@ -158,16 +117,11 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         /// </summary>
         void CambiarBaseDatosId(string conn, string id);
 
-        Dictionary<string, object> ObtenerConfiguracionRespaldarInformacion(BaseDatos entity);
-
-        Dictionary<string, object> ObtenerConfiguracionRutasRespaldarInformacion(BaseDatos entity);
-
         /// <summary>
         /// Resolves company, branch and document ids from the comprobante key; they are returned
         /// through out parameters.
         /// </summary>
         void ObtenerDatosXMLComprobanteInterfaz(int tipo, string conn, long idDoc, string serie, long numApro, int anoApro, string rfcEmisor, out int iEmpresa, out int iSucursal, out int idocto, SqlTransaction trans = null);
-        DataTable ObtenerListaTablasSql(string conn);
         DataTable ObtenerPagares(string conexion, string @where, string orderBy, string fInicio, string fFin);
         DataTable EmpresasExistentes(string conexion);
         DataTable SucursalesExistentes(string conexion, string empresa);
@@ -187,19 +141,6 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         /// Returns the number of rows the query touched.
         /// </summary>
         int EjecutarAccionTablaPorQuery(SqlTransaction trans, string query);
-
-        bool RealizarTransferenciaArchivos(string conn);
-        void ActualizaTransferenciaArchivos(string conn);
-
-        /// <summary>
-        /// Merges one table from a copy database using the column layout in columnasG.
-        /// </summary>
-        void UnirTabla(BaseDatos entity, BaseDatos entityCopia, string ruta, string nombreTabla, DataTable columnasG);
-
-        void UnirTablaCFD_XML(BaseDatos entity_XML, BaseDatos entityCopia_XML, string ruta, string nombreTabla, DataTable columnasG);
-        void UnirBaseDatosBitacora(BaseDatos entity, string ruta);
-
-        DataTable ObtenertblUnirBDBitacoraTabla(string conn);
 
         void ActualizarSaldosMensuales(string conn);
         /// <summary>
@@ -233,28 +174,10 @@ namespace VelleLio.Infraestructure.Core.DataInterfaces
         void LimpiarMensajeUsuarioSQL(int id, string appComputerId, string conn);
 
         /// <summary>
-        /// Método para obtener las estructuras de cuentas contables
-        /// </summary>
-        /// <returns></returns>
-        List<EstructuraCuentaContable> ObtenerEstrucutrasCuentaContable(string conn);
-
-        /// <summary>
         /// Método para obtener los tipos de poliza
         /// </summary>
         /// <returns></returns>
         List<TipoPolizaImportacion> ObtenerTiposPoliza(string conn);
-
-        /// <summary>
-        /// Método para obtener la estructura de lineas de artículo
-        /// </summary>
-        /// <returns></returns>
-        List<EstructuraLineaArticulo> ObtenerEstructuraLineas(string conn);
-
-        /// <summary>
-        /// Método para obtener la estructura de los centros de costo
-        /// </summary>
-        /// <returns></returns>
-        List<EstructuraCentroCosto> ObtenerEstructuraCentroCosto(string conn);
 
         /// <summary>
         /// Metodo para obtener las estructuras de activo fijo

@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Web;
+using System.Xml;
+using NHibernate;
+using NHibernate.Cfg;
+using NHibernate.Context;
+using VelleLio.Base.Security;
+
+namespace VelleLio.Base.Data
+{
+    /// <summary>
+    /// Una fábrica de sesiones de NHibernate por archivo de configuración (Config\{servidor}_{bd}.config, en
+    /// Base64) y una sesión por petición para cada una, ligada al contexto web.
+    /// </summary>
+    public sealed class NHibernateHelper
+    {
+        private static readonly NHibernateHelper _instance = new NHibernateHelper();
+        private readonly Dictionary<string, ISessionFactory> _fabricas = new Dictionary<string, ISessionFactory>();
+
+        [ThreadStatic]
+        private static Hashtable _sesionesHilo;
+
+        public static NHibernateHelper Instance
+        {
+            get { return _instance; }
+        }
+
+        private NHibernateHelper()
+        {
+        }
+
+        private ISessionFactory ObtenerFabrica(string sessionFactoryConfigPath)
+        {
+            lock (_fabricas)
+            {
+                ISessionFactory fabrica;
+                if (!_fabricas.TryGetValue(sessionFactoryConfigPath, out fabrica))
+                {
+                    string ruta = sessionFactoryConfigPath.Trim();
+                    if (!Path.IsPathRooted(ruta))
+                        ruta = AppDomain.CurrentDomain.BaseDirectory + @"Config\" + ruta;
+
+                    Configuration cfg = new Configuration();
+                    using (XmlReader reader = XmlReader.Create(new StringReader(EncryptionHelper.Base64Decode(File.ReadAllText(ruta)))))
+                        cfg.Configure(reader);
+                    // El proxy de Castle que nombran los archivos antiguos ya no existe en NHibernate 5,
+                    // que trae el suyo.
+                    cfg.Properties.Remove("proxyfactory.factory_class");
+                    fabrica = cfg.BuildSessionFactory();
+                    _fabricas.Add(sessionFactoryConfigPath, fabrica);
+                }
+                return fabrica;
+            }
+        }
+
+        private static IDictionary Sesiones
+        {
+            get
+            {
+                if (HttpContext.Current != null)
+                    return HttpContext.Current.Items;
+                return _sesionesHilo ?? (_sesionesHilo = new Hashtable());
+            }
+        }
+
+        /// <summary>
+        /// La sesión de la petición actual para esa configuración; se abre y se liga al contexto la primera vez.
+        /// </summary>
+        public ISession GetSessionFrom(string sessionFactoryConfigPath)
+        {
+            string llave = "NHSession_" + sessionFactoryConfigPath;
+            ISession sesion = Sesiones[llave] as ISession;
+            if (sesion == null || !sesion.IsOpen)
+            {
+                sesion = ObtenerFabrica(sessionFactoryConfigPath).OpenSession();
+                Sesiones[llave] = sesion;
+                if (HttpContext.Current != null)
+                    CurrentSessionContext.Bind(sesion);
+            }
+            return sesion;
+        }
+
+        public void BeginTransactionOn(string sessionFactoryConfigPath)
+        {
+            ISession sesion = GetSessionFrom(sessionFactoryConfigPath);
+            if (sesion.Transaction == null || !sesion.Transaction.IsActive)
+                sesion.BeginTransaction();
+        }
+
+        public void CommitTransactionOn(string sessionFactoryConfigPath)
+        {
+            ISession sesion = Sesiones["NHSession_" + sessionFactoryConfigPath] as ISession;
+            if (sesion != null && sesion.IsOpen && sesion.Transaction.IsActive)
+                sesion.Transaction.Commit();
+        }
+
+        public void RollbackTransactionOn(string sessionFactoryConfigPath)
+        {
+            ISession sesion = Sesiones["NHSession_" + sessionFactoryConfigPath] as ISession;
+            if (sesion != null && sesion.IsOpen && sesion.Transaction.IsActive)
+                sesion.Transaction.Rollback();
+        }
+
+        public void CloseSessionOn(string sessionFactoryConfigPath)
+        {
+            string llave = "NHSession_" + sessionFactoryConfigPath;
+            ISession sesion = Sesiones[llave] as ISession;
+            Sesiones.Remove(llave);
+            if (sesion != null)
+            {
+                if (HttpContext.Current != null && CurrentSessionContext.HasBind(sesion.SessionFactory))
+                    CurrentSessionContext.Unbind(sesion.SessionFactory);
+                if (sesion.IsOpen)
+                    sesion.Close();
+            }
+        }
+
+        /// <summary>
+        /// La transacción de ADO.NET detrás de la transacción de NHibernate de la sesión actual, para que
+        /// el SQL directo corra dentro de ella.
+        /// </summary>
+        public SqlTransaction GetCurrentTransaction(string sessionFactoryConfigPath)
+        {
+            ISession sesion = GetSessionFrom(sessionFactoryConfigPath);
+            if (sesion.Transaction == null || !sesion.Transaction.IsActive)
+                return null;
+            using (var comando = sesion.Connection.CreateCommand())
+            {
+                sesion.Transaction.Enlist(comando);
+                return comando.Transaction as SqlTransaction;
+            }
+        }
+    }
+}

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using VelleLio.Base.Core;
 
 namespace KioskoSuperNOMINA.Core
 {

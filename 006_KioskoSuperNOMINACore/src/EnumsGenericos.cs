@@ -11,6 +11,18 @@ namespace KioskoSuperNOMINA.Core
         Autorizado,
         Aplicado,
         /// <summary>
+        /// Otros nombres con que el código llama a los mismos estados: una solicitud nueva se pide
+        /// (Solicitada) y queda pendiente de la siguiente autorización (ProximaAutorizacion, Dependencia);
+        /// las que aún no se aplican son las de estado menor a Finalizada.
+        /// </summary>
+        Solicitada = Nuevo,
+        ProximaAutorizacion = Pendiente,
+        Dependencia = Pendiente,
+        Autorizada = Autorizado,
+        Finalizada = Aplicado,
+        Devuelta = Rechazado,
+        Enterado = 97,
+        /// <summary>
         /// The fixed codes 98 and 99 keep these states apart from the sequential ones. Stored
         /// values depend on these numbers, so keep them.
         /// </summary>
@@ -24,6 +36,7 @@ namespace KioskoSuperNOMINA.Core
         Ninguno,
         Nuevo,
         Pendiente,
+        Solicitado = Pendiente,
         Aplicado
     }
 
@@ -35,9 +48,15 @@ namespace KioskoSuperNOMINA.Core
         Autorizado,
         Aplicado,
         /// <summary>
+        /// Cancelado: una solicitud autorizada que se cancela y devuelve su día al saldo.
+        /// </summary>
+        Cancelado = 5,
+        Procesada = Autorizado,
+        /// <summary>
         /// Rechazado keeps the same code 99 as in the incident states.
         /// </summary>
-        Rechazado = 99
+        Rechazado = 99,
+        Rechazada = Rechazado
     }
 
     public enum EnumEstadoSolicitudFiniquito
@@ -47,6 +66,7 @@ namespace KioskoSuperNOMINA.Core
         Pendiente,
         Autorizado,
         Aplicado,
+        Enviado = Pendiente,
         Rechazado = 99
     }
     public enum EnumEstadoEmpleadoKiosko

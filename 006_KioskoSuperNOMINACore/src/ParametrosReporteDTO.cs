@@ -199,7 +199,7 @@ namespace KioskoSuperNOMINA.Core
         /// Typed as object so any list can be attached; the consumer must cast it to the type it
         /// expects.
         /// </summary>
-        public object ListObject
+        public dynamic ListObject
         {
             get { return _listObject; }
             set { _listObject = value; }

@@ -6,7 +6,6 @@ using System.Linq;
 using VelleLio.Infraestructure.Data;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core;
-using VisualMobilityAdminWeb.CustomExceptions;
 
 
 namespace KioskoSuperNOMINA.Data

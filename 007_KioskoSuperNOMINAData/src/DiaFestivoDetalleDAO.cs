@@ -5,7 +5,6 @@ using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using NHibernate;
 using NHibernate.Criterion;
-using VelleLio.Infraestructure.Core.NHibernate;
 using NHibernate.Transform;
 
 namespace KioskoSuperNOMINA.Data

@@ -5,7 +5,6 @@ using VelleLio.Infraestructure.Data;
 
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces; 
-using VisualMobilityAdminWeb.CustomExceptions;
 using System.Linq;
 
 namespace KioskoSuperNOMINA.Data

@@ -5,9 +5,7 @@ using System.Linq;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.SqlCommand;
-using NHibernate.Expression;
 
-using VelleLio.Infraestructure.Core.SearchHelper;
 using KioskoSuperNOMINA.Core;
 
 

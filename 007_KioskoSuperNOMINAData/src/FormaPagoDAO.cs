@@ -1,7 +1,6 @@
 using VelleLio.Infraestructure.Data;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core;
-using VisualMobilityAdminWeb.CustomExceptions;
 
 namespace KioskoSuperNOMINA.Data
 {

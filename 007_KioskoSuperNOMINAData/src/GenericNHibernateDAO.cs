@@ -165,6 +165,11 @@ namespace KioskoSuperNOMINA.Data
             return lista;
         }
 
+        public IList<T> FindByQueryFiltered(String query, int start, int limit)
+        {
+            return _sf.GetCurrentSession().CreateQuery(query).SetFirstResult(start).SetMaxResults(limit).List<T>();
+        }
+
         public T Save(T entity)
         {
             _sf.GetCurrentSession().Save(entity);            

@@ -7,13 +7,10 @@ using System.Text;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.SqlCommand;
-using NHibernate.Expression;
 
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core;
 using VelleLio.Infraestructure.Core;
-using VelleLio.Infraestructure.Core.SearchHelper;
-using KioskoSuperNOMINA.Core.DTO;
 
 using Ionic.Zip;
 using System.IO;

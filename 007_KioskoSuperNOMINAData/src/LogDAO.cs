@@ -10,11 +10,8 @@ using System.Linq;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.SqlCommand;
-using NHibernate.Expression;
 
 using VelleLio.Infraestructure.Core;
-using VelleLio.Infraestructure.Core.SearchHelper;
-using KioskoSuperNOMINA.Core.DTO;
 
 namespace KioskoSuperNOMINA.Data
 {

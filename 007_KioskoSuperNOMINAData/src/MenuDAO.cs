@@ -1,7 +1,5 @@
 #region Directivas
 
-using VelleLio.Data.RuleDesign;
-using Spring.Data.NHibernate;
 using VelleLio.Infraestructure.Data;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;

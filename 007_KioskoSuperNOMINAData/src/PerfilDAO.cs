@@ -6,7 +6,6 @@ using NHibernate.Criterion;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using VelleLio.Infraestructure.Data;
-using VelleLio.Infraestructure.Exceptions;
 using VelleLio.Base;
 
 namespace KioskoSuperNOMINA.Data

@@ -6,11 +6,8 @@ using KioskoSuperNOMINA.Core.DataInterfaces;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.SqlCommand;
-using NHibernate.Expression;
 
 using VelleLio.Infraestructure.Core;
-using VelleLio.Infraestructure.Core.SearchHelper;
-using KioskoSuperNOMINA.Core.DTO;
 
 namespace KioskoSuperNOMINA.Data
 {

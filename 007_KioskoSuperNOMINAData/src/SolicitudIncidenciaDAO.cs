@@ -5,7 +5,6 @@ using System.Linq;
 using VelleLio.Infraestructure.Data;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core;
-using VisualMobilityAdminWeb.CustomExceptions;
 
 
 namespace KioskoSuperNOMINA.Data

@@ -1,12 +1,9 @@
 using VelleLio.Infraestructure.Core;
-using VelleLio.Infraestructure.Core.SearchHelper;
 using VelleLio.Infraestructure.Data;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;
-using KioskoSuperNOMINA.Core.DTO;
 using NHibernate;
 using NHibernate.Criterion;
-using NHibernate.Expression;
 using NHibernate.SqlCommand;
 
 

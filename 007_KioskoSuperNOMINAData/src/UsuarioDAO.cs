@@ -7,7 +7,6 @@ using NHibernate.Dialect;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using VelleLio.Infraestructure.Data;
-using VelleLio.Infraestructure.Exceptions;
 using VelleLio.Infraestructure.Core;
 namespace KioskoSuperNOMINA.Data
 {

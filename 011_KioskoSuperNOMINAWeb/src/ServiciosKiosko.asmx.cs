@@ -1,4 +1,3 @@
-using SuperNomina.Controller.Controller.Catalogos;
 using System;
 using System.IO;
 using System.Linq;

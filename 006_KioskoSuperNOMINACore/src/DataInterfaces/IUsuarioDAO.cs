@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using VelleLio.Base.Domain.ModelObjects;
 using VelleLio.Infraestructure.Core.DataInterfaces;
 
 namespace KioskoSuperNOMINA.Core.DataInterfaces
@@ -8,7 +7,7 @@ namespace KioskoSuperNOMINA.Core.DataInterfaces
     /// Adds user-account queries for the kiosk to the generic Usuario data-access contract, whose
     /// entities are keyed by an int id.
     /// </summary>
-    public interface IUsuarioDAO: IGenericDAO<Usuario,int>
+    public interface IUsuarioDAO: VelleLio.Infraestructure.Core.DataInterfaces.IGenericDAO<Usuario,int>
     {
         //para validar el usuario de login con BD
         bool VerificaUsuarioExistente(Usuario entity);

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.Services;
-using VelleLio.Base.Util;
 using VelleLio.Base.View;
 using KioskoSuperNOMINA.Core;
 using VelleLio.Base;

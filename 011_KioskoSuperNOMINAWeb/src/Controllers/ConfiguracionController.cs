@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using VelleLio.Base.Utils;
 using VelleLio.Base.ActionFilters;
-using KioskoSuperNOMINA.Web.Properties;
 using System.Configuration;
 using Spring.Context;
 using Spring.Context.Support;

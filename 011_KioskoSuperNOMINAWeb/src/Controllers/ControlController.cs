@@ -10,6 +10,7 @@ using System.Collections;
 using VelleLio.Base.ActionFilters;
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
 using VelleLio.Infraestructure.Core;
+using Estado = VelleLio.Infraestructure.Core.Estado;
 using Spring.Context;
 using Spring.Context.Support;
 using KioskoSuperNOMINA.Web.Models;

@@ -1,11 +1,8 @@
-using VelleLio.FrontEnd.Web;
 using System.Web.Mvc;
 using System.Web.Security;
-using Microsoft.Web.Administration;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
-using SuperNomina.Base;
 
 namespace KioskoSuperNOMINA.Web.Controllers
 {

@@ -25,7 +25,6 @@ using Spring.Context.Support;
 using System.Net.Mail;
 using VelleLio.Base.Utils;
 using VelleLio.Base.Security;
-using VelleLio.Base.XML;
 using VelleLio.Base.Handlers;
 
 namespace KioskoSuperNOMINA.Web.Controllers
@@ -867,7 +866,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
             return "{ handler: function() { document.getElementById(\"workspaceNew\").contentWindow."+ Funcion +" },  leaf:true, text: \"" + Texto + "\",  iconCls: \"" + Icono  + "\",  id: \"" + Id  + "\" }";
         }
 
-        public StringBuilder ConstruirSubmenus(StringBuilder sb, Iesi.Collections.ISet subMenus)
+        public StringBuilder ConstruirSubmenus(StringBuilder sb, ISet<Menu> subMenus)
         {
             return sb;
         }

@@ -17,8 +17,6 @@ using System.Data;
 using VelleLio.Base.Data;
 using NHibernate;
 using VelleLio.Base.Security;
-using VelleLio.Base.Business;
-using VelleLio.Base.DomainEntities;
 using VelleLio.Base.View;
 using System.Reflection;
 using Ionic.Zip;

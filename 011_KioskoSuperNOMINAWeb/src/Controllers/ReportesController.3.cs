@@ -3,10 +3,8 @@ using System.Web;
 using System.Web.Mvc;
 using KioskoSuperNOMINA.Core;
 using VelleLio.Base.View;
-using KioskoSuperNOMINA.Core.BusinessIntefaces;
 using System.Security.Cryptography;
 using System.Collections;
-using usr = KioskoSuperNOMINA.Core.Reflection.Factory.ReflectionFactory;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using System.Drawing;
 using DataDynamics.ActiveReports;
@@ -15,7 +13,6 @@ using Spring.Context.Support;
 using MessagingToolkit.QRCode.Codec;
 using System.Drawing.Imaging;
 using DataDynamics.ActiveReports.DataSources;
-using R = Resources;
 
 namespace KioskoSuperNOMINA.Web.Controllers
 {

@@ -9,28 +9,20 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 
 using NHibernate;
-using NHibernate.Expression;
 using Spring.Context;
 using Spring.Context.Support;
 
 using KioskoSuperNOMINA.Core;
-using KioskoSuperNOMINA.FacadeImp;
-using KioskoSuperNOMINA.FacadeImp.EmpleadoMgr;
-using KioskoSuperNOMINA.FacadeImp.ReporteCatalogoMgr;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using VelleLio.Base.ActionFilters;
 using VelleLio.Base.Security;
 using VelleLio.Base.Utils;
-using VelleLio.Infraestructure.DataAccess;
 using System.Net.Mail;
-using Kioskosupernomina.COMPENSACIONES.Seguridad;
 using KioskoSuperNOMINA.Web.Controllers;
-using VelleLio.Base.Exceptions;
 using System.Data.SqlClient;
 using MessagingToolkit.QRCode.Codec;
 using System.Security.Cryptography;
-using ActiveReports.Webform.HtmlExport;
 using log4net;
 
 namespace KioskoSuperNOMINA.Web.Controllers
@@ -92,7 +84,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
             Session.Add("ImpresionParametros", Parametros);
         }
 
-        public static object ListObject
+        public static dynamic ListObject
         {
             get { return _listObject; }
             set { _listObject = value; }

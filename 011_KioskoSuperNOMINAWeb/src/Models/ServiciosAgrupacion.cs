@@ -4,7 +4,6 @@ using System.Web.Security;
 using System.Collections.Generic;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
-using KioskoSuperNOMINA.Web.Resources;
 
 namespace KioskoSuperNOMINA.Web.Models
 {
@@ -24,7 +23,7 @@ namespace KioskoSuperNOMINA.Web.Models
         }
         #region IServiciosAgrupacion MembersKioskoSuperNOMINA.Core.Agrupacion SaveSL(Agrupacion entity);
 
-        public override KioskoSuperNOMINA.Core.Agrupacion Save(KioskoSuperNOMINA.Core.Agrupacion entity)
+        public KioskoSuperNOMINA.Core.Agrupacion Save(KioskoSuperNOMINA.Core.Agrupacion entity)
         {
             return SaveSL(entity);
         }
@@ -57,7 +56,7 @@ namespace KioskoSuperNOMINA.Web.Models
 
         #region IServiciosAgrupacion MembersIList<Agrupacion> FindAll();
 
-        public override IList<KioskoSuperNOMINA.Core.Agrupacion> FindAll()
+        public IList<KioskoSuperNOMINA.Core.Agrupacion> FindAll()
         {
             return FindAllSL();
         }
@@ -72,7 +71,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// <summary>
         /// Update does not run the Clave lookup, so a changed Clave is not checked here.
         /// </summary>
-        public override KioskoSuperNOMINA.Core.Agrupacion Update(KioskoSuperNOMINA.Core.Agrupacion entity)
+        public KioskoSuperNOMINA.Core.Agrupacion Update(KioskoSuperNOMINA.Core.Agrupacion entity)
         {
             return UpdateSL(entity);
         }
@@ -90,7 +89,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// <summary>
         /// Deleting only calls MakeTransient on the DAO.
         /// </summary>
-        public override void Delete(KioskoSuperNOMINA.Core.Agrupacion entity)
+        public void Delete(KioskoSuperNOMINA.Core.Agrupacion entity)
         {
             DeleteSL(entity);
         }

@@ -6,14 +6,9 @@ using System.Text;
 using Spring.Context;
 using Spring.Context.Support;
 using KioskoSuperNOMINA.Core;
-using KioskoSuperNOMINA.Core.BusinessServices;
-using KioskoSuperNOMINA.Core.Business;
-using KioskoSuperNOMINA.Core.Business.Inventario;
-using KioskoSuperNOMINA.Core.Business.Catalogo;
 using VelleLio.Base.Utils;
 using VelleLio.Base.Excepciones;
 using Iesi.Collections.Generic;
-using KioskoSuperNOMINA.Core.BusinessServices.UsuariosBS;
 using VelleLio.Base.Data;
 using NHibernate;
 using VelleLio.Base.View;
@@ -26,10 +21,8 @@ using NHibernate.SqlCommand;
 using Iesi.Collections;
 using VelleLio.Infraestructure.Core;
 using NHibernate.Type;
-using KioskoSuperNOMINA.Core.Business.UsuariosB;
 using VelleLio.Infraestructure.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
-using KioskoSuperNOMINA.Core.Utils;
 using System.Security.Cryptography;
 
 
@@ -1312,7 +1305,7 @@ namespace KioskoSuperNOMINA.Web.Models
             return entidad;
         }
 
-        public void ExisteEntidadPorClave(String[] subClavesNombres, Object[] subClavesValores)
+        public void ExisteEntidadPorClave(String[] subClavesNombres, params Object[] subClavesValores)
         {
             Object entidad = IDAO.FindByProperties(subClavesNombres, subClavesValores);
             String SiguienteClave = String.Empty;

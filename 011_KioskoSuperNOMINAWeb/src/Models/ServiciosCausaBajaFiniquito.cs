@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Security;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core.DataInterfaces;
-using KioskoSuperNOMINA.Web.Resources;
 
 namespace KioskoSuperNOMINA.Web.Models
 {
@@ -29,7 +28,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// <summary>
         /// Overrides the base save so the Clave lookup in SaveSL also runs for callers of Save.
         /// </summary>
-        public override KioskoSuperNOMINA.Core.CausaBajaFiniquito Save(KioskoSuperNOMINA.Core.CausaBajaFiniquito entity)
+        public KioskoSuperNOMINA.Core.CausaBajaFiniquito Save(KioskoSuperNOMINA.Core.CausaBajaFiniquito entity)
         {
             return SaveSL(entity);
         }
@@ -58,7 +57,7 @@ namespace KioskoSuperNOMINA.Web.Models
 
         #region IServiciosCausaBajaFiniquito MembersIList<CausaBajaFiniquito> FindAll();
 
-        public override IList<KioskoSuperNOMINA.Core.CausaBajaFiniquito> FindAll()
+        public IList<KioskoSuperNOMINA.Core.CausaBajaFiniquito> FindAll()
         {
             return FindAllSL();
         }
@@ -74,7 +73,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// Update does not run the Clave lookup, so changing Clave here skips the check done on
         /// save.
         /// </summary>
-        public override KioskoSuperNOMINA.Core.CausaBajaFiniquito Update(KioskoSuperNOMINA.Core.CausaBajaFiniquito entity)
+        public KioskoSuperNOMINA.Core.CausaBajaFiniquito Update(KioskoSuperNOMINA.Core.CausaBajaFiniquito entity)
         {
             return UpdateSL(entity);
         }
@@ -88,7 +87,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// <summary>
         /// Deleting only calls MakeTransient on the DAO.
         /// </summary>
-        public override void Delete(KioskoSuperNOMINA.Core.CausaBajaFiniquito entity)
+        public void Delete(KioskoSuperNOMINA.Core.CausaBajaFiniquito entity)
         {
             DeleteSL(entity);
         }

@@ -1,5 +1,4 @@
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
-using VelleLio.Infraestructure.Views;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core.DataInterfaces;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using VelleLio.Infraestructure.Core.Control;
-using VelleLio.Infraestructure.Core.QueryFilter;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using Spring.Context.Support;

@@ -1,4 +1,3 @@
-using VelleLio.Infraestructure.Core.BusinessEntities;
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;

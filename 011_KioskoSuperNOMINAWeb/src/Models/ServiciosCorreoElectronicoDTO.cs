@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using Spring.Context;
 using Spring.Context.Support;
 using KioskoSuperNOMINA.Core;
-using KioskoSuperNOMINA.Core.BusinessIntefaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core.DataInterfaces;
-using VelleLio.Utilidades;
 
 
 namespace KioskoSuperNOMINA.Web.Models

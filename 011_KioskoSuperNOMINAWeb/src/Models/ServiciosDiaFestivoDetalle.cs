@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core.DataInterfaces;
-using VelleLio.Infraestructure.BusinessServices;
 using Spring.Context;
 using Spring.Context.Support;
-using KioskoSuperNOMINA.Core.Enumeradores;
 
 namespace KioskoSuperNOMINA.Web.Models
 {

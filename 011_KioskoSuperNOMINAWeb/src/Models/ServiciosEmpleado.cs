@@ -4,14 +4,10 @@ using System.Linq;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
-using VelleLio.Infraestructure.Data.NHibernate;
 using VelleLio.Infraestructure.Core.DataInterfaces;
-using VelleLio.Infraestructure.Core.Entities;
-using VelleLio.Infraestructure.Core.Util;
 using VelleLio.Infraestructure.Data;
 using System.Web.Compilation;
 using Spring.Context.Support;
-using KioskoSuperNOMINA.Web.IU;
 using Spring.Context;
 using Spring.Objects.Factory;
 using VelleLio.Base.View;
@@ -19,7 +15,7 @@ using VelleLio.Infraestructure.Core.BusinessInterfaces;
 
 namespace KioskoSuperNOMINA.Web.Models
 {
-    public class ServiciosEmpleado : ServiciosBarraBotones<Empleado, Int32>, IServiciosEmpleado, IGenericServices<Empleado, Int32>
+    public class ServiciosEmpleado : ServiciosBarraBotones<Empleado, Int32>, IServiciosEmpleado, VelleLio.Infraestructure.Core.BusinessInterfaces.IGenericServices<Empleado, Int32>
     {
         private IEmpleadoDAO _DAO;
         

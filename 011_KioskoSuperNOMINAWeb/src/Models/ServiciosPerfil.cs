@@ -1,5 +1,4 @@
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
-using VelleLio.Infraestructure.Views;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core.DataInterfaces;
@@ -193,7 +192,12 @@ namespace KioskoSuperNOMINA.Web.Models
             IApplicationContext ctx = ContextRegistry.GetContext();
             IServiciosEmpresa servicioEmpresa = (IServiciosEmpresa)ctx.GetObject("ServiciosEmpresa");
 
-            return _DAO.Save(entity);
+            return _DAO.Update(entity);
+        }
+
+        public Perfil Update(Perfil entity)
+        {
+            return UpdateSL(entity);
         }
 
         public Perfil Save(Perfil entity)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.DataInterfaces;
-using VelleLio.Infraestructure.Data.NHibernate;
 using VelleLio.Infraestructure.Core.DataInterfaces;
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
 using VelleLio.Infraestructure.Data;
@@ -17,7 +16,7 @@ namespace KioskoSuperNOMINA.Web.Models
     /// Service over Periodo that hands every operation to the injected IPeriodoDAO; each public
     /// CRUD method forwards to an SL variant of the same name.
     /// </summary>
-    public class ServiciosPeriodo : ServiciosBarraBotones<Periodo, Int32>, IServiciosPeriodo, IGenericServices<Periodo, Int32>
+    public class ServiciosPeriodo : ServiciosBarraBotones<Periodo, Int32>, IServiciosPeriodo, VelleLio.Infraestructure.Core.BusinessInterfaces.IGenericServices<Periodo, Int32>
     {
         private readonly IPeriodoDAO _DAO;
 

@@ -4,7 +4,6 @@ using System.Web.Security;
 using System.Collections.Generic;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
-using KioskoSuperNOMINA.Web.Resources;
 
 namespace KioskoSuperNOMINA.Web.Models
 {
@@ -36,7 +35,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// <summary>
         /// Overrides the base save so both entry points share SaveSL.
         /// </summary>
-        public override KioskoSuperNOMINA.Core.ReciboElectronico Save(KioskoSuperNOMINA.Core.ReciboElectronico entity)
+        public KioskoSuperNOMINA.Core.ReciboElectronico Save(KioskoSuperNOMINA.Core.ReciboElectronico entity)
         {
             return SaveSL(entity);
         }
@@ -66,7 +65,7 @@ namespace KioskoSuperNOMINA.Web.Models
 
         #region IServiciosReciboElectronico MembersIList<ReciboElectronico> FindAll();
 
-        public override IList<KioskoSuperNOMINA.Core.ReciboElectronico> FindAll()
+        public IList<KioskoSuperNOMINA.Core.ReciboElectronico> FindAll()
         {
             return FindAllSL();
         }
@@ -78,7 +77,7 @@ namespace KioskoSuperNOMINA.Web.Models
         #endregion
 
         #region IServiciosReciboElectronico MembersReciboElectronico Update(ReciboElectronico entity);
-        public override KioskoSuperNOMINA.Core.ReciboElectronico Update(KioskoSuperNOMINA.Core.ReciboElectronico entity)
+        public KioskoSuperNOMINA.Core.ReciboElectronico Update(KioskoSuperNOMINA.Core.ReciboElectronico entity)
         {
             return UpdateSL(entity);
         }
@@ -93,7 +92,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// Deleting only calls MakeTransient on the DAO; nothing is checked or cleaned up here
         /// first.
         /// </summary>
-        public override void Delete(KioskoSuperNOMINA.Core.ReciboElectronico entity)
+        public void Delete(KioskoSuperNOMINA.Core.ReciboElectronico entity)
         {
             DeleteSL(entity);
         }

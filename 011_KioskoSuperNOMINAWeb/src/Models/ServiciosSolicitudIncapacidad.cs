@@ -4,7 +4,6 @@ using System.Web.Security;
 using System.Collections.Generic;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
-using KioskoSuperNOMINA.Web.Resources;
 
 namespace KioskoSuperNOMINA.Web.Models
 {
@@ -40,7 +39,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// Overrides the base save so every save path goes through SaveSL and gets the stamping
         /// below.
         /// </summary>
-        public override KioskoSuperNOMINA.Core.SolicitudIncapacidad Save(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity)
+        public KioskoSuperNOMINA.Core.SolicitudIncapacidad Save(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity)
         {
             return SaveSL(entity);
         }
@@ -97,7 +96,7 @@ namespace KioskoSuperNOMINA.Web.Models
 
         #region IServiciosSolicitudIncapacidad MembersIList<KioskoSuperNOMINA.Core.SolicitudIncapacidad> FindAll();
 
-        public override IList<KioskoSuperNOMINA.Core.SolicitudIncapacidad> FindAll()
+        public IList<KioskoSuperNOMINA.Core.SolicitudIncapacidad> FindAll()
         {
             return FindAllSL();
         }
@@ -109,7 +108,7 @@ namespace KioskoSuperNOMINA.Web.Models
         #endregion
 
         #region IServiciosSolicitudIncapacidad MembersKioskoSuperNOMINA.Core.SolicitudIncapacidad Update(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity);
-        public override KioskoSuperNOMINA.Core.SolicitudIncapacidad Update(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity)
+        public KioskoSuperNOMINA.Core.SolicitudIncapacidad Update(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity)
         {
             return UpdateSL(entity);
         }
@@ -127,7 +126,7 @@ namespace KioskoSuperNOMINA.Web.Models
         /// <summary>
         /// Delete goes through MakeTransient rather than a direct delete call.
         /// </summary>
-        public override void Delete(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity)
+        public void Delete(KioskoSuperNOMINA.Core.SolicitudIncapacidad entity)
         {
             DeleteSL(entity);
         }

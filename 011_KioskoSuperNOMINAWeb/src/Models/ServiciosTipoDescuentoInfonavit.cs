@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using KioskoSuperNOMINA.Core;
-using KioskoSuperNOMINA.Core.Interfaces;
 using KioskoSuperNOMINA.Core.DataInterfaces;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;
 using VelleLio.Infraestructure.Core.BusinessInterfaces;

@@ -7,7 +7,6 @@ using System.Xml;
 using VelleLio.Base.Handlers;
 using VelleLio.Base.Security;
 using VelleLio.Base.View;
-using VelleLio.Infraestructure.Core.BusinessImplement;
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;

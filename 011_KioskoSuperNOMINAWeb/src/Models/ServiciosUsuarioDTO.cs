@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VelleLio.Infraestructure.Core.BusinessImplement;
 using VelleLio.Infraestructure.Core.BusinessInterfaces;
 using KioskoSuperNOMINA.Core;
 using KioskoSuperNOMINA.Core.BusinessInterfaces;

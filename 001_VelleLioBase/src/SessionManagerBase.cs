@@ -38,7 +38,7 @@ public abstract class SessionManagerBase
         }
     }
 
-    private void BorrarArchivoSesion()
+    public void BorrarArchivoSesion()
     {
         try
         {

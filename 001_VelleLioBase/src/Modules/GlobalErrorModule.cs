@@ -57,6 +57,11 @@ namespace VelleLio.Base.Modules
             // get the current error and exception from the server
             Exception exc = context.Server.GetLastError();
 
+            // Response.End ends a request by aborting its thread; under Mono that abort also reaches
+            // this event, but it is no error.
+            if (exc is System.Threading.ThreadAbortException)
+                return;
+
             if (exc as HttpException != null)
             {
                 context.Response.StatusCode = ((HttpException)exc).GetHttpCode();

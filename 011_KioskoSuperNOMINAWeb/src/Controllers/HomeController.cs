@@ -2117,6 +2117,8 @@ namespace KioskoSuperNOMINA.Web.Controllers
         public ActionResult Salir()
         {
             Session.Clear();
+            // Without its mirror file the emptied session is not restored on the next request.
+            sm.BorrarArchivoSesion();
             return new JsonDataResult("{success:true}");
         }
 

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+
+namespace KioskoSuperNOMINA.Tests
+{
+    /// <summary>
+    /// A browser session against the started kiosk (KIOSKO_URL, default http://127.0.0.1:8080/): keeps its
+    /// own cookies, so each instance is one ASP.NET session.
+    /// </summary>
+    public class Kiosko : IDisposable
+    {
+        public static readonly string Url = Environment.GetEnvironmentVariable("KIOSKO_URL") ?? "http://127.0.0.1:8080/";
+
+        /// <summary>The web root of the program (011_KioskoSuperNOMINAWeb/src), found from the test's folder.</summary>
+        public static readonly string RaizWeb = BuscarRaiz();
+
+        private readonly HttpClient _cliente;
+
+        public Kiosko()
+        {
+            _cliente = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false })
+            {
+                BaseAddress = new Uri(Url),
+                Timeout = TimeSpan.FromMinutes(5)
+            };
+        }
+
+        public HttpResponseMessage Get(string ruta)
+        {
+            return _cliente.GetAsync(ruta).Result;
+        }
+
+        public string Texto(string ruta)
+        {
+            HttpResponseMessage respuesta = Get(ruta);
+            return respuesta.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Posts the parameters as a form, the way the client's AjaxRequest does, and returns the body.</summary>
+        public string Post(string ruta, params string[] nombresYValores)
+        {
+            var campos = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < nombresYValores.Length; i += 2)
+                campos.Add(new KeyValuePair<string, string>(nombresYValores[i], nombresYValores[i + 1]));
+            HttpResponseMessage respuesta = _cliente.PostAsync(ruta, new FormUrlEncodedContent(campos)).Result;
+            return respuesta.Content.ReadAsStringAsync().Result;
+        }
+
+        public static string B64(string texto)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(texto));
+        }
+
+        private static string BuscarRaiz()
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "KioskoSuperNOMINA.sln")))
+                    return Path.Combine(dir.FullName, "011_KioskoSuperNOMINAWeb", "src");
+            throw new DirectoryNotFoundException("No se encontró la raíz del proyecto.");
+        }
+
+        public void Dispose()
+        {
+            _cliente.Dispose();
+        }
+    }
+}

@@ -360,7 +360,7 @@ namespace VelleLio.Infraestructure.Services
 
       string carpetaConfig = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"Config\";
       string rutaConfigHibernate = carpetaConfig
-        + entity.ServidorWithoutSlash + "_" + entity.NombreBaseDatos + ".config" + " ";
+        + entity.ServidorWithoutSlash + "_" + entity.NombreBaseDatos + ".config";
       if (!EstaDentroDeCarpeta(carpetaConfig, rutaConfigHibernate))
       {
         throw new ArgumentException("El nombre del servidor o de la base de datos no es válido.");

@@ -33,9 +33,14 @@ namespace VelleLio.Infraestructure.Services
             return _DAO.ObtenerVersionBaseDatos(entity);
         }
 
+        /// <summary>
+        /// Lleva la base de datos a la versión del programa (entity.VersionActual): corre los scripts de
+        /// Scripts\BaseDatos\, que solo crean lo que falta, y registra la versión.
+        /// </summary>
         public void RepararBaseDatos(BaseDatos entity, Boolean moverArchivos = true, int idUsuarioRepara = 0, XmlDocument _xmlMenu = null)
         {
-            throw new NotImplementedException();
+            _DAO.CrearTablas(entity, AppDomain.CurrentDomain.BaseDirectory + @"Scripts\BaseDatos\");
+            _DAO.CrearVersion(entity);
         }
 
         public String LeerArchivo(String archivo)

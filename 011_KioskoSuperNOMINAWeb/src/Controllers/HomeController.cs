@@ -755,7 +755,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                 }
             }
 
-            sm.AssemblyDescription = sVersion;
+            sm.AssemblyDescription = Tools.GetAssemblyDescription();
             return resultado;
         }
 
@@ -2114,6 +2114,20 @@ namespace KioskoSuperNOMINA.Web.Controllers
         /// Borrar la datos de la session
         /// </summary>
         /// <returns>true o false</returns>
+        /// <summary>
+        /// The client sends its connection before every request; a session that lost its database (it
+        /// expired) gets it back, and the session keeps the client's computer, company and branch.
+        /// </summary>
+        public ActionResult ActualizarVariablesSesion(string usuarioDB, string contrasenaDB, string servidorDB, string baseDatos, string usuarioSA, string AppComputerID, string idEmpresa, string idSucursal)
+        {
+            if (sm.currentDataBase == null && !String.IsNullOrEmpty(baseDatos))
+                new ConfigController().CrearNHSessionFactory(usuarioDB, contrasenaDB, servidorDB, baseDatos);
+            sm.APPCOMPUTERID = AppComputerID;
+            sm.idEmpresa = idEmpresa;
+            sm.idSucursal = idSucursal;
+            return new JsonDataResult("{\"success\":true}");
+        }
+
         public ActionResult Salir()
         {
             Session.Clear();

@@ -25,7 +25,7 @@ namespace VelleLio.Infraestructure.Data
 
       // CargarXML receives only the file name from the country, so the country decides which XML
       // file supplies its cities.
-      XmlNodeList nodosList = this.CargarXML(entityPais.CiudadesNombreArchivo).SelectNodes("ciudades");
+      XmlNodeList nodosList = this.CargarXML(entityPais.CiudadesNombreArchivo).SelectNodes("ciudades/registro");
 
       foreach (XmlNode nodo in nodosList)
       {
@@ -69,12 +69,11 @@ namespace VelleLio.Infraestructure.Data
       if (entityEstado.Pais != null)
         if (entityEstado.Pais.CiudadesNombreArchivo.Length > 0)
         {
-          // The XPath "and" binds tighter than "or", so a record whose rango3..rango4 holds the
-          // code matches whatever its estado; with code 45000, a record with rango3=44000 and
-          // rango4=46000 matches in any state. The first match in document order wins.
+          // Only records of the state whose rango1..rango2 or rango3..rango4 holds the code match.
+          // The first match in document order wins.
           nodo = this.CargarXML(entityEstado.Pais.CiudadesNombreArchivo).SelectSingleNode(
-            "ciudades/registro[estado=" + entityEstado.Clave + " and (rango1<=" + codigoPostal + " and rango2>=" +
-            codigoPostal + ") or (rango3<=" + codigoPostal + " and rango4>=" + codigoPostal + ")]");
+            "ciudades/registro[estado=" + entityEstado.Clave + " and ((rango1<=" + codigoPostal + " and rango2>=" +
+            codigoPostal + ") or (rango3<=" + codigoPostal + " and rango4>=" + codigoPostal + "))]");
         }
 
       // guardar los datos del Xml en una instancia de ciudad

@@ -22,8 +22,8 @@ namespace VelleLio.Infraestructure.Data
         {
             IList<Municipio> municipios = new List<Municipio>();
             XmlDocument doc = CargarXML(entityPais.MunicipiosNombreArchivo);
-            // Seleccionar los elementos raiz
-            XmlNodeList nodoMunicipios = doc.SelectNodes("municipios");
+            // Seleccionar los registros
+            XmlNodeList nodoMunicipios = doc.SelectNodes("municipios/registro");
             foreach (XmlNode nodoMunicipio in nodoMunicipios)
             {
                 Municipio municipio = ObtnerMunicipioPorNodo(nodoMunicipio);
@@ -67,11 +67,11 @@ namespace VelleLio.Infraestructure.Data
                     // numeric literals. Bounds are inclusive and checked in pairs (rango1-rango2
                     // up to rango7-rango8); for 44100, a record with rango1 44000 and rango2 44999
                     // matches. Only the first match in document order is returned.
-                    nodoMunicipio = doc.SelectSingleNode("municipios/registro[estado=" + entityEstado.Clave + " and " +
+                    nodoMunicipio = doc.SelectSingleNode("municipios/registro[estado=" + entityEstado.Clave + " and (" +
                             "(rango1<=" + codigoPostal + " and rango2>=" + codigoPostal + ") or " +
                             "(rango3<=" + codigoPostal + " and rango4>=" + codigoPostal + ") or " +
                             "(rango5<=" + codigoPostal + " and rango6>=" + codigoPostal + ") or " +
-                            "(rango7<=" + codigoPostal + " and rango8>=" + codigoPostal + ")]");
+                            "(rango7<=" + codigoPostal + " and rango8>=" + codigoPostal + "))]");
                 }
             }
             if (nodoMunicipio != null)

@@ -10,17 +10,6 @@ namespace KioskoSuperNOMINA.Core
         Pendiente,
         Autorizado,
         Aplicado,
-        /// <summary>
-        /// Otros nombres con que el código llama a los mismos estados: una solicitud nueva se pide
-        /// (Solicitada) y queda pendiente de la siguiente autorización (ProximaAutorizacion, Dependencia);
-        /// las que aún no se aplican son las de estado menor a Finalizada.
-        /// </summary>
-        Solicitada = Nuevo,
-        ProximaAutorizacion = Pendiente,
-        Dependencia = Pendiente,
-        Autorizada = Autorizado,
-        Finalizada = Aplicado,
-        Devuelta = Rechazado,
         Enterado = 97,
         /// <summary>
         /// The fixed codes 98 and 99 keep these states apart from the sequential ones. Stored
@@ -36,7 +25,6 @@ namespace KioskoSuperNOMINA.Core
         Ninguno,
         Nuevo,
         Pendiente,
-        Solicitado = Pendiente,
         Aplicado
     }
 
@@ -51,12 +39,10 @@ namespace KioskoSuperNOMINA.Core
         /// Cancelado: una solicitud autorizada que se cancela y devuelve su día al saldo.
         /// </summary>
         Cancelado = 5,
-        Procesada = Autorizado,
         /// <summary>
         /// Rechazado keeps the same code 99 as in the incident states.
         /// </summary>
-        Rechazado = 99,
-        Rechazada = Rechazado
+        Rechazado = 99
     }
 
     public enum EnumEstadoSolicitudFiniquito
@@ -66,7 +52,6 @@ namespace KioskoSuperNOMINA.Core
         Pendiente,
         Autorizado,
         Aplicado,
-        Enviado = Pendiente,
         Rechazado = 99
     }
     public enum EnumEstadoEmpleadoKiosko

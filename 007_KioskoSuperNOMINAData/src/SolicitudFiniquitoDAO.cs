@@ -20,7 +20,7 @@ namespace KioskoSuperNOMINA.Data
         public List<SolicitudFiniquito> ObtenerFiniquitosPendientes(int idUsuario)
         {
             List<SolicitudFiniquito> ListaResponse = new List<SolicitudFiniquito>();
-            EnumEstadoSolicitudFiniquito _estado = EnumEstadoSolicitudFiniquito.Enviado;
+            EnumEstadoSolicitudFiniquito _estado = EnumEstadoSolicitudFiniquito.Pendiente;
 
             SolicitudFiniquito _SolicitudFiniquito = new SolicitudFiniquito();
             string hql = string.Format(@"from SolicitudFiniquito as sf where sf.InformacionGenerica.CodigoPersona.Id in ( select user.Id from Usuario as user where ( user.SupervisorFiniquitos1.Id = {0} or user.SupervisorFiniquitos2.Id = {0} or user.SupervisorFiniquitos3.Id = {0} ) ) and sf.Estado = {1} ", idUsuario, (int)_estado);

@@ -29,8 +29,8 @@ namespace KioskoSuperNOMINA.Data
         {
             List<SolicitudIncidencia> _solicitudIncidenacia = new List<SolicitudIncidencia>();
             SolicitudIncidencia solicitudIncidencia = new SolicitudIncidencia();
-            EnumEstadoSolicitudIncidencia finalizacion = EnumEstadoSolicitudIncidencia.Finalizada;
-            EnumEstadoSolicitudIncidencia devolucion = EnumEstadoSolicitudIncidencia.Devuelta;
+            EnumEstadoSolicitudIncidencia finalizacion = EnumEstadoSolicitudIncidencia.Aplicado;
+            EnumEstadoSolicitudIncidencia devolucion = EnumEstadoSolicitudIncidencia.Rechazado;
 
             // Only nivel 1, 2 and 3 set a query; any other nivel leaves this empty and the empty
             // string goes to FindObjectsByQuery.
@@ -123,7 +123,7 @@ namespace KioskoSuperNOMINA.Data
         public List<SolicitudIncidencia> ObtenerIncidenciasPendientes(int idUsuario, int nivel, int estado = 0)
         {
             List<SolicitudIncidencia> _solicitudIncidenacia = new List<SolicitudIncidencia>();
-            EnumEstadoSolicitudIncidencia autorizado = EnumEstadoSolicitudIncidencia.Autorizada;
+            EnumEstadoSolicitudIncidencia autorizado = EnumEstadoSolicitudIncidencia.Autorizado;
             SolicitudIncidencia solicitudIncidencia = new SolicitudIncidencia();
             Usuario usuario = new Usuario();
             string hql = "";

@@ -522,9 +522,9 @@ namespace KioskoSuperNOMINA.Web.Controllers
             var _servIncidencias = (IServiciosIncidencia)applicationContext.GetObject("ServiciosIncidencia");
             entity.Incidencia = _servIncidencias.FindById(entity.Incidencia.Id);
 
-            if (entity.Estado == EnumEstadoSolicitudIncidencia.Solicitada)
+            if (entity.Estado == EnumEstadoSolicitudIncidencia.Nuevo)
             {
-                entity.Estado = EnumEstadoSolicitudIncidencia.Dependencia;
+                entity.Estado = EnumEstadoSolicitudIncidencia.Pendiente;
             }
 
             if (entity.Id == 0)

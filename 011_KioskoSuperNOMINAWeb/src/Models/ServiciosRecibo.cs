@@ -319,7 +319,8 @@ namespace KioskoSuperNOMINA.Web.Models
             string P = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"Reports\Especiales\Recibos\" + SPR.ObtenerPlantilla().Nombre;
 
             // obtener ruta de archivo QR
-            string RQR = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"Temp\" + String.Format("{0}_{1}_{2}.bmp", RCB.EmisorRFC, RCB.ReceptorRFC, Tools.ObtenerNombreArchivoHoy());
+            // Path.Combine: the image is written by GDI+, which takes a backslash as part of the name on Mono.
+            string RQR = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Temp", String.Format("{0}_{1}_{2}.bmp", RCB.EmisorRFC, RCB.ReceptorRFC, Tools.ObtenerNombreArchivoHoy()));
 
             // 1.7
             string RPLG = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"Config\Base\logo.png";
@@ -349,6 +350,8 @@ namespace KioskoSuperNOMINA.Web.Models
                 XmlReader x = XmlReader.Create(P);
 
                 rp.LoadLayout(x);
+                // The template binds the payslip's own fields.
+                rp.DataSource = new List<Recibo> { RCB };
                 Usuario U = (Usuario)JsonManager.ConvertJsonToObject(typeof(Usuario), sm.UsuarioJSON);
 
                 // Obtener información QR

@@ -60,7 +60,7 @@ namespace KioskoSuperNOMINA.Web.Models
             // Only a new entity (Id 0) is forced to Solicitado; an existing one keeps whatever
             // status it arrives with.
             if (entity.Id == 0)
-                entity.Estado = KioskoSuperNOMINA.Core.EnumEstadoSolicitudIncapacidad.Solicitado;
+                entity.Estado = KioskoSuperNOMINA.Core.EnumEstadoSolicitudIncapacidad.Pendiente;
 
             if (entity.InformacionGenerica == null)
                 entity.InformacionGenerica = new KioskoSuperNOMINA.Core.InformacionGenerica();

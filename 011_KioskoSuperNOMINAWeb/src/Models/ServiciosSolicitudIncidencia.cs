@@ -85,7 +85,7 @@ namespace KioskoSuperNOMINA.Web.Models
                     entity.Estado = EnumEstadoSolicitudIncidencia.Autorizado;
                 }
                 else {
-                    entity.Estado = EnumEstadoSolicitudIncidencia.ProximaAutorizacion;
+                    entity.Estado = EnumEstadoSolicitudIncidencia.Pendiente;
                 }
             }
 

@@ -213,7 +213,7 @@ namespace KioskoSuperNOMINA.Web.Models
             entity.InformacionGenerica.Cambio = DateTime.Now;
             // Only final states record who authorised the request and when. That is the user in
             // the current session.
-            if (entity.Estado == EnumEstadoSolicitudVacacion.Procesada || entity.Estado == EnumEstadoSolicitudVacacion.Rechazada)
+            if (entity.Estado == EnumEstadoSolicitudVacacion.Autorizado || entity.Estado == EnumEstadoSolicitudVacacion.Rechazado)
             {
                 entity.SupervisorAutoriza = new UsuarioDTO() { Id = serviciosUsuario.ObtenerIdUsuarioPorClave(Convert.ToInt32(sm.idUsuario)) };
                 entity.FechaAutorizacion = DateTime.Now;

@@ -1,0 +1,533 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DataDynamics.ActiveReports;
+using DataDynamics.ActiveReports.Document;
+using KioskoSuperNOMINA.Core;
+
+namespace KioskoSuperNOMINA.Web.Reports
+{
+    /// <summary>
+    /// Incident requests (SolicitudIncidencia): key, employee, incident, date, start date, quantity,
+    /// payroll period and state, and below them who authorises it, when it was authorised, when it
+    /// was captured and the reason given when it was rejected.
+    /// </summary>
+    public class rptSolicitudIncidencia : ActiveReport
+    {
+        public rptSolicitudIncidencia()
+        {
+            InitializeComponent();
+        }
+
+        #region ActiveReports Designer generated code
+        private GroupHeader groupHeader1;
+        private Detail detail;
+        private GroupFooter groupFooter1;
+        private Label label1;
+        private Label label2;
+        private Label label3;
+        private Label label4;
+        private Label label5;
+        private Label label6;
+        private Label label7;
+        private Label label8;
+        private Label label9;
+        private Label label10;
+        private Label label11;
+        private Label label12;
+        private Line line1;
+        private TextBox txtClave;
+        private TextBox txtEmpleado;
+        private TextBox txtIncidencia;
+        private TextBox txtFecha;
+        private TextBox txtFechaInicio;
+        private TextBox txtCantidad;
+        private TextBox txtPeriodo;
+        private TextBox txtEstado;
+        private TextBox txtAutoriza;
+        private TextBox txtFechaAutorizacion;
+        private TextBox txtAlta;
+        private TextBox txtComentario;
+        private Line line2;
+        private Label lblTotal;
+        private TextBox txtTotal;
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.groupHeader1 = new DataDynamics.ActiveReports.GroupHeader();
+            this.label1 = new DataDynamics.ActiveReports.Label();
+            this.label2 = new DataDynamics.ActiveReports.Label();
+            this.label3 = new DataDynamics.ActiveReports.Label();
+            this.label4 = new DataDynamics.ActiveReports.Label();
+            this.label5 = new DataDynamics.ActiveReports.Label();
+            this.label6 = new DataDynamics.ActiveReports.Label();
+            this.label7 = new DataDynamics.ActiveReports.Label();
+            this.label8 = new DataDynamics.ActiveReports.Label();
+            this.label9 = new DataDynamics.ActiveReports.Label();
+            this.label10 = new DataDynamics.ActiveReports.Label();
+            this.label11 = new DataDynamics.ActiveReports.Label();
+            this.label12 = new DataDynamics.ActiveReports.Label();
+            this.line1 = new DataDynamics.ActiveReports.Line();
+            this.detail = new DataDynamics.ActiveReports.Detail();
+            this.txtClave = new DataDynamics.ActiveReports.TextBox();
+            this.txtEmpleado = new DataDynamics.ActiveReports.TextBox();
+            this.txtIncidencia = new DataDynamics.ActiveReports.TextBox();
+            this.txtFecha = new DataDynamics.ActiveReports.TextBox();
+            this.txtFechaInicio = new DataDynamics.ActiveReports.TextBox();
+            this.txtCantidad = new DataDynamics.ActiveReports.TextBox();
+            this.txtPeriodo = new DataDynamics.ActiveReports.TextBox();
+            this.txtEstado = new DataDynamics.ActiveReports.TextBox();
+            this.txtAutoriza = new DataDynamics.ActiveReports.TextBox();
+            this.txtFechaAutorizacion = new DataDynamics.ActiveReports.TextBox();
+            this.txtAlta = new DataDynamics.ActiveReports.TextBox();
+            this.txtComentario = new DataDynamics.ActiveReports.TextBox();
+            this.groupFooter1 = new DataDynamics.ActiveReports.GroupFooter();
+            this.line2 = new DataDynamics.ActiveReports.Line();
+            this.lblTotal = new DataDynamics.ActiveReports.Label();
+            this.txtTotal = new DataDynamics.ActiveReports.TextBox();
+            ((System.ComponentModel.ISupportInitialize)(this.label1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label4)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label5)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label6)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label7)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label8)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label9)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label10)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label11)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label12)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtClave)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEmpleado)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtIncidencia)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtFecha)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtFechaInicio)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCantidad)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPeriodo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEstado)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtAutoriza)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtFechaAutorizacion)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtAlta)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtComentario)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lblTotal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTotal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+            // 
+            // groupHeader1
+            // 
+            this.groupHeader1.Controls.AddRange(new DataDynamics.ActiveReports.ARControl[] {
+            this.label1,
+            this.label2,
+            this.label3,
+            this.label4,
+            this.label5,
+            this.label6,
+            this.label7,
+            this.label8,
+            this.label9,
+            this.label10,
+            this.label11,
+            this.label12,
+            this.line1});
+            this.groupHeader1.DataField = "";
+            this.groupHeader1.Height = 0.4F;
+            this.groupHeader1.Name = "groupHeader1";
+            this.groupHeader1.RepeatStyle = DataDynamics.ActiveReports.RepeatStyle.OnPageIncludeNoDetail;
+            // 
+            // label1
+            // 
+            this.label1.Height = 0.15F;
+            this.label1.HyperLink = null;
+            this.label1.Left = 0.25F;
+            this.label1.Name = "label1";
+            this.label1.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; text-align: right; ddo-char-set: 0";
+            this.label1.Text = "Clave";
+            this.label1.Top = 0.03F;
+            this.label1.Width = 0.55F;
+            // 
+            // label2
+            // 
+            this.label2.Height = 0.15F;
+            this.label2.HyperLink = null;
+            this.label2.Left = 0.9F;
+            this.label2.Name = "label2";
+            this.label2.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label2.Text = "Empleado";
+            this.label2.Top = 0.03F;
+            this.label2.Width = 2F;
+            // 
+            // label3
+            // 
+            this.label3.Height = 0.15F;
+            this.label3.HyperLink = null;
+            this.label3.Left = 2.95F;
+            this.label3.Name = "label3";
+            this.label3.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label3.Text = "Incidencia";
+            this.label3.Top = 0.03F;
+            this.label3.Width = 1.45F;
+            // 
+            // label4
+            // 
+            this.label4.Height = 0.15F;
+            this.label4.HyperLink = null;
+            this.label4.Left = 4.45F;
+            this.label4.Name = "label4";
+            this.label4.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label4.Text = "Fecha";
+            this.label4.Top = 0.03F;
+            this.label4.Width = 0.65F;
+            // 
+            // label5
+            // 
+            this.label5.Height = 0.15F;
+            this.label5.HyperLink = null;
+            this.label5.Left = 5.15F;
+            this.label5.Name = "label5";
+            this.label5.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label5.Text = "Inicio";
+            this.label5.Top = 0.03F;
+            this.label5.Width = 0.65F;
+            // 
+            // label6
+            // 
+            this.label6.Height = 0.15F;
+            this.label6.HyperLink = null;
+            this.label6.Left = 5.85F;
+            this.label6.Name = "label6";
+            this.label6.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; text-align: right; ddo-char-set: 0";
+            this.label6.Text = "Cantidad";
+            this.label6.Top = 0.03F;
+            this.label6.Width = 0.6F;
+            // 
+            // label7
+            // 
+            this.label7.Height = 0.15F;
+            this.label7.HyperLink = null;
+            this.label7.Left = 6.5F;
+            this.label7.Name = "label7";
+            this.label7.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; text-align: right; ddo-char-set: 0";
+            this.label7.Text = "Periodo";
+            this.label7.Top = 0.03F;
+            this.label7.Width = 0.45F;
+            // 
+            // label8
+            // 
+            this.label8.Height = 0.15F;
+            this.label8.HyperLink = null;
+            this.label8.Left = 7.05F;
+            this.label8.Name = "label8";
+            this.label8.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label8.Text = "Estado";
+            this.label8.Top = 0.03F;
+            this.label8.Width = 1.2F;
+            // 
+            // label9
+            // 
+            this.label9.Height = 0.15F;
+            this.label9.HyperLink = null;
+            this.label9.Left = 0.9F;
+            this.label9.Name = "label9";
+            this.label9.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label9.Text = "Autoriza";
+            this.label9.Top = 0.18F;
+            this.label9.Width = 2F;
+            // 
+            // label10
+            // 
+            this.label10.Height = 0.15F;
+            this.label10.HyperLink = null;
+            this.label10.Left = 2.95F;
+            this.label10.Name = "label10";
+            this.label10.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label10.Text = "Autorización";
+            this.label10.Top = 0.18F;
+            this.label10.Width = 1F;
+            // 
+            // label11
+            // 
+            this.label11.Height = 0.15F;
+            this.label11.HyperLink = null;
+            this.label11.Left = 4F;
+            this.label11.Name = "label11";
+            this.label11.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label11.Text = "Alta";
+            this.label11.Top = 0.18F;
+            this.label11.Width = 1.1F;
+            // 
+            // label12
+            // 
+            this.label12.Height = 0.15F;
+            this.label12.HyperLink = null;
+            this.label12.Left = 5.15F;
+            this.label12.Name = "label12";
+            this.label12.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.label12.Text = "Motivo de rechazo";
+            this.label12.Top = 0.18F;
+            this.label12.Width = 3.1F;
+            // 
+            // line1
+            // 
+            this.line1.Height = 0F;
+            this.line1.Left = 0.25F;
+            this.line1.LineWeight = 1F;
+            this.line1.Name = "line1";
+            this.line1.Top = 0.36F;
+            this.line1.Width = 8F;
+            this.line1.X1 = 0.25F;
+            this.line1.X2 = 8.25F;
+            this.line1.Y1 = 0.36F;
+            this.line1.Y2 = 0.36F;
+            // 
+            // detail
+            // 
+            this.detail.ColumnSpacing = 0F;
+            this.detail.Controls.AddRange(new DataDynamics.ActiveReports.ARControl[] {
+            this.txtClave,
+            this.txtEmpleado,
+            this.txtIncidencia,
+            this.txtFecha,
+            this.txtFechaInicio,
+            this.txtCantidad,
+            this.txtPeriodo,
+            this.txtEstado,
+            this.txtAutoriza,
+            this.txtFechaAutorizacion,
+            this.txtAlta,
+            this.txtComentario});
+            this.detail.Height = 0.34F;
+            this.detail.Name = "detail";
+            // 
+            // txtClave
+            // 
+            this.txtClave.DataField = "Clave";
+            this.txtClave.Height = 0.14F;
+            this.txtClave.Left = 0.25F;
+            this.txtClave.Name = "txtClave";
+            this.txtClave.Style = "font-family: Arial; font-size: 7pt; text-align: right; ddo-char-set: 0";
+            this.txtClave.Text = null;
+            this.txtClave.Top = 0.02F;
+            this.txtClave.Width = 0.55F;
+            // 
+            // txtEmpleado
+            // 
+            this.txtEmpleado.DataField = "EmpleadoRender";
+            this.txtEmpleado.Height = 0.14F;
+            this.txtEmpleado.Left = 0.9F;
+            this.txtEmpleado.Name = "txtEmpleado";
+            this.txtEmpleado.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtEmpleado.Text = null;
+            this.txtEmpleado.Top = 0.02F;
+            this.txtEmpleado.Width = 2F;
+            // 
+            // txtIncidencia
+            // 
+            this.txtIncidencia.DataField = "IncidenciaRender";
+            this.txtIncidencia.Height = 0.14F;
+            this.txtIncidencia.Left = 2.95F;
+            this.txtIncidencia.Name = "txtIncidencia";
+            this.txtIncidencia.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtIncidencia.Text = null;
+            this.txtIncidencia.Top = 0.02F;
+            this.txtIncidencia.Width = 1.45F;
+            // 
+            // txtFecha
+            // 
+            this.txtFecha.DataField = "Fecha";
+            this.txtFecha.Height = 0.14F;
+            this.txtFecha.Left = 4.45F;
+            this.txtFecha.Name = "txtFecha";
+            this.txtFecha.OutputFormat = "dd/MM/yyyy";
+            this.txtFecha.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtFecha.Text = null;
+            this.txtFecha.Top = 0.02F;
+            this.txtFecha.Width = 0.65F;
+            // 
+            // txtFechaInicio
+            // 
+            this.txtFechaInicio.DataField = "FechaInicio";
+            this.txtFechaInicio.Height = 0.14F;
+            this.txtFechaInicio.Left = 5.15F;
+            this.txtFechaInicio.Name = "txtFechaInicio";
+            this.txtFechaInicio.OutputFormat = "dd/MM/yyyy";
+            this.txtFechaInicio.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtFechaInicio.Text = null;
+            this.txtFechaInicio.Top = 0.02F;
+            this.txtFechaInicio.Width = 0.65F;
+            // 
+            // txtCantidad
+            // 
+            this.txtCantidad.DataField = "Cantidad";
+            this.txtCantidad.Height = 0.14F;
+            this.txtCantidad.Left = 5.85F;
+            this.txtCantidad.Name = "txtCantidad";
+            this.txtCantidad.OutputFormat = "#,##0.00";
+            this.txtCantidad.Style = "font-family: Arial; font-size: 7pt; text-align: right; ddo-char-set: 0";
+            this.txtCantidad.Text = null;
+            this.txtCantidad.Top = 0.02F;
+            this.txtCantidad.Width = 0.6F;
+            // 
+            // txtPeriodo
+            // 
+            this.txtPeriodo.DataField = "Periodo";
+            this.txtPeriodo.Height = 0.14F;
+            this.txtPeriodo.Left = 6.5F;
+            this.txtPeriodo.Name = "txtPeriodo";
+            this.txtPeriodo.Style = "font-family: Arial; font-size: 7pt; text-align: right; ddo-char-set: 0";
+            this.txtPeriodo.Text = null;
+            this.txtPeriodo.Top = 0.02F;
+            this.txtPeriodo.Width = 0.45F;
+            // 
+            // txtEstado
+            // 
+            this.txtEstado.DataField = "EstadoRender";
+            this.txtEstado.Height = 0.14F;
+            this.txtEstado.Left = 7.05F;
+            this.txtEstado.Name = "txtEstado";
+            this.txtEstado.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtEstado.Text = null;
+            this.txtEstado.Top = 0.02F;
+            this.txtEstado.Width = 1.2F;
+            // 
+            // txtAutoriza
+            // 
+            this.txtAutoriza.DataField = "SupervisorAutoriza.Nombre";
+            this.txtAutoriza.Height = 0.14F;
+            this.txtAutoriza.Left = 0.9F;
+            this.txtAutoriza.Name = "txtAutoriza";
+            this.txtAutoriza.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtAutoriza.Text = null;
+            this.txtAutoriza.Top = 0.17F;
+            this.txtAutoriza.Width = 2F;
+            // 
+            // txtFechaAutorizacion
+            // 
+            this.txtFechaAutorizacion.DataField = "FechaAutorizacion";
+            this.txtFechaAutorizacion.Height = 0.14F;
+            this.txtFechaAutorizacion.Left = 2.95F;
+            this.txtFechaAutorizacion.Name = "txtFechaAutorizacion";
+            this.txtFechaAutorizacion.OutputFormat = "dd/MM/yyyy";
+            this.txtFechaAutorizacion.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtFechaAutorizacion.Text = null;
+            this.txtFechaAutorizacion.Top = 0.17F;
+            this.txtFechaAutorizacion.Width = 1F;
+            // 
+            // txtAlta
+            // 
+            this.txtAlta.DataField = "InformacionGenerica.Alta";
+            this.txtAlta.Height = 0.14F;
+            this.txtAlta.Left = 4F;
+            this.txtAlta.Name = "txtAlta";
+            this.txtAlta.OutputFormat = "dd/MM/yyyy HH:mm";
+            this.txtAlta.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtAlta.Text = null;
+            this.txtAlta.Top = 0.17F;
+            this.txtAlta.Width = 1.1F;
+            // 
+            // txtComentario
+            // 
+            this.txtComentario.DataField = "ComentarioRechazado";
+            this.txtComentario.Height = 0.14F;
+            this.txtComentario.Left = 5.15F;
+            this.txtComentario.Name = "txtComentario";
+            this.txtComentario.Style = "font-family: Arial; font-size: 7pt; ddo-char-set: 0";
+            this.txtComentario.Text = null;
+            this.txtComentario.Top = 0.17F;
+            this.txtComentario.Width = 3.1F;
+            // 
+            // groupFooter1
+            // 
+            this.groupFooter1.Controls.AddRange(new DataDynamics.ActiveReports.ARControl[] {
+            this.line2,
+            this.lblTotal,
+            this.txtTotal});
+            this.groupFooter1.Height = 0.27F;
+            this.groupFooter1.Name = "groupFooter1";
+            // 
+            // line2
+            // 
+            this.line2.Height = 0F;
+            this.line2.Left = 0.25F;
+            this.line2.LineWeight = 1F;
+            this.line2.Name = "line2";
+            this.line2.Top = 0.03F;
+            this.line2.Width = 8F;
+            this.line2.X1 = 0.25F;
+            this.line2.X2 = 8.25F;
+            this.line2.Y1 = 0.03F;
+            this.line2.Y2 = 0.03F;
+            // 
+            // lblTotal
+            // 
+            this.lblTotal.Height = 0.15F;
+            this.lblTotal.HyperLink = null;
+            this.lblTotal.Left = 0.25F;
+            this.lblTotal.Name = "lblTotal";
+            this.lblTotal.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.lblTotal.Text = "Total registros:";
+            this.lblTotal.Top = 0.07F;
+            this.lblTotal.Width = 1.2F;
+            // 
+            // txtTotal
+            // 
+            this.txtTotal.DataField = "Id";
+            this.txtTotal.Height = 0.14F;
+            this.txtTotal.Left = 1.5F;
+            this.txtTotal.Name = "txtTotal";
+            this.txtTotal.OutputFormat = "#,##0";
+            this.txtTotal.Style = "font-family: Arial; font-size: 7pt; font-weight: bold; ddo-char-set: 0";
+            this.txtTotal.SummaryFunc = DataDynamics.ActiveReports.SummaryFunc.Count;
+            this.txtTotal.SummaryType = DataDynamics.ActiveReports.SummaryType.GrandTotal;
+            this.txtTotal.Text = null;
+            this.txtTotal.Top = 0.07F;
+            this.txtTotal.Width = 0.8F;
+            // 
+            // rptSolicitudIncidencia
+            // 
+            this.MasterReport = false;
+            this.PageSettings.PaperHeight = 11F;
+            this.PageSettings.PaperWidth = 8.5F;
+            this.PrintWidth = 8.5F;
+            this.Sections.Add(this.groupHeader1);
+            this.Sections.Add(this.detail);
+            this.Sections.Add(this.groupFooter1);
+            this.StyleSheet.Add(new DDCssLib.StyleSheetRule("font-family: Arial; font-style: normal; text-decoration: none; font-weight: normal; font-size: 10pt; color: Black", "Normal"));
+            this.StyleSheet.Add(new DDCssLib.StyleSheetRule("font-size: 16pt; font-weight: bold", "Heading1", "Normal"));
+            this.StyleSheet.Add(new DDCssLib.StyleSheetRule("font-family: Times New Roman; font-size: 14pt; font-weight: bold; font-style: italic", "Heading2", "Normal"));
+            this.StyleSheet.Add(new DDCssLib.StyleSheetRule("font-size: 13pt; font-weight: bold", "Heading3", "Normal"));
+            ((System.ComponentModel.ISupportInitialize)(this.label1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label4)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label5)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label6)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label7)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label8)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label9)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label10)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label11)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.label12)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtClave)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEmpleado)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtIncidencia)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtFecha)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtFechaInicio)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCantidad)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPeriodo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEstado)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtAutoriza)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtFechaAutorizacion)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtAlta)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtComentario)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lblTotal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTotal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+        }
+        #endregion
+    }
+}

@@ -12,6 +12,9 @@ mkdir -p "$RUN"
 stop() {
   [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
+  # Also servers whose pid files were lost.
+  pkill -f "nginx -c $RUN/nginx.conf" 2>/dev/null || true
+  pkill -f "fastcgi-mono-server4.exe /applications=/:$WEBROOT" 2>/dev/null || true
   rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid"
   sleep 1
 }

@@ -35,7 +35,7 @@ port_open() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 
 pg_running() { [ -f "$PGDATA/PG_VERSION" ] && as_pg "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; }
 
-tds_running() { [ -f "$TDS_PID" ] && kill -0 "$(cat "$TDS_PID")" 2>/dev/null; }
+tds_running() { [ -f "$TDS_PID" ] && grep -qs SqlServer.dll "/proc/$(cat "$TDS_PID")/cmdline"; }
 
 start_pg() {
   mkdir -p "$RUN"
@@ -44,6 +44,7 @@ start_pg() {
     mkdir -p "$PGDATA"
     [ "$(id -u)" = 0 ] && chown postgres: "$PGDATA"
     chmod 700 "$PGDATA"
+    as_pg test -w "$PGDATA" || { echo "db.sh: the postgres user cannot reach $PGDATA (check the folders' permissions)" >&2; exit 1; }
     # ICU ordering sorts names the way a person expects (not byte order), as SQL Server's collation does.
     if ! as_pg "$PGBIN/initdb" -D "$PGDATA" -U postgres --auth=trust -E UTF8 --locale=C.UTF-8 \
            --locale-provider=icu --icu-locale=und >"$RUN/initdb.log" 2>&1; then

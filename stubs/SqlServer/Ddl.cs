@@ -80,7 +80,7 @@ namespace SqlServerStandIn
 
         public static string IndexName(string table, string index)
         {
-            var n = (table + "_" + index).ToLowerInvariant();
+            var n = table + "_" + index;
             return "\"" + (n.Length > 63 ? n.Substring(0, 63) : n).Replace("\"", "\"\"") + "\"";
         }
 
@@ -114,7 +114,7 @@ namespace SqlServerStandIn
         /// <summary>name type [IDENTITY(s,i)] [NULL|NOT NULL] [DEFAULT ...] [PRIMARY KEY] [REFERENCES ...] ...</summary>
         static string ColumnDef(List<Tok> item, Func<string, string> v)
         {
-            string name = Lexer.Render(new[] { item[0] });
+            string name = Lexer.Render(new[] { new Tok(TK.QIdent, item[0].Text) });   // quoted: a name, whatever PostgreSQL reserves
             if (item.Count > 1 && item[1].Is("AS"))
                 throw new TdsError(50000, "Computed columns are not supported by the SQL Server stand-in.");
             int j = 2;

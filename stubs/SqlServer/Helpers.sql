@@ -1,7 +1,8 @@
 -- SQL Server stand-in (stubs/SqlServer): helpers installed into each PostgreSQL database the first time the
 -- stand-in opens it, so that SQL Server functions and operators the kiosk's SQL and NHibernate's MsSql dialect
 -- use have a home in PostgreSQL, with SQL Server's result types; plus sys.* and INFORMATION_SCHEMA views
--- whose names compare case-insensitively, as on SQL Server. Idempotent.
+-- whose names compare case-insensitively, as on SQL Server. Idempotent; the stand-in runs it again whenever
+-- this file changes (it keeps the file's hash as the comment of schema tds_information_schema).
 
 CREATE EXTENSION IF NOT EXISTS citext;
 
@@ -65,7 +66,7 @@ CREATE OR REPLACE FUNCTION public.datepart(text, timestamp) RETURNS int LANGUAGE
     WHEN 'weekday' THEN extract(dow FROM $2)::int + 1
     WHEN 'week' THEN (extract(doy FROM $2)::int + extract(dow FROM date_trunc('year', $2))::int - 1) / 7 + 1
     WHEN 'millisecond' THEN (extract(milliseconds FROM $2)::int % 1000)
-    ELSE extract(tds_datepart_name($1) FROM $2)::int END $$;
+    ELSE date_part(tds_datepart_name($1), $2)::int END $$;
 CREATE OR REPLACE FUNCTION public.datepart(text, timestamptz) RETURNS int LANGUAGE sql STABLE
   AS $$ SELECT public.datepart($1, $2::timestamp) $$;
 
@@ -157,11 +158,24 @@ CREATE OR REPLACE FUNCTION public.object_id(text) RETURNS int LANGUAGE sql STABL
       WHERE n.nspname = 'public' AND co.conname = lower(regexp_replace(split_part($1, '.', array_length(string_to_array($1, '.'), 1)), '[\[\]"]', '', 'g'))
       LIMIT 1)) $$;
 CREATE OR REPLACE FUNCTION public.object_id(text, text) RETURNS int LANGUAGE sql STABLE AS $$ SELECT public.object_id($1) $$;
+CREATE OR REPLACE FUNCTION public.objectproperty(int, text) RETURNS int LANGUAGE sql STABLE AS $$
+  SELECT CASE lower($2)
+    WHEN 'isusertable' THEN (SELECT (relkind IN ('r', 'p'))::int FROM pg_class WHERE oid = $1::oid)
+    WHEN 'istable' THEN (SELECT (relkind IN ('r', 'p'))::int FROM pg_class WHERE oid = $1::oid)
+    WHEN 'isview' THEN (SELECT (relkind IN ('v', 'm'))::int FROM pg_class WHERE oid = $1::oid)
+    WHEN 'isprimarykey' THEN (SELECT (contype = 'p')::int FROM pg_constraint WHERE oid = $1::oid)
+    WHEN 'isforeignkey' THEN (SELECT (contype = 'f')::int FROM pg_constraint WHERE oid = $1::oid)
+    WHEN 'isconstraint' THEN (SELECT 1 FROM pg_constraint WHERE oid = $1::oid)
+    END $$;
+CREATE OR REPLACE FUNCTION public.objectpropertyex(int, text) RETURNS int LANGUAGE sql STABLE AS $$ SELECT public.objectproperty($1, $2) $$;
 CREATE OR REPLACE FUNCTION public.object_name(int) RETURNS text LANGUAGE sql STABLE
   AS $$ SELECT relname::text FROM pg_class WHERE oid = $1::oid $$;
 
 -- sys.* catalog views (names compare case-insensitively; type 'U' = table).
-CREATE SCHEMA IF NOT EXISTS sys;
+DROP VIEW IF EXISTS public.sysobjects;
+DROP SCHEMA IF EXISTS sys CASCADE;
+DROP SCHEMA IF EXISTS tds_information_schema CASCADE;
+CREATE SCHEMA sys;
 CREATE OR REPLACE VIEW sys.objects AS
   SELECT c.oid::int AS object_id, c.relname::citext AS name, 1 AS schema_id, 0 AS parent_object_id,
          (CASE c.relkind WHEN 'v' THEN 'V' WHEN 'm' THEN 'V' WHEN 'S' THEN 'SO' ELSE 'U' END)::citext AS type,
@@ -190,11 +204,19 @@ CREATE OR REPLACE VIEW sys.schemas AS SELECT 'dbo'::citext AS name, 1 AS schema_
 CREATE OR REPLACE VIEW sys.databases AS
   SELECT (CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END)::citext AS name, oid::int AS database_id
     FROM pg_database WHERE NOT datistemplate;
+-- SqlConnection.GetSchema("DataTypes") (NHibernate asks for it when building a session factory) lists CLR types.
+CREATE OR REPLACE VIEW sys.assemblies AS SELECT NULL::citext AS name, 0 AS assembly_id WHERE false;
+CREATE OR REPLACE VIEW sys.assembly_types AS
+  SELECT 0 AS assembly_id, NULL::citext AS assembly_class, false AS is_nullable, false AS is_fixed_length, 0::smallint AS max_length WHERE false;
+CREATE OR REPLACE VIEW sys.types AS
+  SELECT NULL::citext AS name, 0 AS system_type_id, 0 AS user_type_id, 1 AS schema_id, 0::smallint AS max_length,
+         false AS is_nullable, false AS is_user_defined, false AS is_table_type WHERE false;
+CREATE OR REPLACE FUNCTION public.assemblyproperty(text, text) RETURNS text LANGUAGE sql STABLE AS $$ SELECT NULL::text $$;
 CREATE OR REPLACE VIEW public.sysobjects AS
   SELECT name, object_id AS id, type AS xtype, type, parent_object_id AS parent_obj FROM sys.objects;
 
 -- INFORMATION_SCHEMA as SQL Server shows it: schema dbo, SQL Server type names, case-insensitive names.
-CREATE SCHEMA IF NOT EXISTS tds_information_schema;
+CREATE SCHEMA tds_information_schema;
 CREATE OR REPLACE VIEW tds_information_schema.tables AS
   SELECT current_database()::citext AS table_catalog, 'dbo'::citext AS table_schema, table_name::text::citext AS table_name,
          (CASE table_type WHEN 'VIEW' THEN 'VIEW' ELSE 'BASE TABLE' END)::citext AS table_type
@@ -227,5 +249,13 @@ CREATE OR REPLACE VIEW tds_information_schema.key_column_usage AS
          column_name::text::citext AS column_name, ordinal_position::int AS ordinal_position
     FROM information_schema.key_column_usage WHERE table_schema = 'public';
 
--- marker: this version of the helpers is installed
-CREATE OR REPLACE FUNCTION public.tds_helpers_v1() RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT 1 $$;
+-- SET IDENTITY_INSERT t OFF: move the identity past the explicit values inserted meanwhile.
+CREATE OR REPLACE FUNCTION public.tds_reseed(t regclass) RETURNS void LANGUAGE plpgsql AS $$
+DECLARE c name;
+BEGIN
+  SELECT attname INTO c FROM pg_attribute WHERE attrelid = t AND attidentity <> '' AND NOT attisdropped;
+  IF c IS NOT NULL THEN
+    EXECUTE format('SELECT setval(pg_get_serial_sequence(%L, %L), coalesce((SELECT max(%I) FROM %s), 0) + 1, false)', t::text, c, c, t);
+  END IF;
+END $$;
+

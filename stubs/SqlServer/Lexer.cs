@@ -21,8 +21,17 @@ namespace SqlServerStandIn
         public bool IsAny(params string[] words) => Kind == TK.Word && words.Any(w => string.Equals(Text, w, StringComparison.OrdinalIgnoreCase));
         public bool IsOp(string op) => Kind == TK.Op && Text == op;
         public bool IsName => Kind == TK.Word || Kind == TK.QIdent;
-        /// <summary>The name a Word or QIdent stands for, as PostgreSQL stores it (lower case).</summary>
-        public string Name => Text.ToLowerInvariant();
+        /// <summary>The name a Word or QIdent stands for, as PostgreSQL stores an unquoted name (ASCII letters
+        /// lower-cased, other letters kept), so that [Name] and Name reach the same object.</summary>
+        public string Name
+        {
+            get
+            {
+                var c = Text.ToCharArray();
+                for (int i = 0; i < c.Length; i++) if (c[i] >= 'A' && c[i] <= 'Z') c[i] = (char)(c[i] + 32);
+                return new string(c);
+            }
+        }
         public override string ToString() => Kind == TK.Str ? "'" + Text + "'" : Text;
         public static Tok R(string text) => new Tok(TK.Raw, text);
     }
@@ -161,7 +170,7 @@ namespace SqlServerStandIn
         {
             "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "DROP", "TRUNCATE", "EXEC", "EXECUTE", "DECLARE",
             "PRINT", "USE", "IF", "WHILE", "BEGIN", "RETURN", "COMMIT", "ROLLBACK", "SAVE", "GO", "RAISERROR", "THROW",
-            "GRANT", "REVOKE", "DENY", "SET", "MERGE", "WITH",
+            "GRANT", "REVOKE", "DENY", "SET", "MERGE", "WITH", "WAITFOR",
         };
         static readonly HashSet<string> ObjectWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         { "TABLE", "VIEW", "INDEX", "DATABASE", "PROCEDURE", "PROC", "FUNCTION", "SCHEMA", "COLUMN", "CONSTRAINT", "TRIGGER", "TYPE", "SEQUENCE" };

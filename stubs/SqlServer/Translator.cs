@@ -161,19 +161,26 @@ namespace SqlServerStandIn
                 case "LIKE":
                     o.Add(Tok.R("ILIKE"));
                     return i;
+                case "COLLATE":                 // SQL Server collation names mean nothing to PostgreSQL
+                    return i + 1;
                 case "DELETE":
-                    o.Add(k);
-                    if (next != null && next.IsName && !next.IsAny("FROM", "TOP")) o.Add(Tok.R("FROM"));
-                    return i;
                 case "INSERT":
                     o.Add(k);
-                    if (next != null && next.IsName && !next.Is("INTO")) o.Add(Tok.R("INTO"));
+                    bool statement = i == 0 || !_t[i - 1].IsAny("ON", "FOR", "OF", "AFTER") && !_t[i - 1].IsOp(",");   // not ON DELETE CASCADE
+                    string word = k.Is("DELETE") ? "FROM" : "INTO";
+                    if (statement && next != null && next.IsName && !next.IsAny(word, "TOP")) o.Add(Tok.R(word));
                     return i;
                 case "ORDER":
                     if (next != null && next.Is("BY")) return OrderBy(i, b, o);
                     break;
             }
-            if (next != null && next.IsOp("(")) return Call(i, o);
+            if (next != null && next.IsOp("("))
+            {
+                int c = Match(i + 1);
+                if (!IsHints(i + 2, c)) return Call(i, o);
+                o.Add(k);                       // "t alias (nolock)"
+                return c;
+            }
             if (PgOnlyReserved.Contains(k.Text)) { o.Add(new Tok(TK.QIdent, k.Text)); return i; }
             o.Add(k);
             return i;
@@ -268,7 +275,13 @@ namespace SqlServerStandIn
                     {
                         var part = _t[args[0].a];
                         Emit(k.Text.ToLowerInvariant() + "('" + part.Text.ToLowerInvariant().Replace("'", "") + "'");
-                        for (int j = 1; j < args.Count; j++) { Emit(","); o.AddRange(Rw(args[j].a, args[j].b)); }
+                        for (int j = 1; j < args.Count; j++)
+                        {
+                            Emit(",");
+                            // a date written as a string literal is a timestamp here (these helpers are overloaded)
+                            if (args[j].b - args[j].a == 1 && _t[args[j].a].Kind == TK.Str) Emit("timestamp " + Lexer.Render(new[] { _t[args[j].a] }));
+                            else o.AddRange(Rw(args[j].a, args[j].b));
+                        }
                         Emit(")");
                         break;
                     }

@@ -15,6 +15,11 @@ TDS_PORT="${TDS_PORT:-1433}"
 TDS_PID="$RUN/sqlserver.pid"
 TDS_LOG="$RUN/sqlserver.log"
 PG_LOG="$RUN/postgresql.log"
+# A clone in a folder the postgres user cannot enter (e.g. under /root) keeps the cluster in /var/tmp.
+if [ "$(id -u)" = 0 ] && ! runuser -u postgres -- test -x "$ROOT"; then
+  PGDATA=/var/tmp/kioskosupernomina-pg
+  PG_LOG=/var/tmp/kioskosupernomina-pg.log
+fi
 
 pg_bin() {
   if [ -n "${PGBIN:-}" ]; then echo "$PGBIN"; return; fi

@@ -7,5 +7,9 @@ ROOT=$(cd "$(dirname "$0")/.." && pwd)
 cd "$ROOT"
 dotnet build KioskoSuperNOMINA.sln
 scripts/db.sh start
+# The payroll database the kiosk works on (Config/BaseDatosCreadas.config); the kiosk adds its tables.
+PSQL=(psql -h 127.0.0.1 -p "${PG_PORT:-5433}" -U postgres -d postgres -tAq)
+[ "$("${PSQL[@]}" -c "select 1 from pg_database where datname = 'kioskosupernomina'")" = 1 ] \
+  || "${PSQL[@]}" -c "create database kioskosupernomina"
 [ ! -x scripts/smtp.sh ] || scripts/smtp.sh start
 scripts/web.sh start

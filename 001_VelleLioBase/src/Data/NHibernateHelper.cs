@@ -44,12 +44,15 @@ namespace VelleLio.Base.Data
                     if (!Path.IsPathRooted(ruta))
                         ruta = AppDomain.CurrentDomain.BaseDirectory + @"Config\" + ruta;
 
+                    XmlDocument xml = new XmlDocument();
+                    xml.LoadXml(EncryptionHelper.Base64Decode(File.ReadAllText(ruta)));
+                    // Los archivos nombran opciones de NHibernate 2 que NHibernate 5 ya no tiene: el proxy de
+                    // Castle (trae el suyo) y use_outer_join.
+                    foreach (XmlNode propiedad in xml.SelectNodes("//*[local-name()='property'][@name='proxyfactory.factory_class' or @name='use_outer_join']"))
+                        propiedad.ParentNode.RemoveChild(propiedad);
                     Configuration cfg = new Configuration();
-                    using (XmlReader reader = XmlReader.Create(new StringReader(EncryptionHelper.Base64Decode(File.ReadAllText(ruta)))))
+                    using (XmlReader reader = new XmlNodeReader(xml))
                         cfg.Configure(reader);
-                    // El proxy de Castle que nombran los archivos antiguos ya no existe en NHibernate 5,
-                    // que trae el suyo.
-                    cfg.Properties.Remove("proxyfactory.factory_class");
                     fabrica = cfg.BuildSessionFactory();
                     _fabricas.Add(sessionFactoryConfigPath, fabrica);
                 }

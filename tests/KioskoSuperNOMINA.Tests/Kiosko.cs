@@ -20,9 +20,12 @@ namespace KioskoSuperNOMINA.Tests
 
         private readonly HttpClient _cliente;
 
+        /// <summary>The session's cookies (ASP.NET_SessionId among them).</summary>
+        public readonly CookieContainer Cookies = new CookieContainer();
+
         public Kiosko()
         {
-            _cliente = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false })
+            _cliente = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false })
             {
                 BaseAddress = new Uri(Url),
                 Timeout = TimeSpan.FromMinutes(5)
@@ -32,6 +35,11 @@ namespace KioskoSuperNOMINA.Tests
         public HttpResponseMessage Get(string ruta)
         {
             return _cliente.GetAsync(ruta).Result;
+        }
+
+        public HttpResponseMessage Enviar(HttpRequestMessage solicitud)
+        {
+            return _cliente.SendAsync(solicitud).Result;
         }
 
         public string Texto(string ruta)

@@ -405,6 +405,8 @@ namespace KioskoSuperNOMINA.Web.Controllers
             int id = movImssBaja.Id;
             if (id == 0)
             {
+                movImssBaja.Clave = idEmpleado;
+                movImssBaja.Empleado = empleado;
                 movImssBaja.Fecha = fechaBaja;
                 movImssBaja.Tipo = "B";
                 movImssBaja.Motivo = motivo;
@@ -432,7 +434,8 @@ namespace KioskoSuperNOMINA.Web.Controllers
             int id = movImssCambio.Id;
             if (id == 0)
             {
-                movImssCambio.Id = idEmpleado;
+                movImssCambio.Clave = idEmpleado;
+                movImssCambio.Empleado = empleado;
                 movImssCambio.Fecha = fechaSueldo;
                 movImssCambio.Tipo = "M";
                 movImssCambio.Sueldo = sueldo;
@@ -520,7 +523,8 @@ namespace KioskoSuperNOMINA.Web.Controllers
             usuario.Clave = entity.InformacionGenerica.CodigoPersona.Id;
             usuario = _servicioUsuario.ObtenerUsuarioPorClave(usuario);
             var _servIncidencias = (IServiciosIncidencia)applicationContext.GetObject("ServiciosIncidencia");
-            entity.Incidencia = _servIncidencias.FindById(entity.Incidencia.Id);
+            // The client sends the incidence's Clave (its combo's text) in Incidencia.Id.
+            entity.Incidencia = _servIncidencias.FindAll().FirstOrDefault(i => i.Clave == entity.Incidencia.Id);
 
             if (entity.Estado == EnumEstadoSolicitudIncidencia.Nuevo)
             {
@@ -564,7 +568,8 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
 
             var _servIncidencias = (IServiciosIncidencia)applicationContext.GetObject("ServiciosIncidencia");
-            entity.Incidencia = _servIncidencias.FindById(entity.Incidencia.Id);
+            // The client sends the incidence's Clave (its combo's text) in Incidencia.Id.
+            entity.Incidencia = _servIncidencias.FindAll().FirstOrDefault(i => i.Clave == entity.Incidencia.Id);
 
             if (entity.Id == 0)
             {

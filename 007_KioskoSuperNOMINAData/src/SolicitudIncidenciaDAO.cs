@@ -32,8 +32,7 @@ namespace KioskoSuperNOMINA.Data
             EnumEstadoSolicitudIncidencia finalizacion = EnumEstadoSolicitudIncidencia.Aplicado;
             EnumEstadoSolicitudIncidencia devolucion = EnumEstadoSolicitudIncidencia.Rechazado;
 
-            // Only nivel 1, 2 and 3 set a query; any other nivel leaves this empty and the empty
-            // string goes to FindObjectsByQuery.
+            // Only nivel 1, 2 and 3 set a query; any other nivel gets an empty list.
             string hql = "";
             //// Empezamos filtrando los estados no finalizados.
             /// -----------  datos NO Filtrados   -------------
@@ -92,7 +91,8 @@ namespace KioskoSuperNOMINA.Data
                     hql = string.Format("from SolicitudIncidencia as _si where   _si.Periodo = {1} and _si.Estado = {0}", (int)devolucion, periodo);
                 }
             }
-            _solicitudIncidenacia = this.FindObjectsByQuery(hql).Cast<SolicitudIncidencia>().ToList();
+            if (hql.Length > 0)
+                _solicitudIncidenacia = this.FindObjectsByQuery(hql).Cast<SolicitudIncidencia>().ToList();
 
             return _solicitudIncidenacia;
         }
@@ -123,12 +123,14 @@ namespace KioskoSuperNOMINA.Data
         public List<SolicitudIncidencia> ObtenerIncidenciasPendientes(int idUsuario, int nivel, int estado = 0)
         {
             List<SolicitudIncidencia> _solicitudIncidenacia = new List<SolicitudIncidencia>();
-            EnumEstadoSolicitudIncidencia autorizado = EnumEstadoSolicitudIncidencia.Autorizado;
+            // Pending authorization: a request stays in the state the client creates it in (Nuevo)
+            // until a supervisor changes it; its save mails SupervisorIncidencias1..5 that it waits for them.
+            EnumEstadoSolicitudIncidencia autorizado = EnumEstadoSolicitudIncidencia.Nuevo;
             SolicitudIncidencia solicitudIncidencia = new SolicitudIncidencia();
             Usuario usuario = new Usuario();
             string hql = "";
-            // An estado of 0 means "authorized requests"; any other value is used as the Estado to
-            // match.
+            // An estado of 0 means "requests pending authorization"; any other value is used as the
+            // Estado to match.
             if (estado == 0)
             {
                 // Nivel 1 and every level other than 2 or 3 get an empty list, because no query

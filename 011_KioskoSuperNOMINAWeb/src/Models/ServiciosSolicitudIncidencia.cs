@@ -66,12 +66,13 @@ namespace KioskoSuperNOMINA.Web.Models
             int cveSol = _DAO.ObtenerClaveSiguiente();
             entity.Clave = cveSol;
 
+            // Without general information the requester is the session user, as in the other request services.
             if (entity.InformacionGenerica == null)
-                entity.InformacionGenerica = new InformacionGenerica();
+                entity.InformacionGenerica = new InformacionGenerica() { CodigoPersona = new UsuarioDTO() { Id = Convert.ToInt32(sm.idUsuario) } };
 
             entity.InformacionGenerica.Alta = DateTime.Now;
             // CodigoPersona arrives holding a user key in its Id, which is swapped here for the
-            // user id; it must already be set, or this line throws.
+            // user id.
             entity.InformacionGenerica.CodigoPersona = new UsuarioDTO() {Id = servUsuario.ObtenerIdUsuarioPorClave(Convert.ToInt32(entity.InformacionGenerica.CodigoPersona.Id))};
 
             // Only requests arriving as Pendiente are moved on; any other incoming state is saved

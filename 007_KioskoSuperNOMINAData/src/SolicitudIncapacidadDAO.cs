@@ -46,9 +46,8 @@ namespace KioskoSuperNOMINA.Data
                 "and convert(varchar,_si.FechaExpedicion,112) = '{1}' ", idEmpleado, _fechaExpedicion.ToString("yyyyMMdd"));
             result = FindObjectsByQuery(shdQuery).Cast<SolicitudIncapacidad>().ToList();
 
-            // Takes the first match when several fall on the same day. With no match, indexing the
-            // empty list throws ArgumentOutOfRangeException rather than returning null.
-            return result[0];
+            // Takes the first match when several fall on the same day; null when none does.
+            return result.FirstOrDefault();
         }
     }
 }

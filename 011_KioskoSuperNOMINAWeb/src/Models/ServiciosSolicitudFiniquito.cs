@@ -13,8 +13,8 @@ using VelleLio.Infraestructure.Core.BusinessInterfaces;
 namespace KioskoSuperNOMINA.Web.Models
 {
     /// <summary>
-    /// Service for severance settlement requests; a request is marked authorized as soon as it is
-    /// saved.
+    /// Service for severance settlement requests; a new request waits as pending for its
+    /// supervisors' authorization.
     /// </summary>
     public class ServiciosSolicitudFiniquito : ServiciosBarraBotones<SolicitudFiniquito, int>, IServiciosSolicitudFiniquito
     {
@@ -60,9 +60,9 @@ namespace KioskoSuperNOMINA.Web.Models
             // The creator is taken from the session user, not from the entity, so saving needs a
             // logged-in session.
             entity.InformacionGenerica.CodigoPersona = new UsuarioDTO() { Id = servUsuario.ObtenerIdUsuarioPorClave(Convert.ToInt32(sm.idUsuario)) };
-            // Any incoming state is replaced, so no settlement request is stored as pending by
-            // this method.
-            entity.Estado = EnumEstadoSolicitudFiniquito.Autorizado;
+            // Any incoming state is replaced: a new request waits as pending, the state
+            // ObtenerFiniquitosPendientes lists for SupervisorFiniquitos1..3.
+            entity.Estado = EnumEstadoSolicitudFiniquito.Pendiente;
             
             string[] propertyName = new string[] { "Clave" };
             this.ExisteEntidadPorClave(propertyName, new object[] { entity.Clave });

@@ -55,6 +55,9 @@ namespace KioskoSuperNOMINA.Web.Reports
             this.Fields.Add("ATRABID");
             this.Fields.Add("ATRABNOMBRE");
             this.Fields.Add("NOMICCDEP");
+            this.Fields.Add("NNOMI");
+            this.Fields.Add("NCCTO");
+            this.Fields.Add("NDEP");
 
             if (orden == 3)
             {
@@ -101,12 +104,10 @@ namespace KioskoSuperNOMINA.Web.Reports
             if (list.Count == 0)
                 return;
 
-            // EOF is set false only while at least two rows remain. The end of data is otherwise
-            // signalled only after the final employee's footer.
-            if (i < list.Count - 1)
-                eArgs.EOF = false;
+            // The end of data is signalled only after the final employee's footer.
+            eArgs.EOF = false;
 
-            if (i < list.Count - 1)
+            if (i < list.Count)
             {
                 items = list[i];
                 // A new employee is read when ATRAB changes, or right after the previous
@@ -116,11 +117,14 @@ namespace KioskoSuperNOMINA.Web.Reports
                     // emp starts at 0, so on the first call the NOMICCDEP group key is seeded from
                     // the first row before any comparison.
                     if (emp == 0)
-                        this.Fields["NOMICCDEP"].Value = items.Empleado.NNOMI.ToString() + items.Empleado.NCCTO.ToString() + items.Empleado.NDEP.ToString();
+                        this.Fields["NOMICCDEP"].Value = items.Empleado.NNOMI.ToString() + " " + items.Empleado.NCCTO.ToString() + " " + items.Empleado.NDEP.ToString();
 
                     bImprimio = false;
                     this.Fields["ATRABID"].Value = items.Empleado.Clave;
                     this.Fields["ATRABNOMBRE"].Value = items.Empleado.Nombre;
+                    this.Fields["NNOMI"].Value = items.Empleado.NNOMI;
+                    this.Fields["NCCTO"].Value = items.Empleado.NCCTO;
+                    this.Fields["NDEP"].Value = items.Empleado.NDEP;
 
                     if (orden == 3)
                     {
@@ -128,11 +132,10 @@ namespace KioskoSuperNOMINA.Web.Reports
                         txtDp.Text = items.Empleado.NDEP.ToString();
                         txtCCDesc.Text = items.ACCTONOM.ToString() + "       " + items.ADEPNOM.ToString();
 
-                        // The group key joins NNOMI, NCCTO and NDEP as strings with no separator.
-                        // For example 21, 0, 15 and 210, 1, 5 both give "21015".
-                        if (this.Fields["NOMICCDEP"].Value.ToString() != items.Empleado.NNOMI.ToString() + items.Empleado.NCCTO.ToString() + items.Empleado.NDEP.ToString())
+                        // The group key joins NNOMI, NCCTO and NDEP as strings separated by spaces.
+                        if (this.Fields["NOMICCDEP"].Value.ToString() != items.Empleado.NNOMI.ToString() + " " + items.Empleado.NCCTO.ToString() + " " + items.Empleado.NDEP.ToString())
                         {
-                            this.Fields["NOMICCDEP"].Value = items.Empleado.NNOMI.ToString() + items.Empleado.NCCTO.ToString() + items.Empleado.NDEP.ToString();
+                            this.Fields["NOMICCDEP"].Value = items.Empleado.NNOMI.ToString() + " " + items.Empleado.NCCTO.ToString() + " " + items.Empleado.NDEP.ToString();
                             // On a key change this call only moves the group key so the group
                             // header breaks. bSaltoCC skips the accumulation below, and bImprimio
                             // makes the same row be re-read on the next call.
@@ -216,10 +219,9 @@ namespace KioskoSuperNOMINA.Web.Reports
                                 totalDed += items.AIMPO;
                             }
                             i += 1;
-                            // The lookahead stops at list.Count - 1. It peeks at the next row and
-                            // stops when the employee changes, leaving i on that row for the next
-                            // call.
-                            if (i < list.Count - 1)
+                            // The lookahead peeks at the next row and stops when the employee
+                            // changes, leaving i on that row for the next call.
+                            if (i < list.Count)
                             {
                                 items = list[i];
                                 if (emp != items.ATRAB)
@@ -305,7 +307,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                     // so the next employee starts from zero.
                     this.ArrTotalesEmp = new totales[301];
 
-                    if (i >= list.Count - 1)
+                    if (i >= list.Count)
                     {
                         eArgs.EOF = true;
                     }
@@ -1366,7 +1368,7 @@ namespace KioskoSuperNOMINA.Web.Reports
             // 
             // txtNomCve
             // 
-            this.txtNomCve.DataField = "Empleado.NNOMI";
+            this.txtNomCve.DataField = "NNOMI";
             this.txtNomCve.Height = 0.14F;
             this.txtNomCve.Left = 0.01F;
             this.txtNomCve.Name = "txtNomCve";
@@ -1901,7 +1903,7 @@ namespace KioskoSuperNOMINA.Web.Reports
             // 
             // txtNomCve1
             // 
-            this.txtNomCve1.DataField = "Empleado.NNOMI";
+            this.txtNomCve1.DataField = "NNOMI";
             this.txtNomCve1.Height = 0.14F;
             this.txtNomCve1.Left = 0.01F;
             this.txtNomCve1.Name = "txtNomCve1";
@@ -1912,7 +1914,7 @@ namespace KioskoSuperNOMINA.Web.Reports
             // 
             // txtCc1
             // 
-            this.txtCc1.DataField = "Empleado.NCCTO";
+            this.txtCc1.DataField = "NCCTO";
             this.txtCc1.Height = 0.14F;
             this.txtCc1.Left = 0.339F;
             this.txtCc1.Name = "txtCc1";
@@ -1924,7 +1926,7 @@ namespace KioskoSuperNOMINA.Web.Reports
             // 
             // txtDp1
             // 
-            this.txtDp1.DataField = "Empleado.NDEP";
+            this.txtDp1.DataField = "NDEP";
             this.txtDp1.Height = 0.14F;
             this.txtDp1.Left = 0.596F;
             this.txtDp1.Name = "txtDp1";

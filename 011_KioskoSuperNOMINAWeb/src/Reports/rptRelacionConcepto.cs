@@ -310,8 +310,6 @@ namespace KioskoSuperNOMINA.Web.Reports
             // 
             // txtNomiEmp
             // 
-            this.txtNomiEmp.DataField = "= Empleado.NNOMI  + \" \"  + Empleado.NCCTO.ToString().PadLeft(2,\'0\') + \" \"  + Empl" +
-                "eado.NDEP.ToString().PadLeft(2,\'0\')";
             this.txtNomiEmp.Height = 0.14F;
             this.txtNomiEmp.Left = 0F;
             this.txtNomiEmp.Name = "txtNomiEmp";
@@ -808,7 +806,7 @@ namespace KioskoSuperNOMINA.Web.Reports
         private int orden;
         private bool bImprimio;
         private int emp;
-        private int grupo;
+        private bool bSaltoDpto;
 
         private int totalEmpleados;
         private int totalEmpleadosDep;
@@ -977,14 +975,16 @@ namespace KioskoSuperNOMINA.Web.Reports
                 if(emp!=objHistorico.ATRAB || bImprimio)
                 {
                     bImprimio = false;
-                    // The group key is a plain sum. For example, 2100 + 3 + 5 gives 2108, the same
-                    // as 2100 + 5 + 3, so the header breaks only when this sum changes.
+                    // The group key joins payroll, cost centre and department, separated by spaces.
                     if(orden==3)
                     {
                         //este grupo es el que va a indicar la agrupacion por nomina cc dpto
-                        grupo = objHistorico.Empleado.NNOMI + objHistorico.Empleado.NCCTO +
-                            objHistorico.Empleado.NDEP;
-                        this.Fields["NOMICCDEP"].Value = grupo.ToString();
+                        object grupoAnterior = this.Fields["NOMICCDEP"].Value;
+                        this.Fields["NOMICCDEP"].Value = objHistorico.Empleado.NNOMI + " " + objHistorico.Empleado.NCCTO +
+                            " " + objHistorico.Empleado.NDEP;
+                        // On a change the previous group's footer formats after this call, when
+                        // this employee's rows (read below) are already in ArrTotalesDpto.
+                        bSaltoDpto = grupoAnterior != null && !grupoAnterior.Equals(this.Fields["NOMICCDEP"].Value);
                         txtCCDesc.Text = objHistorico.ACCTONOM.ToString()+
                             "       "+
                             objHistorico.ADEPNOM.ToString();
@@ -996,6 +996,8 @@ namespace KioskoSuperNOMINA.Web.Reports
                     Fields["ATRABID"].Value = objHistorico.Empleado.Clave;
                     Fields["ATRABNOMBRE"].Value = objHistorico.Empleado.Nombre;
                     Fields["EMPNTARJETA"].Value = objHistorico.Empleado.NTARJETA;
+                    txtNomiEmp.Text = objHistorico.Empleado.NNOMI + " " + objHistorico.Empleado.NCCTO.ToString().PadLeft(2, '0') + " " +
+                        objHistorico.Empleado.NDEP.ToString().PadLeft(2, '0');
 
                     //se suma el total de empleados mostrados en el reporte
                     this.totalEmpleados++;
@@ -1133,11 +1135,21 @@ namespace KioskoSuperNOMINA.Web.Reports
         }
 
         /// <summary>
-        /// ActiveReports formats this footer after the group's last detail record and before the
-        /// next group's rows are fetched, so the subtotals belong to the group that just ended.
+        /// ActiveReports formats this footer after the FetchData that read the next group's first
+        /// employee, so that employee's sums are taken out of the subtotals here and start the
+        /// next group's.
         /// </summary>
         private void groupFooter2_Format(object sender, EventArgs e)
         {
+            if (bSaltoDpto)
+            {
+                for (int k = 0; k < 3; k++)
+                {
+                    ArrTotalesDpto[k].dImpo -= arrDet[k].dImpo;
+                    ArrTotalesDpto[k].dUni -= arrDet[k].dUni;
+                }
+            }
+            txtPerUni1D.Text = txtPerImpo1D.Text = txtPerUni2D.Text = txtPerImpo2D.Text = txtPerUni3D.Text = txtPerImpo3D.Text = "";
             //realmente se usa este evento para la impresion de totales
             if(ArrTotalesDpto[0].dImpo > 0)
             {
@@ -1155,15 +1167,16 @@ namespace KioskoSuperNOMINA.Web.Reports
                 txtPerImpo3D.Text = formato(ArrTotalesDpto[2].dImpo, true);
             }
 
-            // Clearing here starts the next group's subtotals from zero. The text boxes are not
-            // cleared, so a column that is not positive in the next group keeps the previous
-            // group's text.
+            // The next group's subtotals start from the employee that opened it.
             ArrTotalesDpto[0].dImpo=0;
             ArrTotalesDpto[0].dUni=0;
             ArrTotalesDpto[1].dImpo=0;
             ArrTotalesDpto[1].dUni=0;
             ArrTotalesDpto[2].dImpo=0;
             ArrTotalesDpto[2].dUni=0;
+            if (bSaltoDpto)
+                arrDet.CopyTo(ArrTotalesDpto, 0);
+            bSaltoDpto = false;
             totalEmpleadosDep = 0;
         }
 

@@ -104,7 +104,7 @@ namespace KioskoSuperNOMINA.Data
                     {
                         empleadoActual = lista[i].Empleado.Clave;
                     }
-                    else if(Total==0)
+                    else if(empleadoAnt==0)
                     {
                     break;
                     }
@@ -115,6 +115,9 @@ namespace KioskoSuperNOMINA.Data
                     if (((empleadoAnt != empleadoActual) && (empleadoAnt > 0)) ||
                         (i == lista.Count || limite == true))
                     {
+                        //Un neto negativo no se paga
+                        if (Total < 0)
+                            Total = 0;
                         //Trailer Total Líneas de Detalle
                         RTotal = RTotal + Total;
                         j++;

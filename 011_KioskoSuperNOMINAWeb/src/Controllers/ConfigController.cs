@@ -83,6 +83,9 @@ namespace KioskoSuperNOMINA.Web.Controllers
             if (servBaseDatos.ExisteBaseDatos(entity))
             {
                 sm.idBaseDatos = servBaseDatos.ObtenerBaseDatosId(sm.cadenaConexion);
+                // The database's folder of files (logo and background: PathSettings.RutaRaizBD), which
+                // SuperADMINISTRADOR's database creation makes and the kiosk only uses.
+                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + ((VelleLio.Base.Handlers.PathSettings)System.Configuration.ConfigurationManager.GetSection("pathSettings")).RutaRaizBD);
                 NHibernateHelper.Instance.BeginTransactionOn(sm.currentDataBase);
             }
         }

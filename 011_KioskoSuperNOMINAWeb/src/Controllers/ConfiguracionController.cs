@@ -60,7 +60,9 @@ namespace KioskoSuperNOMINA.Web.Controllers
                     sb.Append("},");
                 }
             }
-            sb.Remove(sb.Length - 1, 1);
+            // Only the last comma goes; a profile that allows no menu keeps its "[".
+            if (sb.Length > 1)
+                sb.Remove(sb.Length - 1, 1);
 
             sb.Append("]");
             return Content(sb.ToString(), "text/plain");

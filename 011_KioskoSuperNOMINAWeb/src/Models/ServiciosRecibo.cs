@@ -552,8 +552,8 @@ namespace KioskoSuperNOMINA.Web.Models
             {
                 lr.Add(new PlantillaReporte()
                 {
-                    // obtener nombre del archivo
-                    Nombre = pr.Split('\\')[pr.Split('\\').Length - 1]
+                    // obtener nombre del archivo (Path.GetFileName: on Mono the listed path ends in "/name")
+                    Nombre = Path.GetFileName(pr)
                 });
             }
 

@@ -1288,6 +1288,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                     log.IdUsuario = usuario.Clave;
                     log.NombreUsuario = usuario.Nombre;
                     log.Pantalla = "Enviar Correo";
+                    log.Fecha = DateTime.Now;
 
                     log.Descripcion = string.Format("Envió un correo para {0}", CorreosPara);
 
@@ -1365,6 +1366,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                     log.IdUsuario = usuario.Clave;
                     log.NombreUsuario = usuario.Nombre;
                     log.Pantalla = "Enviar Correo";
+                    log.Fecha = DateTime.Now;
 
                     log.Descripcion = string.Format("Envió un correo para {0}", CorreosPara);
 

@@ -50,6 +50,16 @@ namespace KioskoSuperNOMINA.Tests
             return respuesta.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>Posts one file as multipart/form-data (field "archivo"), the way an upload control does, and returns the body.</summary>
+        public string Subir(string ruta, string nombreArchivo, byte[] contenido)
+        {
+            using (var formulario = new MultipartFormDataContent())
+            {
+                formulario.Add(new ByteArrayContent(contenido), "archivo", nombreArchivo);
+                return _cliente.PostAsync(ruta, formulario).Result.Content.ReadAsStringAsync().Result;
+            }
+        }
+
         public static string B64(string texto)
         {
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(texto));

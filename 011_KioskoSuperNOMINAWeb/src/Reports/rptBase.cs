@@ -626,9 +626,9 @@ namespace KioskoSuperNOMINA.Web.Reports
                     cajaEncabe.Text = nombreEntidad;                    
                 else
                 {
-                    // Part [3] (the path) must exist here, so any '@' description that reaches
-                    // this line needs four '|' parts.
-                    switch (att1.Description.Split('|')[3])
+                    // Part [3] (the path) only exists in four-part descriptions; a two-part one
+                    // (RptClaveNombre) takes the default.
+                    switch (att1.Description.Split('|').Length > 3 ? att1.Description.Split('|')[3] : "")
                     {
                         case "Colaborador.Colaboradores.Persona.Nombres":
                             cajaEncabe.Text = "Colaborador";

@@ -19,7 +19,7 @@ namespace KioskoSuperNOMINA.Data
 		{
 			ReciboElectronico regresa = new ReciboElectronico();
 
-			string query = string.Format ( "select _re.XML, _re.UUID, _re.EmisorRFC, _re.ReceptorRFC, _re.Total from ReciboElectronico _re " +
+			string query = string.Format ( "select _re.XML, _re.UUID, _re.EmisorRFC, _re.ReceptorRFC, _re.Total, _re.NombreArchivo from ReciboElectronico _re " +
                                             "where _re.Empleado.Clave = {0} and _re.Anio = {1} and _re.Mes = {2} and _re.PeriodoTipo = {3} and _re.PeriodoNumero = {4} ",
                                             entity.Empleado.Clave, entity.Anio, entity.Mes, entity.PeriodoTipo, entity.PeriodoNumero );
 
@@ -32,6 +32,7 @@ namespace KioskoSuperNOMINA.Data
 				entity.EmisorRFC = item.ToArray ( )[ 2 ].ToString ( );
 				entity.ReceptorRFC = item.ToArray ( )[ 3 ].ToString ( );
 				entity.Total = Convert.ToDecimal(item.ToArray()[4].ToString());
+				entity.NombreArchivo = Convert.ToString(item.ToArray()[5]);
 			}
 
 			return entity;

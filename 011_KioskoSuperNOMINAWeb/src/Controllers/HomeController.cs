@@ -1086,6 +1086,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                 log.IdUsuario = Usuario.Clave;
                 log.NombreUsuario = Usuario.Nombre;                
                 log.Pantalla = "Recibos";                
+                log.Fecha = DateTime.Now;
                 log.Descripcion = "Se Obtuvieron " + Usuario.Recibos.Count.ToString() + " recibos.";
 
                 Serv.Save(log);
@@ -1122,6 +1123,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                 log.IdUsuario = Usuario.Clave;
                 log.NombreUsuario = Usuario.Nombre;
                 log.Pantalla = "Recibos";
+                log.Fecha = DateTime.Now;
                 log.Descripcion = string.Format("Se Obtuvieron {0} recibos.", Usuario.Recibos.Count.ToString());
 
                 Serv.Save(log);
@@ -1479,6 +1481,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
             log.IdUsuario = Usuario.Clave;
             log.NombreUsuario = Usuario.Nombre;
             log.Pantalla = pantalla;
+            log.Fecha = DateTime.Now;
 
             log.Descripcion = descripcion + descPeriodo;
 

@@ -323,7 +323,8 @@ namespace KioskoSuperNOMINA.Web.Models
             string RQR = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Temp", String.Format("{0}_{1}_{2}.bmp", RCB.EmisorRFC, RCB.ReceptorRFC, Tools.ObtenerNombreArchivoHoy()));
 
             // 1.7
-            string RPLG = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"Config\Base\logo.png";
+            // Path.Combine: the template's picture reads it through GDI+, which takes a backslash as part of the name on Mono.
+            string RPLG = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Base", "logo.png");
 
             // A logo configured by the user is used only if the file exists. Otherwise the default
             // logo.png path is kept, even if that file does not exist.

@@ -399,7 +399,7 @@ namespace KioskoSuperNOMINA.Tests
                     int anios = hoy.Year - alta.Year - (hoy.Month < alta.Month || (hoy.Month == alta.Month && hoy.Day < alta.Day) ? 1 : 0);
                     int dias = (hoy - alta.AddYears(anios)).Days + 1;
                     lineas[e] = "1 " + h.Depto[e, 0].ToString("00") + " " + h.Depto[e, 1].ToString("00") + " " + h.Emp[e] + " " + h.Nombre[e] + " "
-                        + alta.ToString("MM/dd/yyyy") + " " + anios + " " + dias;
+                        + alta.ToString("dd/MM/yyyy") + " " + anios + " " + dias;
                 }
                 lineas[5] = "Total General 5";
                 Bloques(pdf, lineas);

@@ -43,7 +43,7 @@ namespace VelleLio.Base
             }
             string AssemblyDescription = sm.AssemblyDescription;
 
-            cp.ReferencedAssemblies.Add("system.dll"); //add system.dll reference...
+            cp.ReferencedAssemblies.Add("System.dll"); //add system.dll reference...
             cp.ReferencedAssemblies.Add(path + "\\bin\\" + AssemblyDescription + ".Core.dll"); 
             cp.ReferencedAssemblies.Add(path + "\\bin\\" + AssemblyDescription + ".Web.dll");
             cp.ReferencedAssemblies.Add(path + "\\bin\\" + "VelleLio.Base" + ".dll");

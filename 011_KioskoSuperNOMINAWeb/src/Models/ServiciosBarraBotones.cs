@@ -953,7 +953,7 @@ namespace KioskoSuperNOMINA.Web.Models
             object Variable = VelleLio.Base.Evaluador.Eval(Strbld3.ToString() + Strbld.ToString() + " \n return ent;");
             if (Convert.ToInt32(Variable.GetType().GetProperty("Id").GetValue(Variable, null)) > 0)
             {
-                String assembly = "SuperADMINISTRADOR.Core";
+                String assembly = "KioskoSuperNOMINA.Core";
                 String ClassName = "InformacionGenerica";
                 var infoGenerica = VelleLio.Base.Utils.Tools.ConvertStringToObject(assembly, ClassName);
                 IDAO.Update((T)Variable);
@@ -1155,7 +1155,7 @@ namespace KioskoSuperNOMINA.Web.Models
                 string[] list = ((string[])claves)[i].ToString().Split('|');
                 if (list[0].ToString() == filtroClave && list[1].ToString() != "")//la clave que no debe repetirse
                 {
-                    PropertyInfo resPro = ((object)Tools.ConvertStringToObject("SuperADMINISTRADOR.Core", TiClaEnt)).GetType().GetProperty(filtroClave);
+                    PropertyInfo resPro = ((object)Tools.ConvertStringToObject("KioskoSuperNOMINA.Core", TiClaEnt)).GetType().GetProperty(filtroClave);
                     switch (resPro.PropertyType.Name)
                     {
                         case "int":
@@ -1177,7 +1177,7 @@ namespace KioskoSuperNOMINA.Web.Models
                 }
                 else if (list[1].ToString() != "null")
                 {
-                    PropertyInfo res = ((object)Tools.ConvertStringToObject("SuperADMINISTRADOR.Core", TiClaEnt)).GetType().GetProperty(list[0]);
+                    PropertyInfo res = ((object)Tools.ConvertStringToObject("KioskoSuperNOMINA.Core", TiClaEnt)).GetType().GetProperty(list[0]);
                     resEnum = res != null && res.PropertyType.IsEnum;
                     if (!resEnum)
                     {
@@ -1204,7 +1204,7 @@ namespace KioskoSuperNOMINA.Web.Models
                             }
                             else
                             {
-                                PropertyInfo result = ((object)Tools.ConvertStringToObject("SuperADMINISTRADOR.Core", TiClaEnt)).GetType().GetProperty(list[0]);
+                                PropertyInfo result = ((object)Tools.ConvertStringToObject("KioskoSuperNOMINA.Core", TiClaEnt)).GetType().GetProperty(list[0]);
                                 if (result != null)
                                 {
                                     if (result.PropertyType.Name == "String" || result.PropertyType.Name == "string")
@@ -1231,8 +1231,8 @@ namespace KioskoSuperNOMINA.Web.Models
                                 }
                                 else
                                 {
-                                    PropertyInfo propiedad1 = ((object)Tools.ConvertStringToObject("SuperADMINISTRADOR.Core", TiClaEnt)).GetType().GetProperty(list[0].Split('.')[0]);
-                                    PropertyInfo propiedad2 = ((object)Tools.ConvertStringToObject("SuperADMINISTRADOR.Core", propiedad1.PropertyType.Name)).GetType().GetProperty(list[0].Split('.')[1]);
+                                    PropertyInfo propiedad1 = ((object)Tools.ConvertStringToObject("KioskoSuperNOMINA.Core", TiClaEnt)).GetType().GetProperty(list[0].Split('.')[0]);
+                                    PropertyInfo propiedad2 = ((object)Tools.ConvertStringToObject("KioskoSuperNOMINA.Core", propiedad1.PropertyType.Name)).GetType().GetProperty(list[0].Split('.')[1]);
                                     switch (propiedad2.PropertyType.Name)
                                     {
                                         case "int":
@@ -1281,7 +1281,7 @@ namespace KioskoSuperNOMINA.Web.Models
                     }
                     else
                     {
-                        PropertyInfo result = ((object)Tools.ConvertStringToObject("SuperADMINISTRADOR.Core", TiClaEnt)).GetType().GetProperty(list[0]);
+                        PropertyInfo result = ((object)Tools.ConvertStringToObject("KioskoSuperNOMINA.Core", TiClaEnt)).GetType().GetProperty(list[0]);
                         if (result != null)
                         {
                             if (result.PropertyType.Name == "String" || result.PropertyType.Name == "string")
@@ -1375,10 +1375,10 @@ namespace KioskoSuperNOMINA.Web.Models
         public String[] ValidarRegistroDuplicado(String filtro, string entidad)
         {
             Object resultados = IDAO.FindObjectsByQuery(filtro);
-            if (((ArrayList)resultados).Count == 0) return new String[] { }  ;
+            if (((IList)resultados).Count == 0) return new String[] { }  ;
             string result = string.Empty; 
-            if (((Object[])((ArrayList)resultados)[0])[1] != null) { result = ((Object[])((ArrayList)resultados)[0])[1].ToString(); }
-            return new String[] { ((Object[])((ArrayList)resultados)[0])[0].ToString(), result, ((Object[])((ArrayList)resultados)[0])[2].ToString() };
+            if (((Object[])((IList)resultados)[0])[1] != null) { result = ((Object[])((IList)resultados)[0])[1].ToString(); }
+            return new String[] { ((Object[])((IList)resultados)[0])[0].ToString(), result, ((Object[])((IList)resultados)[0])[2].ToString() };
         }
 
 

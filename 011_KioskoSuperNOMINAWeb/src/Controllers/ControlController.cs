@@ -29,7 +29,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
         [SessionPerRequestFilter]
         public ActionResult BuscarEntidadPorCriterio(int criterio, string entidad, int id, Array subclaves, string filtroClave, string[] filtro)
         {
-            object entityReturn = this.EjecutarMetodoServicio(entidad, "BuscarEntidadPorCriterio", new object[] { criterio, id, subclaves, filtroClave, filtro });
+            object entityReturn = this.EjecutarMetodoServicio(entidad, "BuscarEntidadPorCriterio", new object[] { criterio, id, subclaves, filtroClave, filtro, int.Parse(sm.idUsuario), 0, 0, 0 });
             
             return new JsonDataResult(JsonManager.CreateJSONMessage((entityReturn == null) ? false : true, "", (entityReturn != null) ? "registro:" + JsonManager.ConvertObjectToJSON(entityReturn, string.Empty) : "registro:{Id:" + id + "}"));
         }
@@ -45,7 +45,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
         [SessionPerRequestFilter]
         public string BuscarClaveSiguiente(string[] entidades)
         {
-            string claveSiguiente = (string)this.EjecutarMetodoServicio(entidades[0].ToString(), "BuscarClaveSiguiente", new object[] { entidades });
+            string claveSiguiente = (string)this.EjecutarMetodoServicio(entidades[0].ToString(), "BuscarClaveSiguiente", new object[] { entidades, "Clave" });
             return claveSiguiente;
         }
 
@@ -73,7 +73,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                 
                  if (!string.IsNullOrEmpty(sm.idUsuario))
                  {
-                     resultado = (IList<ConsultaGenerica>)this.EjecutarMetodoServicio(parametros.GetValue(0).ToString(), "ComboText", new object[] { id, int.Parse(sm.idUsuario) });
+                     resultado = (IList<ConsultaGenerica>)this.EjecutarMetodoServicio(parametros.GetValue(0).ToString(), "ComboTextSL", new object[] { id, int.Parse(sm.idUsuario) });
 
                      return new JsonDataResult(JsonManager.CreateJSONObjectWithMessage("registros", JsonManager.ConvertObjectToJSON(resultado, string.Empty)));
                  }
@@ -153,7 +153,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList<object> registros = new List<object>();
             string jsonString = "";
 
-            registros = (IList<object>)this.EjecutarMetodoServicio(entidad, "BuscarUltimaEntidad", new object[] { });
+            registros = (IList<object>)this.EjecutarMetodoServicio(entidad, "BuscarUltimaEntidad", new object[] { 0, 0 });
 
             if (registros.Count > 0)
             {
@@ -183,7 +183,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList registros = null;
             int totalRegistros = 0;
 
-            registros = (IList)this.EjecutarMetodoServicio(entidad, nombreMetodo, new object[] { start, limit, query, fields, sort, dirSort, filtro });
+            registros = (IList)this.EjecutarMetodoServicio(entidad, nombreMetodo, new object[] { (Usuario)JsonManager.ConvertJsonToObject(typeof(Usuario), sm.UsuarioJSON), 0, 0, start, limit, query, fields, sort, dirSort, filtro });
             totalRegistros = (int)this.EjecutarMetodoServicio(entidad, "TotalCount", new object[] { filtro });
             
 
@@ -194,7 +194,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
         public ActionResult GuardarEntidad(string entidad, Array propiedades, Array valores)
         {
             short fueGuardar = 1;
-            object entityReturn = this.EjecutarMetodoServicio(entidad, "GuardarEntidadGenerica", new object[] { propiedades, valores });
+            object entityReturn = this.EjecutarMetodoServicio(entidad, "GuardarEntidadGenerica", new object[] { propiedades, valores, int.Parse(sm.idUsuario) });
 
             return new JsonDataResult(JsonManager.CreateJSONMessage(true, "", "fueGuardar:" + fueGuardar + " ,registros:" + JsonManager.ConvertObjectToJSON(entityReturn, string.Empty)));
         }
@@ -202,7 +202,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
         [SessionPerRequestFilter]
         public ActionResult BuscarEntidadPorClave(Array claves,string entidad)
         {
-            object entityReturn = this.EjecutarMetodoServicio(entidad, "BuscarEntidadPorPropiedades", new object[] { claves });
+            object entityReturn = this.EjecutarMetodoServicio(entidad, "BuscarEntidadPorPropiedades", new object[] { claves, "Clave" });
 
             if (entityReturn != null)
             {
@@ -252,7 +252,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
             }
             catch (HibernateException ex)
             {
-                if (((System.Data.SqlClient.SqlException)ex.InnerException).Number == 547)
+                if (ex.InnerException is System.Data.SqlClient.SqlException && ((System.Data.SqlClient.SqlException)ex.InnerException).Number == 547)
                 {
                     return new JsonDataResult(JsonManager.CreateJSONMessage(false, "No se puede eliminar el registro seleccionado, ya que está relacionado a otros catálogos.", string.Empty));
                 }

@@ -23,6 +23,16 @@ CREATE TABLE [dbo].[tblPerfil](
 )
 END
 
+-- The employees' profile: a self-registered user gets the profile whose Id is ConfiguracionGlobal.config's
+-- Empleados/Perfil, 2 by default (ServiciosPerfil.VerificiaConfiguracion, ObtenerPerfilEmpleado); Nivel 1 is
+-- the employees' level.
+IF NOT EXISTS (SELECT * FROM [dbo].[tblPerfil] WHERE [Id] = 2)
+BEGIN
+SET IDENTITY_INSERT [dbo].[tblPerfil] ON;
+INSERT INTO [dbo].[tblPerfil] ([Id], [Clave], [Nombre], [Nivel]) VALUES (2, 2, 'Empleados', 1);
+SET IDENTITY_INSERT [dbo].[tblPerfil] OFF;
+END
+
 IF NOT EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'[dbo].[tblPerfilMenu]') AND type in (N'U'))
 BEGIN
 CREATE TABLE [dbo].[tblPerfilMenu](

@@ -18,7 +18,8 @@ namespace KioskoSuperNOMINA.Tests
         public static readonly string Cadena = Environment.GetEnvironmentVariable("KIOSKO_BD")
             ?? "Data Source=127.0.0.1;Initial Catalog=KioskoSuperNOMINA;User ID=sa;Password=kiosko";
 
-        private static int _clave = 100000 + (int)(DateTime.Now.Ticks / TimeSpan.TicksPerSecond % 800000);
+        // A random start: runs of other developers on the same database start elsewhere.
+        private static int _clave = 100000 + new Random().Next(800000);
 
         static BaseDatos()
         {
@@ -53,7 +54,11 @@ namespace KioskoSuperNOMINA.Tests
         /// <summary>An employee number no other test uses.</summary>
         public static int NuevaClave()
         {
-            return Interlocked.Increment(ref _clave);
+            int clave;
+            do
+                clave = Interlocked.Increment(ref _clave);
+            while (Convert.ToInt32(Escalar("select (select count(*) from [Catalogo Empleados] where NTRAB = @p0) + (select count(*) from tblUsuario where clave = @p0)", clave)) > 0);
+            return clave;
         }
 
         /// <summary>A payroll employee ([Catalogo Empleados]); returns the employee number.</summary>

@@ -123,6 +123,33 @@ namespace VelleLio.Base.Data
         }
 
         /// <summary>
+        /// Al terminar la petición deshace y cierra las sesiones que quedaron abiertas: la que abre
+        /// CrearNHSessionFactory en una acción sin SessionPerRequestFilter, o la de una acción que falló antes de
+        /// OnResultExecuted. Abiertas, su conexión se quedaría fuera del pool con la transacción empezada.
+        /// </summary>
+        public void CerrarSesiones()
+        {
+            if (HttpContext.Current == null)
+                return;
+            List<string> llaves = new List<string>();
+            foreach (object llave in HttpContext.Current.Items.Keys)
+                if (llave is string && ((string)llave).StartsWith("NHSession_"))
+                    llaves.Add((string)llave);
+            foreach (string llave in llaves)
+            {
+                string ruta = llave.Substring("NHSession_".Length);
+                try
+                {
+                    RollbackTransactionOn(ruta);
+                }
+                finally
+                {
+                    CloseSessionOn(ruta);
+                }
+            }
+        }
+
+        /// <summary>
         /// La transacción de ADO.NET detrás de la transacción de NHibernate de la sesión actual, para que
         /// el SQL directo corra dentro de ella.
         /// </summary>

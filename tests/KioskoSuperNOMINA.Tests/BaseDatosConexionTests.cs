@@ -77,6 +77,25 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         [Fact]
+        public void LasPeticionesQueConectanLaBaseOFallanDevuelvenSuConexion()
+        {
+            // More than the 100 connections of SqlClient's pool: each request that left its NHibernate session
+            // open kept one out of the pool, and from then on every request waited for one and failed.
+            using (var conectado = new Kiosko())
+            {
+                BaseRegistrada.Conectar(conectado);
+                for (int i = 0; i < 60; i++)
+                {
+                    using (var kiosko = new Kiosko())
+                        Assert.Equal("{success:true,message:'1'}", kiosko.Texto("Home/VerificaBaseDatos"));
+                    // No kiosk record for this number: the action fails after its transaction began.
+                    Assert.Contains("/Home/ErrorSL/", conectado.Post("Configuracion/BuscarEmpleadoKioskoPorClave", "ClaveEmpleado", "0"));
+                }
+                Assert.Equal("{success:true}", conectado.Post("Home/HabilitarBeneficios"));
+            }
+        }
+
+        [Fact]
         public void ActualizarVariablesSesionDevuelveLaBaseALaSesionYGuardaElEquipo()
         {
             using (var kiosko = new Kiosko())

@@ -79,12 +79,12 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IServiciosBaseDatos servBaseDatos = (IServiciosBaseDatos)ctx.GetObject("ServiciosBaseDatos");
 
             sm.cadenaConexion = servBaseDatos.CrearCadenaConexion(entity);
-            sm.currentDataBase = registrada != null ? registrada.FactoryConfigPath : entity.ServidorWithoutSlash + "_" + baseDatos + ".config";
             if (servBaseDatos.ExisteBaseDatos(entity))
             {
+                sm.currentDataBase = registrada != null ? registrada.FactoryConfigPath : entity.ServidorWithoutSlash + "_" + baseDatos + ".config";
                 sm.idBaseDatos = servBaseDatos.ObtenerBaseDatosId(sm.cadenaConexion);
-                // The database's folder of files (logo and background: PathSettings.RutaRaizBD), which
-                // SuperADMINISTRADOR's database creation makes and the kiosk only uses.
+                // The database's folder of files (logo and background: PathSettings.RutaRaizBD), which the
+                // kiosk uses but whose creation is not part of it.
                 Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + ((VelleLio.Base.Handlers.PathSettings)System.Configuration.ConfigurationManager.GetSection("pathSettings")).RutaRaizBD);
                 NHibernateHelper.Instance.BeginTransactionOn(sm.currentDataBase);
             }

@@ -532,6 +532,8 @@ CREATE TABLE [dbo].[tblSolicitudIncidencia](
 )
 END
 
+-- Lunes..Domingo hold the DiasDescanso component, which the one-day rows that ServiciosSolicitudVacacion books
+-- do not carry: NHibernate writes NULL for all of them.
 IF NOT EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'[dbo].[tblSolicitudVacacion]') AND type in (N'U'))
 BEGIN
 CREATE TABLE [dbo].[tblSolicitudVacacion](
@@ -544,13 +546,13 @@ CREATE TABLE [dbo].[tblSolicitudVacacion](
 	[FechaFin] [datetime] NULL,
 	[DiasTotal] [int] NOT NULL,
 	[DiasSeptimo] [int] NOT NULL,
-	[Lunes] [bit] NOT NULL,
-	[Martes] [bit] NOT NULL,
-	[Miercoles] [bit] NOT NULL,
-	[Jueves] [bit] NOT NULL,
-	[Viernes] [bit] NOT NULL,
-	[Sabado] [bit] NOT NULL,
-	[Domingo] [bit] NOT NULL,
+	[Lunes] [bit] NULL,
+	[Martes] [bit] NULL,
+	[Miercoles] [bit] NULL,
+	[Jueves] [bit] NULL,
+	[Viernes] [bit] NULL,
+	[Sabado] [bit] NULL,
+	[Domingo] [bit] NULL,
 	[Saldo] [decimal](18, 2) NOT NULL,
 	[DiasCorresponden] [decimal](18, 2) NOT NULL,
 	[FechaCaptura] [datetime] NULL,

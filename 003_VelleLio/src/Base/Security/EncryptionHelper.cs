@@ -15,6 +15,7 @@ namespace VelleLio.Base.Security
             {
                 return ("");
             }
+            data = data.Replace("_mas_", "+");
 
             var encoder = new System.Text.UTF8Encoding();
             var utf8Decode = encoder.GetDecoder();

@@ -17,8 +17,9 @@ namespace KioskoSuperNOMINA.Data
         }
 
         /// <summary>
-        /// Returns the detail rows whose Clave equals idDiaFestivo. The id is an int, so it is
-        /// written into the HQL text as digits only. An empty list comes back when nothing matches.
+        /// Returns the detail rows of the holiday calendar whose Clave (the year) equals idDiaFestivo. The
+        /// value is an int, so it is written into the HQL text as digits only. An empty list comes back when
+        /// nothing matches.
         /// </summary>
         public List<DiaFestivoDetalle> ObtenerFestivosEjercicio(int idDiaFestivo)
         {
@@ -26,7 +27,7 @@ namespace KioskoSuperNOMINA.Data
             DiaFestivoDetalle sia = new DiaFestivoDetalle();
 
             string shdQuery = string.Format("from DiaFestivoDetalle as _si " +
-                "where _si.Clave in ({0}) ", idDiaFestivo);
+                "where _si.DiaFestivo.Clave in ({0}) ", idDiaFestivo);
             result = FindObjectsByQuery(shdQuery).Cast<DiaFestivoDetalle>().ToList();
 
             return result;

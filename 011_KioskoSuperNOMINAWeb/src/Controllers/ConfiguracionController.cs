@@ -1646,7 +1646,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
         {
             var applicationContext = ContextRegistry.GetContext();
             var _servicio = (IServiciosDiaFestivoDetalle)applicationContext.GetObject("ServiciosDiaFestivoDetalle");
-            var anio = 2015;
+            var anio = DateTime.Now.Year;
 
             return new JsonDataResult(JsonManager.ConvertObjectToJSON(_servicio.ObtenerFestivosEjercicio(anio)));
         }

@@ -179,8 +179,8 @@ namespace KioskoSuperNOMINA.Data
             EmpleadosMovimientosVAC em = null;
             IList<EmpleadoKiosko> empleados = new List<EmpleadoKiosko>();
 
-            // Unlike the start-of-year process, this one also requires Estado = 3. The calculation
-            // below matches the start-of-year process step for step.
+            // Unlike the start-of-year process, this one also requires Estado = 3. It rebuilds the
+            // period's row the same way, but the previous period's balance is cancelled, not carried.
             hql = "select o from EmpleadoKiosko o where o.FechaBaja = null and o.Estado = 3";
             IQuery query = _sf.GetCurrentSession().CreateQuery(hql);
             empleados = query.List<EmpleadoKiosko>();
@@ -221,11 +221,11 @@ namespace KioskoSuperNOMINA.Data
                 antiguedad = item.AniosAntiguedad(periodo);
                 if (antiguedad > 0)
                 {
-                    // Example: a previous Saldo of 5 plus 10 days granted gives Saldo and
-                    // PorDisfrutar 15; Canceladas stays 0.
-                    saldo += item.ClaseLaboral.DiasVAC(antiguedad);
+                    // Example: a previous Saldo of 5 with 10 days granted gives Anterior and
+                    // Canceladas 5, and Saldo and PorDisfrutar 10.
+                    saldo = item.ClaseLaboral.DiasVAC(antiguedad);
                     em.Periodo = periodo;
-                    em.Canceladas = 0;
+                    em.Canceladas = actual;
                     em.Disfrutadas = 0;
                     em.Fecha = DateTime.Now;
                     em.PorDisfrutar = saldo;

@@ -123,10 +123,10 @@ namespace KioskoSuperNOMINA.Web.Models
                 // ignored. The holiday list holds only the start date's year, so dates that cross
                 // into the next year are not checked against its holidays.
                 if (_agregar == true) { if (listaFestivos.Where(f => f.Fecha.ToString("yyyyMMdd") == _fechaSolicitud.ToString("yyyyMMdd")).ToList().Count > 0) { _agregar = false; replace++; } }
-                // A day that already has a request in state 2 for this employee is skipped. This
-                // check matches on FechaInicio, which the single-day records below set to the
-                // booked day itself.
-                if (_agregar == true) { var _consulta = string.Format("from SolicitudVacacion o where o.Empleado.Clave = " + Convert.ToInt32(sm.idUsuario) + " and  o.Estado = 2 and  convert(varchar,o.FechaInicio,112) = '{0}'", _fechaSolicitud.ToString("yyyyMMdd")); var _lista = this.FindByQueryFiltered(_consulta); if (_lista.Count() > 0) { _agregar = false; replace++; } }
+                // A day that already has a pending or authorized request (state 2 or 3) for this
+                // employee is skipped. This check matches on FechaInicio, which the single-day
+                // records below set to the booked day itself.
+                if (_agregar == true) { var _consulta = string.Format("from SolicitudVacacion o where o.Empleado.Clave = " + Convert.ToInt32(sm.idUsuario) + " and  (o.Estado = 2 or o.Estado = 3) and  convert(varchar,o.FechaInicio,112) = '{0}'", _fechaSolicitud.ToString("yyyyMMdd")); var _lista = this.FindByQueryFiltered(_consulta); if (_lista.Count() > 0) { _agregar = false; replace++; } }
 
                 if (_agregar == true)
                 {

@@ -1642,6 +1642,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
 
         #region Configuración de dias de solicitudes
+        [SessionPerRequestFilter]
         public ActionResult ObtenerFestivosEjercicio()
         {
             var applicationContext = ContextRegistry.GetContext();

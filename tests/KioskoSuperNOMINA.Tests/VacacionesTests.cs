@@ -271,32 +271,36 @@ namespace KioskoSuperNOMINA.Tests
         [Fact]
         public void ElInicioDeAnioDaLosDiasDeLaAntiguedadMasElSaldoAnterior()
         {
-            var rollo = new Rollo();
-            using (var kiosko = Sesion(rollo.Supervisor))
-                Assert.Equal("{success:true}", kiosko.Post("Configuracion/ProcesarVacacionesNuevoAnio",
-                    "periodo", rollo.Periodo.ToString(), "IdUsuario", rollo.Supervisor.Id.ToString()));
+            using (var rollo = new Rollo())
+            {
+                using (var kiosko = Sesion(rollo.Supervisor))
+                    Assert.Equal("{success:true}", kiosko.Post("Configuracion/ProcesarVacacionesNuevoAnio",
+                        "periodo", rollo.Periodo.ToString(), "IdUsuario", rollo.Supervisor.Id.ToString()));
 
-            // Anterior, Actual, Disfrutadas, Canceladas, Saldo, Usuario: 5 years give 10 days, plus 4 left from last year.
-            Assert.Equal(new[] { 4, 10, 0, 0, 14, rollo.Supervisor.Id }, Movimiento(rollo.Antiguo.IdKiosko, rollo.Periodo));
-            Assert.Equal(14, SaldoVAC(rollo.Antiguo));
-            Assert.Equal(new[] { 0, 8, 0, 0, 8, rollo.Supervisor.Id }, Movimiento(rollo.Nuevo.IdKiosko, rollo.Periodo));
-            Assert.Null(Movimiento(rollo.SinAnio.IdKiosko, rollo.Periodo));
-            Assert.Equal(3, SaldoVAC(rollo.SinAnio));
+                // Anterior, Actual, Disfrutadas, Canceladas, Saldo, Usuario: 5 years give 10 days, plus 4 left from last year.
+                Assert.Equal(new[] { 4, 10, 0, 0, 14, rollo.Supervisor.Id }, Movimiento(rollo.Antiguo.IdKiosko, rollo.Periodo));
+                Assert.Equal(14, SaldoVAC(rollo.Antiguo));
+                Assert.Equal(new[] { 0, 8, 0, 0, 8, rollo.Supervisor.Id }, Movimiento(rollo.Nuevo.IdKiosko, rollo.Periodo));
+                Assert.Null(Movimiento(rollo.SinAnio.IdKiosko, rollo.Periodo));
+                Assert.Equal(3, SaldoVAC(rollo.SinAnio));
+            }
         }
 
         [Fact]
         public void CancelarVacacionesNuevoAnioCancelaElSaldoQueQuedabaDelAnioAnterior()
         {
-            var rollo = new Rollo();
-            using (var kiosko = Sesion(rollo.Supervisor))
-                Assert.Equal("{success:true}", kiosko.Post("Configuracion/CancelarVacacionesNuevoAnio",
-                    "periodo", rollo.Periodo.ToString(), "IdUsuario", rollo.Supervisor.Id.ToString()));
+            using (var rollo = new Rollo())
+            {
+                using (var kiosko = Sesion(rollo.Supervisor))
+                    Assert.Equal("{success:true}", kiosko.Post("Configuracion/CancelarVacacionesNuevoAnio",
+                        "periodo", rollo.Periodo.ToString(), "IdUsuario", rollo.Supervisor.Id.ToString()));
 
-            Assert.Equal(new[] { 4, 10, 0, 4, 10, rollo.Supervisor.Id }, Movimiento(rollo.Antiguo.IdKiosko, rollo.Periodo));
-            Assert.Equal(10, SaldoVAC(rollo.Antiguo));
-            Assert.Equal(new[] { 0, 8, 0, 0, 8, rollo.Supervisor.Id }, Movimiento(rollo.Nuevo.IdKiosko, rollo.Periodo));
-            // Only the records in state 3 are processed.
-            Assert.Null(Movimiento(rollo.Pendiente.IdKiosko, rollo.Periodo));
+                Assert.Equal(new[] { 4, 10, 0, 4, 10, rollo.Supervisor.Id }, Movimiento(rollo.Antiguo.IdKiosko, rollo.Periodo));
+                Assert.Equal(10, SaldoVAC(rollo.Antiguo));
+                Assert.Equal(new[] { 0, 8, 0, 0, 8, rollo.Supervisor.Id }, Movimiento(rollo.Nuevo.IdKiosko, rollo.Periodo));
+                // Only the records in state 3 are processed.
+                Assert.Null(Movimiento(rollo.Pendiente.IdKiosko, rollo.Periodo));
+            }
         }
 
         // ---- Vacation table by job class ----
@@ -437,9 +441,10 @@ namespace KioskoSuperNOMINA.Tests
         /// <summary>
         /// The year roll-over's people, in a period of their own long ago (other kiosk records started later, so they get
         /// no seniority for it): one hired 5 years before with 4 days left last year, one hired 3 years before, one hired
-        /// in the period itself, and one not yet in state 3.
+        /// in the period itself, and one not yet in state 3. Afterwards they are given a leaving date, so later roll-overs
+        /// pass them by.
         /// </summary>
-        private class Rollo
+        private class Rollo : IDisposable
         {
             public readonly int Periodo;
             public readonly Persona Supervisor, Antiguo, Nuevo, SinAnio, Pendiente;
@@ -454,6 +459,12 @@ namespace KioskoSuperNOMINA.Tests
                 Nuevo = Contratado(eq, new DateTime(Periodo - 3, 6, 1), 0, 3);
                 SinAnio = Contratado(eq, new DateTime(Periodo, 1, 15), 3, 3);
                 Pendiente = Contratado(eq, new DateTime(Periodo - 3, 6, 1), 0, 2);
+            }
+
+            public void Dispose()
+            {
+                foreach (Persona p in new[] { Antiguo, Nuevo, SinAnio, Pendiente })
+                    BaseDatos.Ejecutar("update tblEmpleadoKiosko set FechaBaja = @p0 where Id = @p1", DateTime.Today, p.IdKiosko);
             }
 
             private static Persona Contratado(Equipo eq, DateTime ingreso, int saldo, int estado)

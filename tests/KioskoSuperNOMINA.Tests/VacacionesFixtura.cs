@@ -242,14 +242,14 @@ namespace KioskoSuperNOMINA.Tests
             return filas;
         }
 
-        /// <summary>The mails sent to the address since the moment (waits a little for them to be stored).</summary>
-        public static List<string> CorreosA(string email, DateTime desde, int esperados = 1, string texto = "")
+        /// <summary>The mails sent to the address since the moment whose body holds the text (waits a little for the first).</summary>
+        public static List<string> CorreosA(string email, DateTime desde, string texto = "")
         {
             List<string> correos = null;
             for (int i = 0; i < 50; i++)
             {
                 correos = Correos.RecibidosDesde(desde).Where(c => c.Contains("To: " + email) && Cuerpo(c).Contains(texto)).ToList();
-                if (correos.Count >= esperados)
+                if (correos.Count > 0)
                     break;
                 Thread.Sleep(100);
             }

@@ -1649,11 +1649,12 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
 
         #region Configuración de dias de solicitudes
+        [SessionPerRequestFilter]
         public ActionResult ObtenerFestivosEjercicio()
         {
             var applicationContext = ContextRegistry.GetContext();
             var _servicio = (IServiciosDiaFestivoDetalle)applicationContext.GetObject("ServiciosDiaFestivoDetalle");
-            var anio = 2015;
+            var anio = DateTime.Now.Year;
 
             return new JsonDataResult(JsonManager.ConvertObjectToJSON(_servicio.ObtenerFestivosEjercicio(anio)));
         }

@@ -15,13 +15,13 @@ namespace VelleLio.Base.Security
             {
                 return ("");
             }
+            // The Silverlight client's Security.Base64Encode sends '+' as "_mas_".
             data = data.Replace("_mas_", "+");
 
             var encoder = new System.Text.UTF8Encoding();
             var utf8Decode = encoder.GetDecoder();
 
-            // The Silverlight client's Security.Base64Encode sends '+' as "_mas_".
-            var todecode_byte = Convert.FromBase64String(data.Replace("_mas_", "+"));
+            var todecode_byte = Convert.FromBase64String(data);
             var charCount = utf8Decode.GetCharCount(todecode_byte, 0, todecode_byte.Length);
             var decoded_char = new char[charCount];
             utf8Decode.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);

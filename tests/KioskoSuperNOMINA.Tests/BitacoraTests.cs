@@ -28,7 +28,7 @@ namespace KioskoSuperNOMINA.Tests
         [Fact]
         public void LaImpresionDeLaBitacoraTraeLosAccesosDelUsuarioYPantallaElegidos()
         {
-            string nombre = "OFELIA BITACORA " + SupervisionApoyo.NuevaClave();
+            string nombre = "OFELIA BITACORA " + BaseDatos.NuevaClave();
             int clave = SupervisionApoyo.NuevoUsuario(nombre, "pass7");
             SupervisionApoyo.Empleado(clave, "pass7").Dispose();
             SupervisionApoyo.Empleado(clave, "pass7").Dispose();
@@ -52,7 +52,7 @@ namespace KioskoSuperNOMINA.Tests
         [Fact]
         public void LaImpresionDeLaConfiguracionTraeElServidorDeCorreoYLasCuentas()
         {
-            string cuenta = "RH Impresion " + SupervisionApoyo.NuevaClave();
+            string cuenta = "RH Impresion " + BaseDatos.NuevaClave();
             try
             {
                 Correos.ConfigurarServidor();

@@ -46,7 +46,7 @@ namespace KioskoSuperNOMINA.Tests
         {
             using (var kiosko = SupervisionApoyo.Supervisor())
             {
-                string nombre = "RH Siete " + SupervisionApoyo.NuevaClave();
+                string nombre = "RH Siete " + BaseDatos.NuevaClave();
                 Assert.Equal("{success:true,mensaje:''}", kiosko.Post("Home/GuardarActualizarCorreo", "Id", "0", "Nombre", nombre, "Correo", "rh7@empresa.mx"));
                 int id = Convert.ToInt32(BaseDatos.Escalar("select Id from tblCorreoElectronico where Nombre = @p0", nombre));
                 Assert.Contains("{\"Clave\":0,\"Correo\":\"rh7@empresa.mx\",\"Id\":" + id + ",\"Nombre\":\"" + nombre + "\"}", kiosko.Texto("Home/ObtenerCuentasCorreo"));
@@ -54,7 +54,7 @@ namespace KioskoSuperNOMINA.Tests
                 Assert.Equal("{success:true,mensaje:''}", kiosko.Post("Home/GuardarActualizarCorreo", "Id", id.ToString(), "Nombre", nombre, "Correo", "nominas7@empresa.mx"));
                 Assert.Contains("{\"Clave\":0,\"Correo\":\"nominas7@empresa.mx\",\"Id\":" + id + ",\"Nombre\":\"" + nombre + "\"}", kiosko.Texto("Home/ObtenerCuentasCorreoSL"));
 
-                string otro = "AA Siete " + SupervisionApoyo.NuevaClave();
+                string otro = "AA Siete " + BaseDatos.NuevaClave();
                 Assert.Equal("{success:true}", kiosko.Post("Home/GuardarActualizarCorreoSL", "correo", "{\"Clave\":0,\"Correo\":\"aa7@empresa.mx\",\"Id\":0,\"Nombre\":\"" + otro + "\"}"));
                 int idOtro = Convert.ToInt32(BaseDatos.Escalar("select Id from tblCorreoElectronico where Nombre = @p0", otro));
                 string lista = kiosko.Texto("Home/ObtenerCuentasCorreoSL");

@@ -39,7 +39,7 @@ namespace KioskoSuperNOMINA.Tests
         /// <summary>A current payroll employee with his kiosk user (tblUsuario); returns the employee number.</summary>
         public static int NuevoUsuario(string nombre, string password, int? idPerfil = null, int? idSupervisorVacaciones1 = null, int? idSupervisorIncidencias1 = null)
         {
-            int clave = NuevaClave();
+            int clave = BaseDatos.NuevaClave();
             BaseDatos.Ejecutar("insert into [Catalogo Empleados] (NTRAB, NNOMBRE, NFNACIMIENTO, NEMPFECA, NESTADONAC, NVIGENTE) values (@p0, @p1, @p2, @p3, 'JC', 1)",
                 clave, nombre, new DateTime(1980, 5, 17), new DateTime(2010, 1, 4));
             BaseDatos.Ejecutar("insert into tblUsuario (clave, Nombre, password, email, telefono, celular, nextel, msn, Estatus, EsSupervisor, EsEmpleado, IdPerfil, IdSupervisorVacaciones1, IdSupervisorIncidencias1, "
@@ -47,23 +47,6 @@ namespace KioskoSuperNOMINA.Tests
                 + "values (@p0, @p1, @p2, @p3, '33 3333 3333', '33 1111 2222', '', '', 1, 0, 1, @p4, @p5, @p6, 0, 0, 0, 0, @p7)",
                 clave, nombre, password, "e" + clave + "@empresa.mx", idPerfil, idSupervisorVacaciones1, idSupervisorIncidencias1, DateTime.Now.AddYears(1));
             return clave;
-        }
-
-        private static int _clave = 7000000 + (int)(DateTime.Now.Ticks / TimeSpan.TicksPerSecond % 1000000);
-
-        /// <summary>
-        /// An employee number of these tests' own range (7000000 and up, away from BaseDatos.NuevaClave's, whose
-        /// numbers other tests also give to users without an employee) that no employee or user has yet.
-        /// </summary>
-        public static int NuevaClave()
-        {
-            while (true)
-            {
-                int clave = System.Threading.Interlocked.Increment(ref _clave);
-                if (Convert.ToInt32(BaseDatos.Escalar("select count(*) from [Catalogo Empleados] where NTRAB = @p0", clave)) == 0
-                    && Convert.ToInt32(BaseDatos.Escalar("select count(*) from tblUsuario where clave = @p0", clave)) == 0)
-                    return clave;
-            }
         }
 
         public static int IdUsuario(int clave)
@@ -74,7 +57,7 @@ namespace KioskoSuperNOMINA.Tests
         /// <summary>A profile whose permissions enable the menus habilitados and name the menus deshabilitados disabled; returns its Id.</summary>
         public static int NuevoPerfil(string nombre, int[] habilitados, int[] deshabilitados)
         {
-            int clave = NuevaClave();
+            int clave = BaseDatos.NuevaClave();
             BaseDatos.Ejecutar("insert into tblPerfil (Clave, Nombre, Nivel) values (@p0, @p1, 1)", clave, nombre);
             int id = Convert.ToInt32(BaseDatos.Escalar("select Id from tblPerfil where Clave = @p0", clave));
             foreach (int menu in habilitados)

@@ -58,10 +58,10 @@ namespace KioskoSuperNOMINA.Web.Reports
         }
 
         #region ActiveReports Designer generated code
-        private PageHeader pageHeader;
+        protected PageHeader pageHeader;
         private Detail detail;
         private PageFooter pageFooter;
-        private TextBox txtEmpresa;
+        protected TextBox txtEmpresa;
         private TextBox txtTitulo;
         private TextBox txtFecha;
         private Line line1;

@@ -2,6 +2,7 @@
 // clients such as Mono's System.Data.SqlClient and serves each connection on its own thread, with its own
 // PostgreSQL connection (Npgsql). Settings come from arguments or the environment:
 //   --port / TDS_PORT (1433), --listen / TDS_HOST (127.0.0.1),
+//   --user / TDS_USER (sa), --password / TDS_PASSWORD (kiosko): the only login it accepts,
 //   --pg-host / PG_HOST (127.0.0.1), --pg-port / PG_PORT (5433), --pg-user / PG_USER (postgres),
 //   --pg-password / PG_PASSWORD (empty), --log-sql / TDS_LOG_SQL=1 (print every translated statement).
 using System;
@@ -17,6 +18,7 @@ namespace SqlServerStandIn
     {
         public int Port = 1433;
         public string Listen = "127.0.0.1";
+        public string User = "sa", Password = "kiosko";
         public string PgHost = "127.0.0.1", PgUser = "postgres", PgPassword = "";
         public int PgPort = 5433;
         public bool LogSql;
@@ -28,6 +30,8 @@ namespace SqlServerStandIn
             string Env(string n) => Environment.GetEnvironmentVariable(n);
             if (Env("TDS_PORT") is string tp && tp != "") c.Port = int.Parse(tp);
             if (Env("TDS_HOST") is string th && th != "") c.Listen = th;
+            if (Env("TDS_USER") is string tu && tu != "") c.User = tu;
+            if (Env("TDS_PASSWORD") is string tw) c.Password = tw;
             if (Env("PG_HOST") is string ph && ph != "") c.PgHost = ph;
             if (Env("PG_PORT") is string pp && pp != "") c.PgPort = int.Parse(pp);
             if (Env("PG_USER") is string pu && pu != "") c.PgUser = pu;
@@ -40,6 +44,8 @@ namespace SqlServerStandIn
                 {
                     case "--port": c.Port = int.Parse(Next()); break;
                     case "--listen": c.Listen = Next(); break;
+                    case "--user": c.User = Next(); break;
+                    case "--password": c.Password = Next(); break;
                     case "--pg-host": c.PgHost = Next(); break;
                     case "--pg-port": c.PgPort = int.Parse(Next()); break;
                     case "--pg-user": c.PgUser = Next(); break;

@@ -1,5 +1,6 @@
 // SQL Server stand-in (stubs/SqlServer): one client connection. PRELOGIN (no encryption: ENCRYPT_NOT_SUP),
-// LOGIN7 (any login; the database named there is opened on PostgreSQL, else error 4060), then requests:
+// LOGIN7 (only the login of its settings, else error 18456; the database named there is opened on PostgreSQL,
+// else error 4060), then requests:
 // SQL batch, RPC (sp_executesql by name or id 10, sp_prepexec/sp_execute/sp_unprepare) with typed parameters,
 // transaction-manager requests (begin/commit/rollback/save with the ENVCHANGE transaction descriptor),
 // RESETCONNECTION of pooled connections and attention (cancel). Requests run on a worker thread so that an
@@ -150,13 +151,25 @@ namespace SqlServerStandIn
         bool Login(byte[] d)
         {
             int packetSize = BitConverter.ToInt32(d, 8);
-            string Field(int at)
+            byte[] Bytes(int at)
             {
                 int off = d[at] | d[at + 1] << 8, len = d[at + 2] | d[at + 3] << 8;
-                return off + len * 2 <= d.Length ? Encoding.Unicode.GetString(d, off, len * 2) : "";
+                return off + len * 2 <= d.Length ? d.AsSpan(off, len * 2).ToArray() : new byte[0];
             }
+            string Field(int at) => Encoding.Unicode.GetString(Bytes(at));
             string user = Field(40), app = Field(48), db = Field(68);
+            // The password comes with each byte's nibbles swapped and XORed with 0xA5 (MS-TDS 2.2.6.4).
+            byte[] pw = Bytes(44);
+            for (int i = 0; i < pw.Length; i++) { int b = pw[i] ^ 0xA5; pw[i] = (byte)(b << 4 | b >> 4); }
             var w = new TokenWriter();
+            if (!string.Equals(user, _cfg.User, StringComparison.OrdinalIgnoreCase) || Encoding.Unicode.GetString(pw) != _cfg.Password)
+            {
+                Console.WriteLine($"[{_spid}] login of '{user}' to '{db}' refused: not the login of the settings");
+                w.Message(true, 18456, 1, 14, $"Login failed for user '{user}'.", _cfg.ServerName, 1);
+                w.Done(0xFD, TokenWriter.DoneError, 0, 0);
+                _ch.Send(w);
+                return false;
+            }
             _session = new Session(_cfg, _spid);
             try
             {

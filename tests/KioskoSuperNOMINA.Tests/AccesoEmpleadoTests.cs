@@ -115,6 +115,8 @@ namespace KioskoSuperNOMINA.Tests
                     kiosko.Post("Home/CrearNuevoUsuarioSL", "objUsuario", usuario, "idPerfil", perfil.ToString()));
                 Assert.Equal("{success:false,message:'No fue posible dar de alta el usaurio porque ya existe, por favor verifique.'}",
                     kiosko.Post("Home/CrearNuevoUsuarioSL", "objUsuario", usuario, "idPerfil", perfil.ToString()));
+                // The session stays the supervisor's.
+                Assert.Contains("\"Clave\":" + SupervisorConfigurado.Clave + ",", kiosko.Texto("Home/ObtenerMisDatos"));
             }
             Assert.Equal(perfil, BaseDatos.Escalar("select IdPerfil from tblUsuario where clave = @p0", clave));
             Assert.Equal("Hugo Nuevo", BaseDatos.Escalar("select Nombre from tblUsuario where clave = @p0", clave));
@@ -172,8 +174,9 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         [Fact]
-        public void ElSupervisorDeConfiguracionGlobalEntraComoSupervisor()
+        public void ElSupervisorDeConfiguracionGlobalEntraComoSupervisorSinQuedarEnLaBitacora()
         {
+            object registros = BaseDatos.Escalar("select count(*) from tblLog where IdUsuario = @p0", SupervisorConfigurado.Clave);
             using (var kiosko = new Kiosko())
             {
                 string respuesta = kiosko.Post("Home/LoginUsuarioSL", "objUsuario", Credenciales(SupervisorConfigurado.Clave, SupervisorConfigurado.Password));
@@ -184,6 +187,7 @@ namespace KioskoSuperNOMINA.Tests
                 Assert.Equal("{success:true,mensaje:''}", Login(kiosko, SupervisorConfigurado.Clave, SupervisorConfigurado.Password));
                 Assert.Equal("{success:false,mensaje:'Usuario no válido o la contraseña no es correcta.'}", Login(kiosko, SupervisorConfigurado.Clave, SupervisorConfigurado.Password + "x"));
             }
+            Assert.Equal(registros, BaseDatos.Escalar("select count(*) from tblLog where IdUsuario = @p0", SupervisorConfigurado.Clave));
         }
 
         [Fact]

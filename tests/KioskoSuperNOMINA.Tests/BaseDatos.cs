@@ -18,7 +18,7 @@ namespace KioskoSuperNOMINA.Tests
         public static readonly string Cadena = Environment.GetEnvironmentVariable("KIOSKO_BD")
             ?? "Data Source=127.0.0.1;Initial Catalog=KioskoSuperNOMINA;User ID=sa;Password=kiosko";
 
-        // A random start: runs of other developers on the same database start elsewhere.
+        // A random start: other runs on the same database start elsewhere.
         private static int _clave = 100000 + new Random().Next(800000);
 
         static BaseDatos()

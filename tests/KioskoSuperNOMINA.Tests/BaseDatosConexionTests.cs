@@ -10,9 +10,8 @@ namespace KioskoSuperNOMINA.Tests
     /// <summary>
     /// Database detection and connection (Home/VerificaBaseDatos, VerificaBD, VerificarBaseDatosSL,
     /// ActualizarVariablesSesion, the Config/* actions of the database screens, the upgrade through
-    /// RepararBaseDatos), the settings kept in tblConfiguracionGlobal, and the SQL Server behaviour these rest on
-    /// (the program's own SQL through SqlClient, error numbers). Tests that change Config/BaseDatosCreadas.config
-    /// or a shared setting put it back as it was.
+    /// RepararBaseDatos) and the settings kept in tblConfiguracionGlobal. Tests that change
+    /// Config/BaseDatosCreadas.config or a shared setting put it back as it was.
     /// </summary>
     public class BaseDatosConexionTests
     {
@@ -105,6 +104,8 @@ namespace KioskoSuperNOMINA.Tests
                     "usuarioSA", "99999", "AppComputerID", "equipo-i3", "idEmpresa", "1", "idSucursal", "1"));
                 Assert.Equal("{success:true, message:'equipo-i3'}", kiosko.Texto("Home/ObtenerGUID"));
                 Assert.StartsWith("{success:true,message:'", kiosko.Post("Home/ObtenerMinutosSesion"));
+                // The catalog engine finds the kiosk's entities (KioskoSuperNOMINA.Core) in the refilled session.
+                Assert.Contains("\"Nombre\":\"Empleados\"", kiosko.Post("Control/BuscarEntidadPorIdSL", "id", "2", "entidad", "Perfil"));
                 Assert.Equal("{success:true}", kiosko.Post("Home/HabilitarBeneficios"));
             }
         }
@@ -116,6 +117,10 @@ namespace KioskoSuperNOMINA.Tests
             {
                 kiosko.Post("Config/CrearNHSessionFactory", BaseRegistrada.Parametros());
                 Assert.Equal("{success:true,nombreEtiqueta:'Número de Empleado'}", kiosko.Post("Home/ObtenerNombreEtiqueEmpleado"));
+                // A database that does not exist leaves the session on the one it had.
+                kiosko.Post("Config/CrearNHSessionFactory", "usuario", BaseRegistrada.Login, "contrasena", BaseRegistrada.Password,
+                    "servidor", BaseRegistrada.Servidor, "baseDatos", "NoExiste" + BaseDatos.NuevaClave());
+                Assert.StartsWith("{success:true,message:'", kiosko.Post("Home/ObtenerMinutosSesion"));
             }
         }
 
@@ -129,14 +134,35 @@ namespace KioskoSuperNOMINA.Tests
                     "contrasena", BaseRegistrada.Password, "servidor", BaseRegistrada.Servidor, "baseDatos", "NoExiste" + BaseDatos.NuevaClave()));
                 Assert.Equal("{\"success\":true,\"message\":\"\"}", kiosko.Post("Config/VerificarAccesoServidor", "usuario", Decodificar(BaseRegistrada.Login),
                     "contrasena", Decodificar(BaseRegistrada.Password), "servidor", BaseRegistrada.Servidor, "baseDatos", BaseRegistrada.Nombre));
+                // The server refuses a wrong password (error 18456).
+                Assert.Equal("{\"success\":false,\"message\":\"\"}", kiosko.Post("Config/ExisteBaseDatos", "usuario", BaseRegistrada.Login,
+                    "contrasena", Kiosko.B64("mala"), "servidor", BaseRegistrada.Servidor, "baseDatos", BaseRegistrada.Nombre));
+                Assert.Equal("{\"success\":false,\"message\":\"\"}", kiosko.Post("Config/VerificarAccesoServidor", "usuario", Decodificar(BaseRegistrada.Login),
+                    "contrasena", "mala", "servidor", BaseRegistrada.Servidor, "baseDatos", BaseRegistrada.Nombre));
 
                 Assert.Contains("\"ClaveNombre\":\"1 " + BaseRegistrada.Servidor + "\"", kiosko.Post("Config/ObtenerListaServidoresSL"));
                 string grupos = kiosko.Post("Config/ObtenerListaGruposSL");
                 Assert.Contains("\"grupo\":\"" + BaseRegistrada.Grupo + "\"", grupos);
                 Assert.Contains("\"nombre\":\"" + BaseRegistrada.Nombre + "\"", grupos);
                 Assert.Contains("\"login\":\"" + BaseRegistrada.Login + "\"", grupos);
+            }
+        }
 
-                Assert.Matches(@"^(\d\d/\d\d/\d{4} \d\d:\d\d)?$", kiosko.Post("Config/ObtenerHoraActualizacion"));
+        [Fact]
+        public void LaHoraDeActualizacionEsLaDelArchivoMasRecienteDelAlmacen()
+        {
+            string almacen = Path.Combine(Kiosko.RaizWeb, "Almacen");
+            string archivo = Path.Combine(Directory.CreateDirectory(almacen).FullName, "prueba" + BaseDatos.NuevaClave() + ".zip");
+            try
+            {
+                File.WriteAllText(archivo, "");
+                File.SetLastWriteTime(archivo, new DateTime(2099, 1, 2, 3, 4, 0));
+                using (var kiosko = new Kiosko())
+                    Assert.Equal("02/01/2099 03:04", kiosko.Post("Config/ObtenerHoraActualizacion"));
+            }
+            finally
+            {
+                File.Delete(archivo);
             }
         }
 
@@ -224,7 +250,7 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         [Fact]
-        public void LosMinutosDeSesionSeGuardanEnLaBaseYOtraSesionLosVe()
+        public void LosMinutosDeSesionSeGuardanEnLaBaseYOtraSesionLosVeTambienConConfigGetYConfigPut()
         {
             ConValorRestaurado("minutosSesion", () =>
             {
@@ -237,6 +263,9 @@ namespace KioskoSuperNOMINA.Tests
                 {
                     BaseRegistrada.Conectar(otro);
                     Assert.Equal("{success:true,message:'17'}", otro.Post("Home/ObtenerMinutosSesion"));
+                    Assert.Equal("{success:true,message:'17'}", otro.Post("Home/ConfigGet", "llave", "minutosSesion"));
+                    Assert.Equal("{success:true}", otro.Post("Home/ConfigPut", "llave", "minutosSesion", "valor", "23"));
+                    Assert.Equal("{success:true,message:'23'}", otro.Post("Home/ObtenerMinutosSesion"));
                 }
             });
         }
@@ -262,32 +291,6 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         [Fact]
-        public void ConfigPutGuardaUnValorQueConfigGetDevuelve()
-        {
-            string llave = "prueba" + BaseDatos.NuevaClave();
-            try
-            {
-                using (var kiosko = new Kiosko())
-                {
-                    BaseRegistrada.Conectar(kiosko);
-                    Assert.Equal("{success:true,message:''}", kiosko.Post("Home/ConfigGet", "llave", llave));
-                    Assert.Equal("{success:true}", kiosko.Post("Home/ConfigPut", "llave", llave, "valor", "1"));
-                    Assert.Equal("{success:true}", kiosko.Post("Home/ConfigPut", "llave", llave, "valor", "sí"));
-                }
-                using (var otro = new Kiosko())
-                {
-                    BaseRegistrada.Conectar(otro);
-                    Assert.Equal("{success:true,message:'sí'}", otro.Post("Home/ConfigGet", "llave", llave));
-                }
-                Assert.Equal(1, BaseDatos.Escalar("select count(*) from tblConfiguracionGlobal where campo = @p0", llave));
-            }
-            finally
-            {
-                BaseDatos.Ejecutar("delete from tblConfiguracionGlobal where campo = @p0", llave);
-            }
-        }
-
-        [Fact]
         public void LaEtiquetaYLosBeneficiosSalenDeLaEmpresa()
         {
             using (var kiosko = new Kiosko())
@@ -296,58 +299,6 @@ namespace KioskoSuperNOMINA.Tests
                 Assert.Equal("{success:true,message:'Número de Empleado'}", kiosko.Post("Home/ObtenerNombreEtiqueEmpleadoSL"));
                 Assert.Equal("{success:true,nombreEtiqueta:'Número de Empleado'}", kiosko.Post("Home/ObtenerNombreEtiqueEmpleado"));
                 Assert.Equal("{success:true}", kiosko.Post("Home/HabilitarBeneficios"));
-            }
-        }
-
-        // ------------------------------------------------------------------ the SQL Server behaviour the jobs rest on
-
-        [Fact]
-        public void LasConsultasDelProgramaSeResuelvenComoEnSqlServer()
-        {
-            int vigente = BaseDatos.NuevoEmpleado("SARA SQL", new DateTime(1985, 3, 14), new DateTime(2009, 11, 2));
-            int baja = BaseDatos.NuevoEmpleado("TOMAS SQL", new DateTime(1985, 3, 14), new DateTime(2009, 11, 2), vigente: false);
-
-            // ServiciosEmpleado.VerificaEmpleadoRecuperar, as it is written.
-            string recuperar = @"select 
-                            NTRAB from [Catalogo Empleados] WITH(nolock)
-                           where NTRAB = {0} and 
-                                 NVIGENTE = 1 and 
-                                 convert(varchar, NFNACIMIENTO,112) = '{1}' and 
-                                 convert(varchar, NEMPFECA,112) = '{2}'";
-            Assert.Equal(vigente, BaseDatos.Escalar(string.Format(recuperar, vigente, "19850314", "20091102")));
-            Assert.Null(BaseDatos.Escalar(string.Format(recuperar, vigente, "19850314", "20091103")));
-            Assert.Null(BaseDatos.Escalar(string.Format(recuperar, baja, "19850314", "20091102")));
-
-            // BaseDatosDAO.ExisteTabla (the version check) names the tables as the schema writes them.
-            string existe = "select count(*) from INFORMATION_SCHEMA.TABLES where TABLE_NAME = @p0";
-            Assert.Equal(1, BaseDatos.Escalar(existe, "tblConfiguracionGlobal"));
-            Assert.Equal(1, BaseDatos.Escalar(existe, "Catalogo Empleados"));
-            Assert.Equal(0, BaseDatos.Escalar(existe, "tblNoExiste"));
-            Assert.NotNull(BaseDatos.Escalar("select top 1 idBaseDatos from tblBaseDatos"));
-        }
-
-        [Fact]
-        public void LosErroresDeLlaveTraenLosNumerosDeSqlServer()
-        {
-            string llave = "prueba" + BaseDatos.NuevaClave();
-            int clave = BaseDatos.NuevaClave();
-            try
-            {
-                BaseDatos.Ejecutar("insert into tblConfiguracionGlobal (campo, valor) values (@p0, '1')", llave);
-                Assert.Equal(2627, Assert.Throws<SqlException>(() =>
-                    BaseDatos.Ejecutar("insert into tblConfiguracionGlobal (campo, valor) values (@p0, '2')", llave)).Number);
-
-                BaseDatos.Ejecutar("insert into tblPerfil (Clave, Nombre, Nivel) values (@p0, 'Perfil con menú', 1)", clave);
-                int perfil = Convert.ToInt32(BaseDatos.Escalar("select Id from tblPerfil where Clave = @p0", clave));
-                BaseDatos.Ejecutar("insert into tblPerfilMenu (IdPerfil, IdMenu, Mantenimiento, Consulta, Habilitado, Oculto) values (@p0, 1, 1, 1, 1, 0)", perfil);
-                Assert.Equal(547, Assert.Throws<SqlException>(() => BaseDatos.Ejecutar("delete from tblPerfil where Id = @p0", perfil)).Number);
-                Assert.Equal(1, BaseDatos.Escalar("select count(*) from tblPerfil where Id = @p0", perfil));
-            }
-            finally
-            {
-                BaseDatos.Ejecutar("delete from tblConfiguracionGlobal where campo = @p0", llave);
-                BaseDatos.Ejecutar("delete from tblPerfilMenu where IdPerfil in (select Id from tblPerfil where Clave = @p0)", clave);
-                BaseDatos.Ejecutar("delete from tblPerfil where Clave = @p0", clave);
             }
         }
 

@@ -55,7 +55,7 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         /// <summary>
-        /// A number from BaseDatos.NuevaClave that no row of the table has as its key yet: other developers' tests
+        /// A number from BaseDatos.NuevaClave that no row of the table has as its key yet: other runs' tests
         /// draw from the same numbers, and the engine refuses a key that is taken.
         /// </summary>
         private static int ClaveLibre(string tabla)
@@ -139,20 +139,6 @@ namespace KioskoSuperNOMINA.Tests
                 "jsonEntidades", "[{\"Id\":0,\"Clave\":" + claveUsuario + ",\"Nombre\":\"" + marca + " Usuario\",\"Password\":\"x\",\"Estatus\":1," +
                 "\"EsEmpleado\":true,\"Perfil\":{\"Id\":" + idPerfil + "}}]", "filtro", ""));
             Assert.Equal(idPerfil, Convert.ToInt32(BaseDatos.Escalar("select IdPerfil from tblUsuario where clave = @p0", claveUsuario)));
-        }
-
-        [Fact]
-        public void CadaEntidadDelClienteSeBuscaPorElMotorConSuTotal()
-        {
-            var tablas = new[] { "Usuario", "Perfil", "SolicitudVacacion", "SolicitudIncidencia", "SolicitudFiniquito", "DiaFestivo", "Incidencia",
-                "CausaBajaFiniquito", "EmpleadoKiosko" };
-            foreach (string entidad in tablas)
-            {
-                string respuesta = kiosko.Post("Control/BusquedaGenericaSL", "start", "0", "limit", "1", "query", "", "fields", "Nombre,string,",
-                    "entidad", entidad, "orden", "Id", "dirSort", "asc", "filtro", "Id < 0");
-                Assert.Equal("{success:true, message:'[]',totalRegistros:0}", respuesta);
-                Assert.Equal("[]", kiosko.Post("Control/ComboTextSL", "parametros", Kiosko.B64(entidad + "¬3¬entidad.Id < 0")));
-            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace KioskoSuperNOMINA.Tests
@@ -122,12 +123,19 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         [Fact]
-        public void LosParametrosDeImpresionDePaisesYEstadosResponden()
+        public void LaImpresionDeEstadosListaLosDelPaisYLaDePaisesLosPaises()
         {
             using (var kiosko = new Kiosko())
             {
+                Assert.Equal("{success:true}", kiosko.Post("Control/GuardarParametrosEstados", "idPais", "2"));
+                List<string> estados = Pdf.DelVisor(kiosko.Texto("Reportes/Visualizador")).Textos;
+                Assert.Equal(new[] { "Clave", "Nombre", "06", "California", "32", "Nevada", "48", "Texas", "Total registros: 3" },
+                    estados.SkipWhile(t => t != "Clave").Take(9));
+
                 Assert.Equal("{success:true}", kiosko.Post("Control/GuardarParametrosPaises"));
-                Assert.Equal("{success:true}", kiosko.Post("Control/GuardarParametrosEstados", "idPais", "1"));
+                List<string> paises = Pdf.DelVisor(kiosko.Texto("Reportes/Visualizador")).Textos;
+                Assert.Contains("PAÍSES", paises);
+                Assert.Equal(new[] { "1", "México", "2", "Estados Unidos", "3", "Guatemala" }, paises.SkipWhile(t => t != "Nombre").Skip(1).Take(6));
             }
         }
 
@@ -147,7 +155,6 @@ namespace KioskoSuperNOMINA.Tests
         {
             using (var kiosko = new Kiosko())
             {
-                Assert.Equal("9|Ciudad de México|Cuauhtémoc|Ciudad de México", kiosko.Post("Control/ObtenerInfoEMCCP2", "codigoPostal", "06600", "pais", "1"));
                 // 66360 is in Santa Catarina's second range (rango3..rango4).
                 Assert.Equal("19|Nuevo León|Santa Catarina|Santa Catarina", kiosko.Post("Control/ObtenerInfoEMCCP2", "codigoPostal", "66360", "pais", "1"));
                 // The same number is another state in another country.

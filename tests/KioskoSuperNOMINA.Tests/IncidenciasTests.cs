@@ -104,6 +104,7 @@ namespace KioskoSuperNOMINA.Tests
 
             string correo = CorreosA(desde, empleado.Email, "Autorizaciones de Incidencias").Single();
             Assert.Contains("El estatus de la solicitud realizada el día 10/02/2026", correo);
+            Assert.Contains("  2.00 Tiempo extra", correo);
             Assert.Contains("fue cambiado a : Autorizado <br> <br>Comentario: Aprobado", correo);
             Assert.Equal(3, SolicitudesIncidencia(empleado).Single()[1]);
             Assert.Equal(supervisor.Id, BaseDatos.Escalar("select IdSupervisorAutoriza from tblSolicitudIncidencia where Id = @p0", id));
@@ -298,7 +299,9 @@ namespace KioskoSuperNOMINA.Tests
                     kiosko.Post("Configuracion/enviarCorreoSolicitudIncidencia", "idSolicitud", id.ToString(), "estado", "4", "comentario", "",
                         "idEmpleado", empleado.Clave.ToString(), "fecha", "13/07/2026"));
 
-            Assert.Contains("fue cambiado a : Aplicado", CorreosA(desde, empleado.Email, "Autorizaciones de Incidencias").Single());
+            string correo = CorreosA(desde, empleado.Email, "Autorizaciones de Incidencias").Single();
+            Assert.Contains("  2.00 Guardia", correo);
+            Assert.Contains("fue cambiado a : Aplicado", correo);
             Assert.Equal(1, SolicitudesIncidencia(empleado).Single()[1]);
         }
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Net;
 using Xunit;
 
@@ -9,19 +10,51 @@ namespace KioskoSuperNOMINA.Tests
         [Fact]
         public void LaRaizLlevaAlLoginQueCreaSusArchivosYCarpetas()
         {
-            using (var kiosko = new Kiosko())
+            // Earlier runs left them: they are set aside, so that Home/Login has to create them, and put back.
+            string[] creados = { Path.Combine("Config", "ConfiguracionGlobal.config"), "Temp", "Almacen", "Archivos" };
+            foreach (string creado in creados)
+                Mover(creado, creado + ".antes");
+            try
             {
-                var raiz = kiosko.Get("");
-                Assert.Equal(HttpStatusCode.Found, raiz.StatusCode);
-                Assert.EndsWith("Home/Login", raiz.Headers.Location.ToString());
+                using (var kiosko = new Kiosko())
+                {
+                    var raiz = kiosko.Get("");
+                    Assert.Equal(HttpStatusCode.Found, raiz.StatusCode);
+                    Assert.EndsWith("Home/Login", raiz.Headers.Location.ToString());
 
-                var login = kiosko.Get("Home/Login");
-                Assert.Equal(HttpStatusCode.OK, login.StatusCode);
-                Assert.Contains("<title>", login.Content.ReadAsStringAsync().Result);
+                    var login = kiosko.Get("Home/Login");
+                    Assert.Equal(HttpStatusCode.OK, login.StatusCode);
+                    Assert.Contains("<title>", login.Content.ReadAsStringAsync().Result);
+                }
+                Assert.True(File.Exists(Path.Combine(Kiosko.RaizWeb, creados[0])));
+                foreach (string carpeta in creados.Skip(1))
+                    Assert.True(Directory.Exists(Path.Combine(Kiosko.RaizWeb, carpeta)), carpeta);
             }
-            Assert.True(File.Exists(Path.Combine(Kiosko.RaizWeb, "Config", "ConfiguracionGlobal.config")));
-            foreach (var carpeta in new[] { "Temp", "Almacen", "Archivos" })
-                Assert.True(Directory.Exists(Path.Combine(Kiosko.RaizWeb, carpeta)), carpeta);
+            finally
+            {
+                foreach (string creado in creados)
+                {
+                    string ruta = Path.Combine(Kiosko.RaizWeb, creado);
+                    if (!File.Exists(ruta + ".antes") && !Directory.Exists(ruta + ".antes"))
+                        continue;
+                    if (File.Exists(ruta))
+                        File.Delete(ruta);
+                    if (Directory.Exists(ruta))
+                        Directory.Delete(ruta, true);
+                    Mover(creado + ".antes", creado);
+                }
+            }
+        }
+
+        /// <summary>Renames a file or folder of the web root, if it is there.</summary>
+        private static void Mover(string desde, string hasta)
+        {
+            desde = Path.Combine(Kiosko.RaizWeb, desde);
+            hasta = Path.Combine(Kiosko.RaizWeb, hasta);
+            if (File.Exists(desde))
+                File.Move(desde, hasta);
+            else if (Directory.Exists(desde))
+                Directory.Move(desde, hasta);
         }
 
         [Fact]

@@ -63,7 +63,7 @@ namespace KioskoSuperNOMINA.Tests
             return n;
         }
 
-        /// <summary>An employee number no employee, user or payroll has yet (other developers' tests share the database).</summary>
+        /// <summary>An employee number no employee, user or payroll has yet (other runs' tests share the database).</summary>
         public static int ClaveLibre()
         {
             int clave;

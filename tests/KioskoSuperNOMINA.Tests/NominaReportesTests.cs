@@ -22,6 +22,8 @@ namespace KioskoSuperNOMINA.Tests
         public readonly string[] Nombre = { "ALVAREZ RUIZ ANA", "BENITEZ CRUZ LUIS", "CASTRO DIAZ EVA", "DOMINGUEZ ELIAS PAZ", "ESPINOZA FARIAS RUY" };
         public readonly DateTime[] Alta = { new DateTime(2010, 3, 15), new DateTime(2015, 6, 1), new DateTime(2020, 1, 10), new DateTime(2022, 2, 1), new DateTime(2023, 9, 20) };
         public readonly int[,] Depto = { { 5, 71 }, { 57, 1 }, { 57, 2 }, { 58, 1 }, { 58, 1 } };
+        /// <summary>The last one left (NEMPFECB) ten days before his second anniversary.</summary>
+        public readonly DateTime?[] Baja = { null, null, null, null, new DateTime(2025, 9, 10) };
 
         public HistoricoNomina()
         {
@@ -57,13 +59,13 @@ namespace KioskoSuperNOMINA.Tests
             var nulo = new DateTime(1899, 12, 30);
             for (int e = 0; e < 5; e++)
             {
-                // Other developers' tests take numbers from the same range: skip the taken ones.
+                // Other runs' tests take numbers from the same range: skip the taken ones.
                 do
                     Emp[e] = BaseDatos.NuevaClave();
                 while ((int)BaseDatos.Escalar("select count(*) from [Catalogo Empleados] where NTRAB = @p0", Emp[e]) > 0);
                 BaseDatos.Ejecutar("insert into [Catalogo Empleados] (NTRAB, NNOMBRE, NVIGENTE, NNOMI, NCCTO, NDEP, NTARJETA, NRFC, NEMPFECA, NFECA, NFECANT, NEMPFECB) " +
-                    "values (@p0, @p1, 1, 1, @p2, @p3, @p4, @p5, @p6, @p6, @p7, @p7)",
-                    Emp[e], Nombre[e], Depto[e, 0], Depto[e, 1], Cuenta(e), Rfc(e), Alta[e], nulo);
+                    "values (@p0, @p1, 1, 1, @p2, @p3, @p4, @p5, @p6, @p6, @p7, @p8)",
+                    Emp[e], Nombre[e], Depto[e, 0], Depto[e, 1], Cuenta(e), Rfc(e), Alta[e], nulo, Baja[e] ?? nulo);
             }
 
             for (int mes = 1; mes <= 4; mes++)
@@ -395,9 +397,9 @@ namespace KioskoSuperNOMINA.Tests
                 var lineas = new string[6];
                 for (int e = 0; e < 5; e++)
                 {
-                    DateTime hoy = DateTime.Today, alta = h.Alta[e];
-                    int anios = hoy.Year - alta.Year - (hoy.Month < alta.Month || (hoy.Month == alta.Month && hoy.Day < alta.Day) ? 1 : 0);
-                    int dias = (hoy - alta.AddYears(anios)).Days + 1;
+                    DateTime fin = h.Baja[e] ?? DateTime.Today, alta = h.Alta[e];
+                    int anios = fin.Year - alta.Year - (fin.Month < alta.Month || (fin.Month == alta.Month && fin.Day < alta.Day) ? 1 : 0);
+                    int dias = (fin - alta.AddYears(anios)).Days + 1;
                     lineas[e] = "1 " + h.Depto[e, 0].ToString("00") + " " + h.Depto[e, 1].ToString("00") + " " + h.Emp[e] + " " + h.Nombre[e] + " "
                         + alta.ToString("dd/MM/yyyy") + " " + anios + " " + dias;
                 }
@@ -405,6 +407,23 @@ namespace KioskoSuperNOMINA.Tests
                 Bloques(pdf, lineas);
 
                 Exportada(kiosko, h.Nombre[1], h.Emp[4].ToString());
+            }
+        }
+
+        [Fact]
+        public void LaAntiguedadDepartamentalAgrupaPorNominaCentroDeCostoYDepartamento()
+        {
+            using (var kiosko = Sesion())
+            {
+                // The client's departmental order (3).
+                string hql = "from Empleado " + " where (" + string.Join(" or ", h.Emp.Select(e => " Clave = " + e)) + " ) " + " and Vigente = true" + " order by NCCTO, NDEP,Nombre";
+                Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosAntiguedad", "Hql", hql, "orden", "3"));
+                string pdf = Pdf(kiosko);
+
+                // Each department's header (payroll, cost centre, department), its employees and their count.
+                Bloques(pdf, "1 05 71", h.Nombre[0], "Total Cc. Dp. 1", "1 57 01", h.Nombre[1], "Total Cc. Dp. 1", "1 57 02", h.Nombre[2], "Total Cc. Dp. 1",
+                    "1 58 01", h.Nombre[3], h.Nombre[4], "Total Cc. Dp. 2", "Total General 5");
+                Assert.Equal(4, Regex.Matches(pdf, "Total Cc. Dp.").Count);
             }
         }
 

@@ -75,7 +75,7 @@ namespace KioskoSuperNOMINA.Tests
                 foreach (string dato in new[] { "USUARIOS DEL KIOSKO", "ALVAREZ RUIZ ANA", "BARRERA SOTO LUIS", "CASTRO DIAZ EVA", "Total registros: 3" })
                     Assert.Contains(dato, texto);
 
-                Assert.Contains("Error", kiosko.Texto("Reportes/ExportarReporte/DOC"));
+                Assert.Contains("Ocurrió un error al procesar su solicitud.", kiosko.Texto("Reportes/ExportarReporte/DOC"));
             }
         }
 

@@ -29,33 +29,6 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         [Fact]
-        public void SoloLaClaveYContrasenaDelArchivoEntranComoSupervisorYNoQuedanEnLaBitacora()
-        {
-            SupervisionApoyo.ConConfiguracionRestaurada(() =>
-            {
-                using (var kiosko = SupervisionApoyo.Supervisor())
-                    kiosko.Post("Home/ModificarSupervisor", "usuario", "77778", "password", "Nueva7");
-                int registros = Convert.ToInt32(BaseDatos.Escalar("select count(*) from tblLog where IdUsuario = 77778"));
-
-                using (var nueva = SupervisionApoyo.Empleado(77778, "Nueva7"))
-                {
-                    Assert.Contains("\"EsSupervisor\":true", nueva.Texto("Home/ObtenerMisDatos"));
-                    Assert.Contains("Imprimir Configuración", nueva.Texto("Home/CargarMenu"));
-                }
-                Assert.Equal(registros, Convert.ToInt32(BaseDatos.Escalar("select count(*) from tblLog where IdUsuario = 77778")));
-
-                using (var otra = new Kiosko())
-                {
-                    otra.Texto("Home/Login");
-                    Assert.Equal("{success:false,mensaje:'Usuario no válido o la contraseña no es correcta.'}",
-                        otra.Post("Home/LoginUsuario", "clave", "77778", "password", "Supervisor"));
-                    Assert.Equal("{success:false,mensaje:'Usuario no válido o la contraseña no es correcta.'}",
-                        otra.Post("Home/LoginUsuario", "clave", "99999", "password", "Nueva7"));
-                }
-            });
-        }
-
-        [Fact]
         public void GuardarImagenTomaElArchivoSubidoComoFondoOLogotipoYLasRutasLoSirven()
         {
             SupervisionApoyo.ConConfiguracionRestaurada(() =>

@@ -78,9 +78,9 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IApplicationContext ctx = ContextRegistry.GetContext();
             IServiciosBaseDatos servBaseDatos = (IServiciosBaseDatos)ctx.GetObject("ServiciosBaseDatos");
 
-            sm.cadenaConexion = servBaseDatos.CrearCadenaConexion(entity);
             if (servBaseDatos.ExisteBaseDatos(entity))
             {
+                sm.cadenaConexion = servBaseDatos.CrearCadenaConexion(entity);
                 sm.currentDataBase = registrada != null ? registrada.FactoryConfigPath : entity.ServidorWithoutSlash + "_" + baseDatos + ".config";
                 sm.idBaseDatos = servBaseDatos.ObtenerBaseDatosId(sm.cadenaConexion);
                 // The database's folder of files (logo and background: PathSettings.RutaRaizBD), which the

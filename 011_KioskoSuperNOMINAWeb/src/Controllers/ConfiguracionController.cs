@@ -757,7 +757,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                     var estatus = (EnumEstadoSolicitudIncidencia)estado;
                     var Cuerpo = "<br> Estimado(a) " + usuario.Nombre + "   <br> <br>";
                     Cuerpo += "El estatus de la solicitud realizada el día " + fecha + " por concepto de:  <br> <br>";
-                    Cuerpo += "  " + entity.Cantidad.ToString("####,00") + " "+entity.Incidencia.Nombre+" <br> <br>";
+                    Cuerpo += "  " + entity.Cantidad.ToString("###.00") + " "+entity.Incidencia.Nombre+" <br> <br>";
                     Cuerpo += "fue cambiado a : " + estatus.ToString() + " <br> <br>";
                     if (comentario.Length > 0)
                     {
@@ -1348,7 +1348,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                 var estatus = (EnumEstadoSolicitudIncidencia)estado;
                 var Cuerpo = "<br> Estimado(a) " + usuario.Nombre + "   <br> <br>";
                 Cuerpo += "El estatus de la solicitud realizada el día " + fecha + " por concepto de:  <br> <br>";
-                Cuerpo += "  " + entity.Cantidad.ToString("####,00") + " " + entity.Incidencia.Nombre + " <br> <br>";
+                Cuerpo += "  " + entity.Cantidad.ToString("###.00") + " " + entity.Incidencia.Nombre + " <br> <br>";
                 Cuerpo += "fue cambiado a : " + estatus.ToString() + " <br> <br>";
                 if (comentario.Length > 0)
                 {

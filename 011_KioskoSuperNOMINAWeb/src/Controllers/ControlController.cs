@@ -366,17 +366,19 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IServiciosCodigoPostal servicios = (IServiciosCodigoPostal)ctx.GetObject("ServiciosCodigoPostal");
 
             parametrosReporte.Titulo = "PAÍSES";
-            parametrosReporte.TipoReporte = "true";
+            // The viewer's printout of Clave/Nombre lists (rptBase), with rows of { Clave, Nombre }.
+            parametrosReporte.TipoReporte = "false";
             parametrosReporte.Entidad = "Paises";
             parametrosReporte.Reporte = "Paises";
             parametrosReporte.Hql = "";
             parametrosReporte.IsTotalesDetalles = "";
             parametrosReporte.NombrePantalla = "";
-            parametrosReporte.NumeroCeros = "";
+            parametrosReporte.NumeroCeros = "0";
             parametrosReporte.OcultarEncabezados = false;
+            ReportesController.Parametros = parametrosReporte;
             this.Session.Add("ImpresionParametros", parametrosReporte);
 
-            this.Session.Add("ImpresionListObject", servicios.ObtenerPaises().OrderBy(p => p.Clave).Cast<object>().ToList());
+            this.Session.Add("ImpresionListObject", servicios.ObtenerPaises().OrderBy(p => p.Clave).Select(p => (object)new object[] { p.Clave, p.Nombre }).ToList());
             
             return new JsonDataResult("{success:true}");
         }
@@ -486,17 +488,19 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IServiciosCodigoPostal servicios = (IServiciosCodigoPostal)ctx.GetObject("ServiciosCodigoPostal");
 
             parametrosReporte.Titulo = "ESTADOS";
-            parametrosReporte.TipoReporte = "true";
+            // The viewer's printout of Clave/Nombre lists (rptBase), with rows of { Clave, Nombre }.
+            parametrosReporte.TipoReporte = "false";
             parametrosReporte.Entidad = "Estados";
             parametrosReporte.Reporte = "Estados";
             parametrosReporte.Hql = "";
             parametrosReporte.IsTotalesDetalles = "";
             parametrosReporte.NombrePantalla = "";
-            parametrosReporte.NumeroCeros = "";
+            parametrosReporte.NumeroCeros = "2";
             parametrosReporte.OcultarEncabezados = false;
+            ReportesController.Parametros = parametrosReporte;
             this.Session.Add("ImpresionParametros", parametrosReporte);
 
-            this.Session.Add("ImpresionListObject", servicios.ObtenerEstados(idPais).OrderBy(p => p.ClaveNumero).Cast<object>().ToList());
+            this.Session.Add("ImpresionListObject", servicios.ObtenerEstados(idPais).OrderBy(p => p.ClaveNumero).Select(p => (object)new object[] { p.ClaveNumero, p.Nombre }).ToList());
 
             return new JsonDataResult("{success:true}");
         }

@@ -240,8 +240,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
                     sMensaje = "No fue posible dar de alta el usaurio porque ya existe, por favor verifique.";
                     success = "false";
                 }
-
-                sm.UsuarioJSON = JsonManager.ConvertObjectToJSON(usuario, null);
             }
             else
             {
@@ -2116,10 +2114,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
         
 
         /// <summary>
-        /// Borrar la datos de la session
-        /// </summary>
-        /// <returns>true o false</returns>
-        /// <summary>
         /// The client sends its connection before every request; a session that lost its database (it
         /// expired) gets it back, and the session keeps the client's computer, company and branch.
         /// </summary>
@@ -2130,9 +2124,14 @@ namespace KioskoSuperNOMINA.Web.Controllers
             sm.APPCOMPUTERID = AppComputerID;
             sm.idEmpresa = idEmpresa;
             sm.idSucursal = idSucursal;
+            sm.AssemblyDescription = Tools.GetAssemblyDescription();
             return new JsonDataResult("{\"success\":true}");
         }
 
+        /// <summary>
+        /// Borrar la datos de la session
+        /// </summary>
+        /// <returns>true o false</returns>
         public ActionResult Salir()
         {
             Session.Clear();

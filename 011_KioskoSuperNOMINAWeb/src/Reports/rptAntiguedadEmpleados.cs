@@ -13,6 +13,9 @@ namespace KioskoSuperNOMINA.Web.Reports
 		public rptAntiguedadEmpleados(string _orden)
 		{
 			InitializeComponent();
+			orden = System.Convert.ToInt32(_orden);
+			// The department group (its header and its count) prints only in the departmental order.
+			this.groupHeader2.Visible = this.groupFooter2.Visible = orden == 3;
 		}
 		/// <summary>
 		/// Returns 1 unless the date equals 1899-12-30, the OLE Automation zero date, which is read
@@ -63,7 +66,7 @@ namespace KioskoSuperNOMINA.Web.Reports
 			else if ((fecFin.Month == fecIni.Month) && (fecFin.Day < fecIni.Day))
 				vAnios = vAnios - 1;
 
-			vDias = fecFin.Year - fecIni.Year - 1;
+			vDias = vAnios - fecIni.Year - 1;
 			// A 29 February start falls back to the 28th in a non-leap anniversary year, e.g.
 			// 2012-02-29 with anniversary year 2023 gives 2023-02-28.
 			int diaAntiguedad = Math.Min(fecIni.Day, DateTime.DaysInMonth(vAnios, fecIni.Month));
@@ -115,7 +118,8 @@ namespace KioskoSuperNOMINA.Web.Reports
         int i;
         
 		private int orden;
-		private int grupo;
+		private string grupo;
+		private bool bSaltoDpto;
 
         private int totalEmpleados = 0;
         private int totalEmpleadosDep = 0;
@@ -632,8 +636,11 @@ namespace KioskoSuperNOMINA.Web.Reports
                 // Grupo por Nomina, Cc, Dp
 				if (orden == 3)
 				{
-                    this.grupo = empleado.NNOMI + empleado.NCCTO + empleado.NDEP;
+                    string grupoAnterior = this.grupo;
+                    this.grupo = empleado.NNOMI + " " + empleado.NCCTO + " " + empleado.NDEP;
 					this.Fields["NOMICCDEP"].Value = this.grupo.ToString();
+                    // On a change the previous group's footer formats after this call, with this employee counted.
+                    bSaltoDpto = grupoAnterior != null && grupoAnterior != this.grupo;
 
 					this.txtCc.Text = empleado.NCCTO.ToString();
 					this.txtDp.Text = empleado.NDEP.ToString();
@@ -663,9 +670,11 @@ namespace KioskoSuperNOMINA.Web.Reports
 
         private void groupFooter2_Format(object sender, EventArgs e)
         {
-            textBox10.Text = this.totalEmpleadosDep.ToString();
-            // Resets so each cost centre and department group counts only its own employees.
-            this.totalEmpleadosDep = 0;
+            // The next group's first employee, already counted, is taken out here and starts its count.
+            int siguiente = bSaltoDpto ? 1 : 0;
+            textBox10.Text = (this.totalEmpleadosDep - siguiente).ToString();
+            this.totalEmpleadosDep = siguiente;
+            bSaltoDpto = false;
         }
 
         private void groupFooter1_Format(object sender, EventArgs e)

@@ -389,10 +389,7 @@ namespace KioskoSuperNOMINA.Tests
         {
             using (var kiosko = Sesion())
             {
-                // The employee filter with the five numbers separated by commas.
-                string hql = "from Empleado " + " where (" + string.Join(" or ", h.Emp.Select(e => " Clave = " + e)) + " ) " + " and Vigente = true" + " order by Clave";
-                Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosAntiguedad", "Hql", hql, "orden", "1"));
-                string pdf = Pdf(kiosko);
+                string pdf = Antiguedad(kiosko, "1", " order by Clave");
 
                 var lineas = new string[6];
                 for (int e = 0; e < 5; e++)
@@ -416,15 +413,22 @@ namespace KioskoSuperNOMINA.Tests
             using (var kiosko = Sesion())
             {
                 // The client's departmental order (3).
-                string hql = "from Empleado " + " where (" + string.Join(" or ", h.Emp.Select(e => " Clave = " + e)) + " ) " + " and Vigente = true" + " order by NCCTO, NDEP,Nombre";
-                Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosAntiguedad", "Hql", hql, "orden", "3"));
-                string pdf = Pdf(kiosko);
+                string pdf = Antiguedad(kiosko, "3", " order by NCCTO, NDEP,Nombre");
 
                 // Each department's header (payroll, cost centre, department), its employees and their count.
                 Bloques(pdf, "1 05 71", h.Nombre[0], "Total Cc. Dp. 1", "1 57 01", h.Nombre[1], "Total Cc. Dp. 1", "1 57 02", h.Nombre[2], "Total Cc. Dp. 1",
                     "1 58 01", h.Nombre[3], h.Nombre[4], "Total Cc. Dp. 2", "Total General 5");
                 Assert.Equal(4, Regex.Matches(pdf, "Total Cc. Dp.").Count);
             }
+        }
+
+        /// <summary>GuardarParametrosAntiguedad for the five employees (their numbers in the filter), in the
+        /// client's order, then the printout.</summary>
+        private string Antiguedad(Kiosko kiosko, string orden, string ordenHql)
+        {
+            string hql = "from Empleado " + " where (" + string.Join(" or ", h.Emp.Select(e => " Clave = " + e)) + " ) " + " and Vigente = true" + ordenHql;
+            Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosAntiguedad", "Hql", hql, "orden", orden));
+            return Pdf(kiosko);
         }
 
         private string HqlDispersion(int mes)

@@ -23,6 +23,16 @@ namespace KioskoSuperNOMINA.Tests
         /// <summary>The session's cookies (ASP.NET_SessionId among them).</summary>
         public readonly CookieContainer Cookies = new CookieContainer();
 
+        /// <summary>
+        /// The kiosk's page is opened once first, as a browser does before any call of the client, so the files and
+        /// folders that Home/Login creates (Config/ConfiguracionGlobal.config among them) are there on a new machine too.
+        /// </summary>
+        static Kiosko()
+        {
+            using (var kiosko = new Kiosko())
+                kiosko.Get("Home/Login");
+        }
+
         public Kiosko()
         {
             _cliente = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false })

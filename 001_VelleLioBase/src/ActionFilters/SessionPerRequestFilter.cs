@@ -48,6 +48,7 @@ namespace VelleLio.Base.ActionFilters
 
                                 _logger.Error(ex.StackTrace);
                                 NHibernateHelper.Instance.RollbackTransactionOn(databse);
+                                throw;
                             }
                         }
                         else

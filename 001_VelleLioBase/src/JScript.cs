@@ -66,7 +66,10 @@ namespace VelleLio.Base
         {
             object result = null;
 
-            result = Microsoft.JScript.Eval.JScriptEvaluate(JScript, Engine);
+            lock (Engine)
+            {
+                result = Microsoft.JScript.Eval.JScriptEvaluate(JScript, Engine);
+            }
 
             return result;
         }

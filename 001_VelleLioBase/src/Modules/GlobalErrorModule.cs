@@ -69,7 +69,7 @@ namespace VelleLio.Base.Modules
                 // redirects HTTP exceptions to the not-found page
                 if (!IsAjaxRequest(context.Request))
                 {
-                    context.Response.Redirect("~/Home/Error404/");
+                    context.Response.Redirect("~/Home/Error404/", false);
                 }
             }
             else
@@ -79,7 +79,7 @@ namespace VelleLio.Base.Modules
                 // redirects any other error to a custom error page
                 if (!IsAjaxRequest(context.Request))
                 {
-                    context.Response.Redirect("~/Home/ErrorSL/");
+                    context.Response.Redirect("~/Home/ErrorSL/", false);
                 }
             }
 

@@ -116,6 +116,7 @@ public abstract class SessionManagerBase
     {
         // Debemos recuperar de alguna parte algun tipo de cache
         // si existe cache recuperamos la sesion de esa cache
+        bool restauracionIniciada = false;
         try
         {
             // Any failure, including a missing session, ends in false.
@@ -123,11 +124,12 @@ public abstract class SessionManagerBase
 
             if (File.Exists(rutaArchivo))
             {
-                // While a restore is already running, the method falls through and returns true
+                // While a restore is already running, the method falls through and returns false
                 // without restoring.
                 if (_recuperandoSesion == false)
                 {
                     _recuperandoSesion = true;
+                    restauracionIniciada = true;
                     FileStream fs = new FileStream(rutaArchivo, FileMode.Open, FileAccess.Read);
                     StreamReader sr = new StreamReader(fs);
                     String contenidoArchivo = sr.ReadToEnd();
@@ -155,8 +157,7 @@ public abstract class SessionManagerBase
                     // Set back to 1 before saving so the file keeps the normal type.
                     result.Tipo = 1; // reasignamos la clase  a valor original
                     CrearActualizarArchivoSesion(result);
-                    // Left true if anything above throws, which then blocks later restores and
-                    // file writes on this instance.
+                    // Reset here on success; the catch below resets it if anything above throws.
                     _recuperandoSesion = false;
                     return true;
                 }
@@ -171,10 +172,12 @@ public abstract class SessionManagerBase
 
         catch (Exception)
         {
+            if (restauracionIniciada)
+                _recuperandoSesion = false;
             // si no recuperamos no hacemos nada
             return false;
         }
-        return true;
+        return false;
     }
 
     private Boolean EsSesionValida()

@@ -46,6 +46,26 @@ namespace KioskoSuperNOMINA.Tests
                 Assert.Contains(">ok</string>", kiosko.Texto("Api/ValidarSesion.asmx/RecuperarSesion"));
                 Assert.Equal("{success:true, message:'equipo-recuperado'}", kiosko.Texto("Home/ObtenerGUID"));
             }
+
+            // A damaged file of another lost session, read first by an action, leaves that action able
+            // to restore the next session.
+            string idDanada = Guid.NewGuid().ToString("N").Substring(0, 24).ToUpperInvariant();
+            string idOtra = Guid.NewGuid().ToString("N").Substring(0, 24).ToUpperInvariant();
+            File.WriteAllText(ArchivoSesion(idDanada), "{\"roto");
+            File.Copy(ArchivoSesion(idPerdida), ArchivoSesion(idOtra));
+            try
+            {
+                foreach (string id in new[] { idDanada, idOtra })
+                    using (var kiosko = new Kiosko())
+                    {
+                        kiosko.Cookies.Add(new Cookie("ASP.NET_SessionId", id, "/", new Uri(Kiosko.Url).Host));
+                        Assert.Equal("{success:false,message:'Los datos son invalidos'}", kiosko.Post("Home/VerificaEmpleadoRecuperar", "objEmpleado", "{}"));
+                    }
+            }
+            finally
+            {
+                File.Delete(ArchivoSesion(idDanada));
+            }
         }
 
         [Fact]

@@ -254,10 +254,10 @@ namespace VelleLio.Base.Utils
 			if (NLCDU.Equals("001"))
 			{
 				// A group of exactly one takes the singular, cutting the scale word to its first
-				// six letters, so "UN MILLONES" turns into "UN MILLON".
+				// six letters (seven in English), so "UN MILLONES" turns into "UN MILLON".
 				if (NLI.Equals(3) || NLI.Equals(1))
 				{
-					RUB = Microsoft.VisualBasic.Strings.Left(RUB, 6) + " ";
+					RUB = Microsoft.VisualBasic.Strings.Left(RUB, idioma == 1 ? 6 : 7) + " ";
 				}//FIN-SI
 			}//FIN-SI
 

@@ -89,11 +89,19 @@ namespace VelleLio.Base.Utils
         private static void ar_DataInitialize(object sender, EventArgs e)
         {
             dynamic r = ((DataDynamics.ActiveReports.ActiveReport)sender).DataSource;
-            if(r != null)
+            if(r != null && ((DataDynamics.ActiveReports.ActiveReport)sender).Sections["GroupHeaderCheque"] != null)
             {
-                // The data source must be indexable with at least one item exposing EsVistaPrevia,
-                // and only the first item decides the mode for the whole report.
-                if(!r[0].EsVistaPrevia)
+                // When the data source is indexable with at least one item exposing EsVistaPrevia,
+                // only the first item decides the mode for the whole report; otherwise the layout is left as is.
+                bool esVistaPrevia = true;
+                try
+                {
+                    esVistaPrevia = r[0].EsVistaPrevia;
+                }
+                catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException) { }
+                catch (ArgumentOutOfRangeException) { }
+                catch (IndexOutOfRangeException) { }
+                if(!esVistaPrevia)
                 {
                     ((DataDynamics.ActiveReports.ActiveReport)sender).Sections["GroupHeaderCheque"].BackColor = System.Drawing.Color.White;
                     ((DataDynamics.ActiveReports.ActiveReport)sender).Sections["GroupHeaderCheque"].Controls["txtNombreEmpresa"].Visible = false;

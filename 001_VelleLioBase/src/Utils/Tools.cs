@@ -276,8 +276,8 @@ namespace VelleLio.Base.Utils
 
         public static object ConvertPropertyTypeToObject(Type tipo, object value, string property)
         {
-            string typename = tipo.GetProperty(property).PropertyType.FullName;
-            return Convert.ChangeType(value, Type.GetType(typename));
+            Type typename = tipo.GetProperty(property).PropertyType;
+            return Convert.ChangeType(value, Nullable.GetUnderlyingType(typename) ?? typename);
         }
 
         /// <summary>
@@ -644,8 +644,9 @@ namespace VelleLio.Base.Utils
 
         /// <summary>
         /// Shallow walk by reflection: every read/write property is copied and each non-null value
-        /// is cloned recursively. That includes strings and boxed values, so their runtime types
-        /// need a public parameterless constructor. A cycle between objects recurses without end.
+        /// is cloned recursively, except strings and value types, which are copied as they are.
+        /// Other runtime types need a public parameterless constructor. A cycle between objects
+        /// recurses without end.
         /// </summary>
         public static T Clonar<T>(T source)
         {
@@ -660,7 +661,7 @@ namespace VelleLio.Base.Utils
                     if (pi.Name != "Item")
                     {
                         object rst = pi.GetGetMethod().Invoke(source, new object[] { });
-                        if (rst != null && rst != null)
+                        if (rst != null && !(rst is string) && !rst.GetType().IsValueType)
                         {
                             rst = Clonar(rst);
                         }
@@ -672,7 +673,7 @@ namespace VelleLio.Base.Utils
                         for (int i = 0; i < c; i++)
                         {
                             object r = pi.GetGetMethod().Invoke(source, new object[] { i });
-                            if (r != null && r != null)
+                            if (r != null && !(r is string) && !r.GetType().IsValueType)
                             {
                                 r = Clonar(r);
                             }
@@ -729,12 +730,9 @@ namespace VelleLio.Base.Utils
                     {
                         string prop = ConcatenarArreglo(propiedad.Split('.'), (i + 1));
                         tmp = ObtenerValorPropiedad(prop, tmp, noNulo);
-                        // It returns once the remaining path has at most two segments. For paths
-                        // that long the recursive call has already resolved the whole tail.
-                        if (!((prop).Split('.').Length > 2))
-                        {
-                            return tmp;
-                        }
+                        // The recursive call has already resolved the whole tail, so it returns
+                        // here.
+                        return tmp;
                     }
                 }
             }
@@ -874,8 +872,8 @@ namespace VelleLio.Base.Utils
         /// <summary>
         /// Copies source into destination recursively; destination must end with '\\' and already
         /// exist, or UpdateDirectoryFiles copies nothing. The top level honours overwrite. Files in
-        /// subfolders of source are only added when missing there, while deeper levels are again
-        /// overwritten.
+        /// subfolders of source are only added when missing there, unless overwrite is set and the
+        /// subfolder has subfolders of its own; deeper levels follow overwrite again.
         /// </summary>
         public static string UpdateDirectory(string source, string destination, bool overwrite = true)
         {
@@ -898,7 +896,7 @@ namespace VelleLio.Base.Utils
                 }
                 if (!Directory.GetDirectories(directorio).Length.Equals(0))
                 {
-                    UpdateDirectory(directorio, destination + newFolder, true);
+                    UpdateDirectory(directorio, destination + newFolder, overwrite);
                 }
             }
             return "";

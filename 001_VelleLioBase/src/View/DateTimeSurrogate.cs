@@ -41,10 +41,14 @@ namespace VelleLio.Base.View
                 return DateTime.SpecifyKind(value, DateTimeKind.Utc);
             }
             var properties = (from p in obj.GetType().GetProperties()
-                              where p.PropertyType == typeof(DateTime)
-                              || p.PropertyType == typeof(DateTime?)
-                              select p);
-            properties.ToList().ForEach(p =>
+                              where (p.PropertyType == typeof(DateTime)
+                              || p.PropertyType == typeof(DateTime?)) && p.CanWrite
+                              select p).ToList();
+            if (properties.Count > 0)
+            {
+                obj = typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(obj, null);
+            }
+            properties.ForEach(p =>
             {
                 object value = p.GetValue(obj, null);
                 if (value != null)

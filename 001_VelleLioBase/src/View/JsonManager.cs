@@ -22,12 +22,11 @@ namespace VelleLio.Base.View
         /// </summary>
         public static object ConvertPropertyTypeToObject(Type tipo, object value, string property)
         {
-            // Reads the property type's full name and resolves it again with Type.GetType. That
-            // lookup only finds types in the calling assembly or mscorlib unless the name is
-            // assembly-qualified.
-            var tipoClase = tipo.GetProperty(property).PropertyType.FullName;
+            // Uses the property type directly; for a nullable property the underlying type is
+            // used as the conversion target.
+            var tipoClase = tipo.GetProperty(property).PropertyType;
 
-            return Convert.ChangeType(value, Type.GetType(tipoClase));
+            return Convert.ChangeType(value, Nullable.GetUnderlyingType(tipoClase) ?? tipoClase);
         }
 
         public static DescriptionAttribute[] ExtraerAtributo(PropertyInfo prop)
@@ -86,9 +85,9 @@ namespace VelleLio.Base.View
                 {
                     var value = prop.GetValue(obj[i], null);
                     var valueString = value != null ? value.ToString() : "";
-                    // Every value is written as a quoted string and nothing is escaped, so a value
-                    // containing a quote or a backslash produces invalid JSON.
-                    JSON += string.Format("\"{0}\":\"{1}\",", prop.Name, valueString);
+                    // Every value is written as a quoted string with quotes, backslashes and
+                    // control characters escaped.
+                    JSON += string.Format("\"{0}\":\"{1}\",", prop.Name, EscapeString(valueString, '"'));
                 }
 
                 // Drops the comma after the last property. For an element with no public
@@ -133,13 +132,32 @@ namespace VelleLio.Base.View
         /// </summary>
         public static string CreateJSONMessage(bool successs, string message, string parameters)
         {
-            // The message is placed between single quotes without escaping, so an apostrophe in it
-            // ends the string early. parameters must already be comma-free "key: value" text.
+            // The message is placed between single quotes with apostrophes, backslashes and
+            // control characters escaped. parameters must already be comma-free "key: value" text.
             var JSONMessage = "{success: " + successs.ToString().ToLower() + ", message: '" +
-                              message + "'" + (string.IsNullOrEmpty(parameters) ? "}" : "," + parameters +
+                              EscapeString(message, '\'') + "'" + (string.IsNullOrEmpty(parameters) ? "}" : "," + parameters +
                                                "}");
 
             return JSONMessage;
+        }
+
+        private static string EscapeString(string s, char quote)
+        {
+            if (s == null)
+            {
+                return s;
+            }
+            var sb = new StringBuilder();
+            foreach (var c in s)
+            {
+                if (c == '\\' || c == quote) sb.Append('\\').Append(c);
+                else if (c == '\n') sb.Append("\\n");
+                else if (c == '\r') sb.Append("\\r");
+                else if (c == '\t') sb.Append("\\t");
+                else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                else sb.Append(c);
+            }
+            return sb.ToString();
         }
 
         /// <summary>

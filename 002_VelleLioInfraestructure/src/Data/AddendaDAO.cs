@@ -59,9 +59,9 @@ namespace VelleLio.Infraestructure.Data
           if (archivo.Split('.')[1] == "xml")
           {
             string nombreArchivo = archivos[archivos.Length - 1].Split('.')[0];
-            // The name is the part after the first underscore and before the next one; a file
+            // The name is the part after the first underscore; a file
             // without an underscore throws.
-            string nombreAddenda = nombreArchivo.Split('_')[1];
+            string nombreAddenda = nombreArchivo.Split(new[] { '_' }, 2)[1];
 
             listAddendas.Add(this.ObtenerAddenda(nombreAddenda));
           }

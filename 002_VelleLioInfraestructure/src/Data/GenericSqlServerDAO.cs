@@ -38,12 +38,17 @@ namespace VelleLio.Infraestructure.Data
 				tableCommand.CommandTimeout = 900000;
 				this._conn.Open();
 			}
-			tableCommand.ExecuteNonQuery();
-
-			if (sqlTrans == null)
+			try
 			{
-				tableCommand.Dispose();
-				this._conn.Close();
+				tableCommand.ExecuteNonQuery();
+			}
+			finally
+			{
+				if (sqlTrans == null)
+				{
+					tableCommand.Dispose();
+					this._conn.Close();
+				}
 			}
 		}
 
@@ -53,11 +58,15 @@ namespace VelleLio.Infraestructure.Data
 			tableCommand.CommandType = CommandType.Text;
 			tableCommand.CommandTimeout = 900000;
 			this._conn.Open();
-			object obj = tableCommand.ExecuteScalar();
-			tableCommand.Dispose();
-			this._conn.Close();
-
-			return obj;
+			try
+			{
+				return tableCommand.ExecuteScalar();
+			}
+			finally
+			{
+				tableCommand.Dispose();
+				this._conn.Close();
+			}
 		}
 
 		public object ExecuteScalar(string SQLQuery, SqlTransaction sqlTrans = null)
@@ -76,16 +85,18 @@ namespace VelleLio.Infraestructure.Data
 				tableCommand.CommandTimeout = 900000;
 				this._conn.Open();
 			}
-			
-			var obj = tableCommand.ExecuteScalar();
-
-			if (sqlTrans == null)
+			try
 			{
-				tableCommand.Dispose();
-				this._conn.Close();
+				return tableCommand.ExecuteScalar();
 			}
-
-			return obj;
+			finally
+			{
+				if (sqlTrans == null)
+				{
+					tableCommand.Dispose();
+					this._conn.Close();
+				}
+			}
 		}
 
 		public object ExecuteScalar(string SQLQuery, string conn)
@@ -105,11 +116,12 @@ namespace VelleLio.Infraestructure.Data
 		public DataSet ObtenerDataSet(string SQLQuery, string connectionString = "")
 		{
 			DataSet result = new DataSet();
+			SqlConnection conexion = this._conn;
 			if (connectionString != "")
 			{
-				this._conn = new SqlConnection(connectionString);
+				conexion = new SqlConnection(connectionString);
 			}
-			SqlCommand selectCommand = new SqlCommand(SQLQuery, this._conn);
+			SqlCommand selectCommand = new SqlCommand(SQLQuery, conexion);
 			selectCommand.CommandType = CommandType.Text;
 			selectCommand.CommandTimeout = 900000;
 			SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(selectCommand);
@@ -133,14 +145,17 @@ namespace VelleLio.Infraestructure.Data
 				tableCommand.CommandTimeout = 900000;
 				this._conn.Open();
 			}
-			
-
-			dtTabla.Load(tableCommand.ExecuteReader());
-
-			if (sqlTrans == null)
+			try
 			{
-				tableCommand.Dispose();
-				this._conn.Close();
+				dtTabla.Load(tableCommand.ExecuteReader());
+			}
+			finally
+			{
+				if (sqlTrans == null)
+				{
+					tableCommand.Dispose();
+					this._conn.Close();
+				}
 			}
 			return dtTabla;
 		}

@@ -25,10 +25,11 @@ namespace VelleLio.Infraestructure.Services
 
             XmlNode controlNodo;
 
-            // Screen and control lookups are case-insensitive here, but the XPath selects below
-            // match exact case, so a case-only difference can yield null.
+            // Screen lookups are case-insensitive; the stored screen name is used in the XPath
+            // selects below, which match exact case.
             if (ExistePantalla(pantalla))
             {
+                pantalla = NombrePantallaGuardado(xmlDoc, pantalla);
                 if (ExisteControl(pantalla, idControl))
                 {
                     // The help text is assumed to be the control's last child.
@@ -105,6 +106,7 @@ namespace VelleLio.Infraestructure.Services
             // Returns null, not an empty list, when the screen is unknown.
             if (ExistePantalla(pantalla))
             {
+                pantalla = NombrePantallaGuardado(xmlDoc, pantalla);
                 var xmlNodos = xmlDoc.SelectNodes("//Pantalla[NombrePantalla=" + LiteralXPath(pantalla) + "]/Controles/Control");
                 return xmlNodos;
             }
@@ -125,6 +127,7 @@ namespace VelleLio.Infraestructure.Services
 
             if (ExistePantalla(pantalla))
             {
+                pantalla = NombrePantallaGuardado(xmlDoc, pantalla);
 
                 return xmlDoc.SelectSingleNode("//Pantalla[NombrePantalla=" + LiteralXPath(pantalla) + "]/Controles").InnerXml;
             }
@@ -178,6 +181,23 @@ namespace VelleLio.Infraestructure.Services
             }
             
             return false;
+        }
+
+        private static string NombrePantallaGuardado(XmlDocument xmlDoc, string pantalla)
+        {
+            var nombresPantallas = xmlDoc.SelectNodes("//Pantalla/NombrePantalla");
+            if (nombresPantallas != null)
+            {
+                foreach (XmlNode nodePantalla in nombresPantallas)
+                {
+                    if (pantalla.ToLower() == nodePantalla.InnerText.ToLower())
+                    {
+                        return nodePantalla.InnerText;
+                    }
+                }
+            }
+
+            return pantalla;
         }
 
         /// <summary>

@@ -722,8 +722,6 @@ namespace VelleLio.Infraestructure.Services
             SqlCommand cmd = sqlTrans.Connection.CreateCommand();
             cmd.Transaction = sqlTrans;
             cmd.CommandText = SQLQuery;
-            cmd.ExecuteNonQuery();
-
             valor = cmd.ExecuteScalar();
             cmd.Dispose();
 

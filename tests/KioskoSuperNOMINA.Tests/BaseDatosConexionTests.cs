@@ -184,10 +184,10 @@ namespace KioskoSuperNOMINA.Tests
                 using (var kiosko = new Kiosko())
                 {
                     Assert.Equal("{\"success\":true,\"message\":\"\"}", kiosko.Post("Config/ModificarBaseDatos", BaseRegistrada.Parametros(
-                        "empresa", "KioskoSuperNOMINA", "grupo", BaseRegistrada.Grupo, "nuevaEmpresa", "Empresa Nueva", "nuevoGrupo", "Grupo Nuevo")));
+                        "empresa", "KioskoSuperNOMINA", "grupo", BaseRegistrada.Grupo, "nuevaEmpresa", "Empresa Nueva & Hijos", "nuevoGrupo", "Grupo Nuevo")));
                     string grupos = kiosko.Post("Config/ObtenerListaGruposSL");
                     Assert.Contains("\"grupo\":\"Grupo Nuevo\"", grupos);
-                    Assert.Contains("\"nombreEmpresa\":\"Empresa Nueva\"", grupos);
+                    Assert.Contains("\"nombreEmpresa\":\"Empresa Nueva & Hijos\"", grupos);
                     Assert.DoesNotContain("\"grupo\":\"" + BaseRegistrada.Grupo + "\"", grupos);
                     Assert.Equal("{success:true,message:'1'}", kiosko.Texto("Home/VerificaBaseDatos"));
                 }

@@ -219,10 +219,9 @@ namespace VelleLio.Infraestructure.Services
             builderQuery.Append("Insert Into tblCFD (idDocumento, fecha,serie, folio,tipoComprobante,metodoPago,emisorNombre,emisorRFC,receptorNombre,receptorRFC,totalImporte,cfdEnviado,rutaArchivo,nombreArchivo,noAprobacion,anoAprobacion,cadenaOriginalValida,certificadoValido,contenidoBasicoValido,encabezadoValido,codificacionValida,estructuraValida,fechaCertificadoValida,serieFolioValido,totalImporteIva,esquema, fechaCancelacion, estatus, estatusComentario) ");
             // Dates are written as 'yyyyMMdd HH:mm:ss', which SQL Server reads the same under any
             // language setting. Only an empty serie becomes SQL null; a null serie is sent as
-            // @serie with the value "". total and iva go in through ToString(), so the thread
-            // culture decides the decimal separator, e.g. 12.5 under a comma culture becomes
-            // "12,5" and splits into two values.
-            builderQuery.Append(string.Format(" VALUES({0}, '{1}',{2},{3},1,@metodoPago,@emisorNombre,@emisorRFC,@receptorNombre,@receptorRFC,{4},1,'','CBB',0,0,1,1,1,1,1,1,1,1,{5},90,{6},3,'comprobante CBB');", idVenta, fechaEmision.ToString("yyyyMMdd HH:mm:ss"), (serie == "" ? "null" : "@serie"), folio, total.ToString(), iva.ToString(), fechaCancelacion.HasValue ? "'" + fechaCancelacion.Value.ToString("yyyyMMdd HH:mm:ss") + "'" : "null"));
+            // @serie with the value "". total and iva are written with the invariant culture,
+            // so the decimal separator is always a point whatever the thread culture.
+            builderQuery.Append(string.Format(" VALUES({0}, '{1}',{2},{3},1,@metodoPago,@emisorNombre,@emisorRFC,@receptorNombre,@receptorRFC,{4},1,'','CBB',0,0,1,1,1,1,1,1,1,1,{5},90,{6},3,'comprobante CBB');", idVenta, fechaEmision.ToString("yyyyMMdd HH:mm:ss"), (serie == "" ? "null" : "@serie"), folio, total.ToString(System.Globalization.CultureInfo.InvariantCulture), iva.ToString(System.Globalization.CultureInfo.InvariantCulture), fechaCancelacion.HasValue ? "'" + fechaCancelacion.Value.ToString("yyyyMMdd HH:mm:ss") + "'" : "null"));
             selCommand.Transaction = trans;
 
             selCommand.CommandText = builderQuery.ToString();

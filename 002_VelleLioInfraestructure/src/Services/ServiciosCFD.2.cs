@@ -92,13 +92,12 @@ namespace VelleLio.Infraestructure.Services
                 string rutaUser = "";
                 ruta = AppDomain.CurrentDomain.BaseDirectory + "ValidacionRecibidos";
                 rutaUser = ruta + "\\" + sm.idUsuario;
-                if (System.IO.Directory.Exists(ruta))
+                if (System.IO.Directory.Exists(rutaUser))
                 {
 
-                    // The whole ValidacionRecibidos folder, not just this user's subfolder, is
-                    // deleted and recreated on each call. This clears files left over from any
-                    // earlier run.
-                    System.IO.Directory.Delete(ruta, true);
+                    // Only this user's subfolder of ValidacionRecibidos is deleted and recreated
+                    // on each call. This clears files left over from this user's earlier run.
+                    System.IO.Directory.Delete(rutaUser, true);
                 }
                 if (!System.IO.Directory.Exists(ruta))
                 {
@@ -532,8 +531,7 @@ namespace VelleLio.Infraestructure.Services
             _cfdDAO.MakeTransient(new Comprobante { Id = iId }, sqlTrans);
             Comprobante cfdR = ConsultarCFD(strEmisorRfc, strFolio, iNoAprobacion, strSerie, iAnioAprobacion, EstatusDoc.RECIBIDO);
             if (cfdR != null)
-                if (sqlTrans == null)
-                    _cfdDAO.MakeTransient(new Comprobante { Id = cfdR.Id }, sqlTrans);
+                _cfdDAO.MakeTransient(new Comprobante { Id = cfdR.Id }, sqlTrans);
 
             //Elimina los archivos de acuerdo al endpoint
 

@@ -181,6 +181,7 @@ namespace VelleLio.Infraestructure.Services
 
             string rfcEmisorAnterior = string.Empty;
             string esquemaAnterior = string.Empty;
+            sbComprobantes.Length = 0;
             foreach (DataRow comp in comprobantesRegistrados.Rows)
             {
                 if (comp["emisorRFC"].ToString() != rfcEmisorAnterior || comp["esquema"].ToString() != esquemaAnterior)
@@ -267,13 +268,13 @@ namespace VelleLio.Infraestructure.Services
                 impuesto = Tools.StringTruncate(impuesto, 300);
 
                 if (comp["montoImpuesto"] == DBNull.Value)
-                    strMontoOperacion = "||";
+                    strMontoOperacion = "0";
                 else
                     strMontoOperacion = Math.Round(decimal.Parse(comp["montoImpuesto"].ToString()), 2).ToString();
 
                 //Agregamos la serie.
                 if (comp["serie"] == DBNull.Value)
-                    serieFolio = "||";
+                    serieFolio = "";
                 else
                     serieFolio = Tools.StringTruncate(comp["serie"].ToString(), 10);
 
@@ -312,7 +313,7 @@ namespace VelleLio.Infraestructure.Services
                         resultado.Add((esquema == 1 ? "Comprobante Fiscal Digital: " : "Comprobante Fiscal Impreso: ") + serieFolio + comp["folioComprobanteFiscal"].ToString() + " (El Número de Aprobación es igual a 0 ó mayor a 2147483647).");
                     }
                 }
-                if (double.Parse(comp["montoOperacion"].ToString()) > maximoMontoNeto || double.Parse(comp["montoImpuesto"].ToString()) > maximoMontoNeto)
+                if (double.Parse(comp["montoOperacion"].ToString()) > maximoMontoNeto || (comp["montoImpuesto"] != DBNull.Value && double.Parse(comp["montoImpuesto"].ToString()) > maximoMontoNeto))
                 {
                     esProcesable = false;
                     resultado.Add("Comprobante Fiscal Digital: " + serieFolio + comp["folioComprobanteFiscal"].ToString() + " El Monto de Operación o el Monto del Impuesto es mayor a 9999999999.99");
@@ -437,7 +438,9 @@ namespace VelleLio.Infraestructure.Services
                 foreach (string item in strIds)
                 {
                     //Busca documento por ID de Documento
-                    com.Add(ObtenerComprobantes("-1", "", null, null, 0, "", 0, "", "", "", "", tipoBusqueda.Equals(EnumTipoBusquedaComprobante.Emitido), EstatusDoc.Todos, 0, 0, 0, 0, 0, 0, TipoCFD.FM, false, 0, item, "", "").FirstOrDefault());
+                    Comprobante encontrado = ObtenerComprobantes("-1", "", null, null, 0, "", 0, "", "", "", "", tipoBusqueda.Equals(EnumTipoBusquedaComprobante.Emitido), EstatusDoc.Todos, 0, 0, 0, 0, 0, 0, TipoCFD.FM, false, 0, item, "", "").FirstOrDefault();
+                    if (encontrado != null)
+                        com.Add(encontrado);
                 }
             }
             //Comprueba que exista el comprobante buscado para hacer la copia

@@ -481,7 +481,7 @@ namespace VelleLio.Infraestructure.Services
                     foreach (String s in listaArchivos)
                     {
                         // Only XML files give serie and folio for the subject; a missing folio
-                        // attribute throws, and that error surfaces as a mail failure below.
+                        // attribute leaves the folio empty for that file.
                         if (s.ToUpper().IndexOf(".XML") != -1)
                         {
                             x.Load(s);
@@ -489,7 +489,7 @@ namespace VelleLio.Infraestructure.Services
                             {
                                 bSerie = x.SelectSingleNode("*[local-name()='Comprobante']").Attributes["serie"].Value;
                             }
-                            bFolio = x.SelectSingleNode("*[local-name()='Comprobante']").Attributes["folio"].Value;
+                            bFolio = x.SelectSingleNode("*[local-name()='Comprobante']").Attributes["folio"] != null ? x.SelectSingleNode("*[local-name()='Comprobante']").Attributes["folio"].Value : "";
                             // bSerie is not reset per file, so a file without serie reuses the
                             // previous file's serie. Example: A12 then folio 13 without serie
                             // gives "A12,A13,".

@@ -190,7 +190,7 @@ namespace VelleLio.Infraestructure.Services
                 recibo.EmisorRegimen = Comprobanete.SelectSingleNode("*[local-name()='Emisor']/*[local-name()='RegimenFiscal']").Attributes["Regimen"].Value;
                 recibo.EmisorRFC = Comprobanete.SelectSingleNode("*[local-name()='Emisor']").Attributes["rfc"].Value;
                 recibo.FechaEmision = Comprobanete.Attributes["fecha"].Value;
-                recibo.Folio = Comprobanete.Attributes["folio"].Value;
+                recibo.Folio = Comprobanete.Attributes["folio"] != null ? Comprobanete.Attributes["folio"].Value : "";
                 recibo.LugarExpedicion = Comprobanete.Attributes["LugarExpedicion"].Value;
                 recibo.MetodoDePago = Comprobanete.Attributes["metodoDePago"].Value;
                 recibo.Periodo = "";
@@ -353,6 +353,12 @@ namespace VelleLio.Infraestructure.Services
                 else
                 {
                     ComprobanteFiscal comprobanteFiscal = ObtenerComprobanteFiscal(comp, rptParametros.TipoReporte);
+                    if (comp.Estatus == EstatusDoc.Cancelado)
+                    {
+                        comprobanteFiscal.Subtotal = comprobanteFiscal.Subtotal * -1;
+                        comprobanteFiscal.IVA = comprobanteFiscal.IVA * -1;
+                        comprobanteFiscal.Total = comprobanteFiscal.Total * -1;
+                    }
                     lRetorno.Add(comprobanteFiscal);
                 }
             }

@@ -17,6 +17,8 @@ namespace VelleLio.Infraestructure.Services
         /// </summary>
         public static IList<Mensaje> listaMensajes = new List<Mensaje>();
 
+        private static readonly object bloqueoMensajes = new object();
+
         /// <summary>
         /// Constructor
         /// </summary>
@@ -36,13 +38,16 @@ namespace VelleLio.Infraestructure.Services
             // Ids start at 0 on an empty list and otherwise are the current maximum plus one. They
             // are unique only among messages still held. With ids 0, 1 and 2, removing 2 lets the
             // next message get 2 again.
-            int id=0;
-            if (listaMensajes.Count > 0)
+            lock (bloqueoMensajes)
             {
-                id = listaMensajes.Max(p => p.Id)+1;   
+                int id=0;
+                if (listaMensajes.Count > 0)
+                {
+                    id = listaMensajes.Max(p => p.Id)+1;   
+                }
+                
+                listaMensajes.Add(new Mensaje(id, mensaje, usuarioEnvia, idUsuario, nombreUsuarioEnvia));
             }
-            
-            listaMensajes.Add(new Mensaje(id, mensaje, usuarioEnvia, idUsuario, nombreUsuarioEnvia));
         }
 
         /// <summary>
@@ -54,8 +59,11 @@ namespace VelleLio.Infraestructure.Services
         {
             // ToList returns a copy, so later removals from the shared static list do not change
             // the result. Reading does not remove anything.
-            IEnumerable<Mensaje> lista = listaMensajes.Where(listam => listam.UsuarioRecive == idUsuario);
-            return lista.Cast<Mensaje>().ToList();
+            lock (bloqueoMensajes)
+            {
+                IEnumerable<Mensaje> lista = listaMensajes.Where(listam => listam.UsuarioRecive == idUsuario);
+                return lista.Cast<Mensaje>().ToList();
+            }
         }
 
         /// <summary>
@@ -72,16 +80,19 @@ namespace VelleLio.Infraestructure.Services
                 idMensajeLista.Add(mensaje.Id);
             }
 
-            foreach (var idMensaje in idMensajeLista)
+            lock (bloqueoMensajes)
             {
-                foreach (var mensajeList in listaMensajes)
+                foreach (var idMensaje in idMensajeLista)
                 {
-                    if (mensajeList.Id == idMensaje)
+                    foreach (var mensajeList in listaMensajes)
                     {
-                        // The break is required. Removing inside the foreach invalidates the
-                        // enumerator, and continuing would throw InvalidOperationException.
-                        listaMensajes.Remove(mensajeList);
-                        break;
+                        if (mensajeList.Id == idMensaje)
+                        {
+                            // The break is required. Removing inside the foreach invalidates the
+                            // enumerator, and continuing would throw InvalidOperationException.
+                            listaMensajes.Remove(mensajeList);
+                            break;
+                        }
                     }
                 }
             }

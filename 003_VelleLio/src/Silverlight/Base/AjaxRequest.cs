@@ -118,7 +118,7 @@ namespace VelleLio.Silverlight.Base
                             {
                                 data = string.Empty;
                             }
-                            postData += string.Format("{0}={1}&", param.Key, data);
+                            postData += string.Format("{0}={1}&", param.Key, Codificar(data));
                         }
                     }
 
@@ -153,8 +153,14 @@ namespace VelleLio.Silverlight.Base
             _cancelo = false;
         }
 
+        private static string Codificar(object valor)
+        {
+            return System.Windows.Browser.HttpUtility.UrlEncode(Convert.ToString(valor) ?? string.Empty);
+        }
+
         private void VerificarVariablesSession(EventHandler _callback)
         {
+            bool llamado = false;
             try
             {
                 dynamic rootVisual = Application.Current.RootVisual;
@@ -166,14 +172,14 @@ namespace VelleLio.Silverlight.Base
                     var client = new WebClient();
                     client.Headers["Content-type"] = "application/x-www-form-urlencoded";
                     StringBuilder Datos_a_enviar = new StringBuilder();
-                    Datos_a_enviar.Append("usuarioDB=" + Datos.usuarioDB);
-                    Datos_a_enviar.Append("&contrasenaDB=" + Datos.contrasenaDB);
-                    Datos_a_enviar.Append("&servidorDB=" + Datos.servidorDB);
-                    Datos_a_enviar.Append("&baseDatos=" + Datos.baseDatos);
-                    Datos_a_enviar.Append("&usuarioSA=" + Datos.usuarioSA);
-                    Datos_a_enviar.Append("&AppComputerID=" + Datos.AppComputerID);
-                    Datos_a_enviar.Append("&idEmpresa=" + Datos.idEmpresa);
-                    Datos_a_enviar.Append("&idSucursal=" + Datos.idSucursal);
+                    Datos_a_enviar.Append("usuarioDB=" + Codificar(Datos.usuarioDB));
+                    Datos_a_enviar.Append("&contrasenaDB=" + Codificar(Datos.contrasenaDB));
+                    Datos_a_enviar.Append("&servidorDB=" + Codificar(Datos.servidorDB));
+                    Datos_a_enviar.Append("&baseDatos=" + Codificar(Datos.baseDatos));
+                    Datos_a_enviar.Append("&usuarioSA=" + Codificar(Datos.usuarioSA));
+                    Datos_a_enviar.Append("&AppComputerID=" + Codificar(Datos.AppComputerID));
+                    Datos_a_enviar.Append("&idEmpresa=" + Codificar(Datos.idEmpresa));
+                    Datos_a_enviar.Append("&idSucursal=" + Codificar(Datos.idSucursal));
                     Uri queryString = new Uri(Tools.ServerUri() + "Home/ActualizarVariablesSesion?");
                     client.UploadStringAsync(queryString, "POST", Datos_a_enviar.ToString());
                     client.UploadStringCompleted += (s, a) =>
@@ -196,11 +202,16 @@ namespace VelleLio.Silverlight.Base
                 }
                 else
                 {
+                    llamado = true;
                     _callback(true, new EventArgs());
                 }
             }
             catch (Exception)
             {
+                if (!llamado && _callback != null)
+                {
+                    _callback(false, new EventArgs());
+                }
             }
         }
     }

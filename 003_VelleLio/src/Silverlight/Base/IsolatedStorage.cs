@@ -64,7 +64,12 @@ namespace VelleLio.Silverlight.Base
                         {
                             using (StreamWriter stream = new StreamWriter(streamArchivo))
                             {
-                                stream.Write(datos);
+                                byte[] buffer = new byte[4096];
+                                int leidos;
+                                while ((leidos = datos.Read(buffer, 0, buffer.Length)) > 0)
+                                {
+                                    stream.BaseStream.Write(buffer, 0, leidos);
+                                }
                                 stream.Close();
                             }
                         }

@@ -46,9 +46,9 @@ namespace VelleLio.Silverlight.Base
                 minuto = Int32.Parse(fechaEnc.Split('¬')[4]);
                 segundo = Int32.Parse(fechaEnc.Split('¬')[5]);
 
-                // Subtracting 1969 years moves 1970 to year 1, so tick 0 stands for 1970. For
-                // example, 01¬01¬1970¬00¬00¬00 becomes 0001-01-01, which gives "0".
-                var dtFecha = new DateTime(año, mes, dia, hora, minuto, segundo).AddYears(-1969);
+                // Ticks are counted from 1970-01-01, so tick 0 stands for 1970. For
+                // example, 01¬01¬1970¬00¬00¬00 gives "0".
+                var dtFecha = new DateTime(año, mes, dia, hora, minuto, segundo) - new DateTime(1970, 1, 1);
                 // There are 10,000 ticks per millisecond, which is the unit the serializer's
                 // Date(...) form uses.
                 fecha = (dtFecha.Ticks / 10000).ToString();

@@ -299,7 +299,7 @@ namespace KioskoSuperNOMINA.Core{
 
         /// <summary>
         /// HTML variant that separates parts with two &amp;nbsp; entities. Values are inserted
-        /// untrimmed and without HTML encoding, so their text goes into the markup as given.
+        /// untrimmed and HTML-encoded, so their text is shown as plain text.
         /// </summary>
         public string DireccionFormatoReporteSilverHTML
         {
@@ -362,28 +362,28 @@ namespace KioskoSuperNOMINA.Core{
 
 
                 if (strCalle.Trim() != "")
-                    direccionCompleta.Append(strCalle + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strCalle) + "&nbsp;&nbsp;");
 
                 if (strNumerosCalle.Trim() != "")
-                    direccionCompleta.Append(strNumerosCalle + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strNumerosCalle) + "&nbsp;&nbsp;");
 
                 if (strColonia.Trim() != "")
-                    direccionCompleta.Append(strColonia + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strColonia) + "&nbsp;&nbsp;");
 
                 if (strCiudad.Trim() != "")
-                    direccionCompleta.Append(strCiudad + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strCiudad) + "&nbsp;&nbsp;");
 
                 if (strMunicipio.Trim() != "")
-                    direccionCompleta.Append(strMunicipio + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strMunicipio) + "&nbsp;&nbsp;");
 
                 if (strEstado.Trim() != "")
-                    direccionCompleta.Append(strEstado + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strEstado) + "&nbsp;&nbsp;");
 
                 if (strPais.Trim() != "")
-                    direccionCompleta.Append(strPais + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strPais) + "&nbsp;&nbsp;");
 
                 if (strCp.Trim() != "")
-                    direccionCompleta.Append(strCp + "&nbsp;&nbsp;");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(strCp) + "&nbsp;&nbsp;");
                 
                 return direccionCompleta.ToString();
             }
@@ -444,7 +444,7 @@ namespace KioskoSuperNOMINA.Core{
         }
 
         /// <summary>
-        /// HTML version that ends each present field with &lt;br&gt;. Text is not HTML-encoded.
+        /// HTML version that ends each present field with &lt;br&gt;. Text is HTML-encoded.
         /// </summary>
         public string ReferenciaFormatoReporte2HTML
         {
@@ -452,13 +452,13 @@ namespace KioskoSuperNOMINA.Core{
             {
                 System.Text.StringBuilder direccionCompleta = new System.Text.StringBuilder();
                 if (this.EntreCalle != null && this.EntreCalle.Trim() != "")
-                    direccionCompleta.Append(this.EntreCalle + "<br>");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(this.EntreCalle) + "<br>");
 
                 if (this.Telefono != null && this.Telefono.Trim() != "")
-                    direccionCompleta.Append(this.Telefono + "<br>");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(this.Telefono) + "<br>");
 
                 if (this.Internet != null && this.Internet.Trim() != "")
-                    direccionCompleta.Append(this.Internet + "<br>");
+                    direccionCompleta.Append(System.Net.WebUtility.HtmlEncode(this.Internet) + "<br>");
 
                 return direccionCompleta.ToString();
             }

@@ -129,7 +129,7 @@ namespace KioskoSuperNOMINA.Core
 
         /// <summary>
         /// Same content as DetalleReporteCompleto, with every space replaced by &amp;nbsp; so the
-        /// parts do not wrap or collapse in HTML. Values are inserted without HTML encoding.
+        /// parts do not wrap or collapse in HTML. Values are HTML-encoded.
         /// </summary>
         public string DetalleReporteCompletoHTML
         {
@@ -148,12 +148,12 @@ namespace KioskoSuperNOMINA.Core
                     sb.Append("Baja:&nbsp;" + Baja.Value.ToString(formatoFecha) + "&nbsp;&nbsp;");
 
                 if (CodigoPersona != null)
-                    sb.Append(String.Format("Usuario:&nbsp;{0}&nbsp;{1}&nbsp;&nbsp;", CodigoPersona.Clave.ToString(), CodigoPersona.Nombre));
+                    sb.Append(String.Format("Usuario:&nbsp;{0}&nbsp;{1}&nbsp;&nbsp;", CodigoPersona.Clave.ToString(), System.Net.WebUtility.HtmlEncode(CodigoPersona.Nombre)));
 
                 // This version adds trailing &nbsp; after the comment too, so every present part
                 // ends with a separator.
                 if (Comentario != null && Comentario.Trim() != "")
-                    sb.Append("Comentarios:&nbsp;" + Comentario + "&nbsp;&nbsp;");
+                    sb.Append("Comentarios:&nbsp;" + System.Net.WebUtility.HtmlEncode(Comentario) + "&nbsp;&nbsp;");
 
 
                 return sb.ToString();

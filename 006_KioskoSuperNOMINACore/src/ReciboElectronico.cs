@@ -36,66 +36,77 @@ namespace KioskoSuperNOMINA.Core
         public ReciboElectronico()
         { }
 
+        [DataMember]
         public int Anio
         {
             get { return _anio; }
             set { _anio = value; }
         }
 
+        [DataMember]
         public int Mes
         {
             get { return _mes; }
             set { _mes = value; }
         }
 
+        [DataMember]
         public int PeriodoTipo
         {
             get { return _periodoTipo; }
             set { _periodoTipo = value; }
         }
 
+        [DataMember]
         public int PeriodoNumero
         {
             get { return _periodoNumero; }
             set { _periodoNumero = value; }
         }
 
+        [DataMember]
         public EmpleadoRecibo Empleado
         {
             get { return _empleado; }
             set { _empleado = value; }
         }
 
+        [DataMember]
         public string XML
         {
             get { return _XML; }
             set { _XML = value; }
         }
 
+        [DataMember]
         public string UUID
         {
             get { return _UUID; }
             set { _UUID = value; }
         }
 
+        [DataMember]
         public decimal Total
         {
             get { return _total; }
             set { _total = value; }
         }
 
+        [DataMember]
         public string EmisorRFC
         {
             get { return _emisorRFC; }
             set { _emisorRFC = value; }
         }
 
+        [DataMember]
         public string ReceptorRFC
         {
             get { return _receptorRFC; }
             set { _receptorRFC = value; }
         }
 
+        [DataMember]
         public string NombreArchivo
         {
             get { return _nombreArchivo; }

@@ -178,9 +178,9 @@ namespace KioskoSuperNOMINA.Core
         {
             get
             {
-                // Throws when InformacionGenerica or its Alta is null. The hour uses the 12-hour
-                // "hh" format with no AM/PM marker, so 14:05 and 02:05 print the same.
-                return this.InformacionGenerica.Alta.Value.ToString("dd/MM/yyyy hh:mm:ss");
+                // Throws when InformacionGenerica or its Alta is null. The hour uses the 24-hour
+                // "HH" format, so 14:05 and 02:05 print differently.
+                return this.InformacionGenerica.Alta.Value.ToString("dd/MM/yyyy HH:mm:ss");
             }
             set
             {

@@ -245,8 +245,8 @@ namespace KioskoSuperNOMINA.Core
         /// </summary>
         public string FechaAltaRender
         {
-            // "hh" is the 12-hour hour, so 14:30 is shown as 02:30:00 with no AM/PM marker.
-            get { return InformacionGenerica.Alta.Value.ToString("dd/MM/yyyy hh:mm:ss"); }
+            // "HH" is the 24-hour hour, so 14:30 is shown as 14:30:00.
+            get { return InformacionGenerica.Alta.Value.ToString("dd/MM/yyyy HH:mm:ss"); }
             set { }
         }
 

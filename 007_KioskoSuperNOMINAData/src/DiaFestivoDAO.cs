@@ -32,6 +32,17 @@ namespace KioskoSuperNOMINA.Data
                     throw new VelleLio.Base.Excepciones.VelleLioException("Error al Eliminar Días Festivos, ya tiene una relación");
                 }
             }
+            else
+            {
+                try
+                {
+                    this._sf.GetCurrentSession().CreateQuery(string.Format("delete DiaFestivoDetalle as dfd where dfd.DiaFestivo.Id = {0}", entity.Id)).ExecuteUpdate();
+                }
+                catch
+                {
+                    throw new VelleLio.Base.Excepciones.VelleLioException("Error al Eliminar Días Festivos, ya tiene una relación");
+                }
+            }
         }
 
         public List<DiaFestivoDetalle> ObtenerDiasFestivosPorAnio(int anio)

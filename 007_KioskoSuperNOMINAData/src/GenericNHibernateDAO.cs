@@ -787,7 +787,7 @@ namespace KioskoSuperNOMINA.Data
             
             foreach (object sortdata in sort)
             {
-                if ((string)sortdata != "")
+                if ((string)sortdata != "" && EsRutaPropiedad(sortdata.ToString()))
                 {
                     orderby.Append(" obj." + sortdata.ToString() + ",");
                 }
@@ -796,12 +796,12 @@ namespace KioskoSuperNOMINA.Data
             if (orderby.Length > 0)
             {
                 orderby.Remove(orderby.Length - 1, 1);
-                sentence = sentence + " order by" + orderby.ToString() + " " + dirSort;
+                sentence = sentence + " order by" + orderby.ToString() + " " + (string.Equals((dirSort ?? "").Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
 
             if (nombreEntidad == "CentroCosto" || nombreEntidad == "CuentaContable" || nombreEntidad == "Linea" || nombreEntidad == "Puesto" || nombreEntidad == "ConceptoGasto")
             {
-                sentence += " order by LineaImpresion, length(LineaImpresion)";
+                sentence += (orderby.Length > 0 ? "," : " order by") + " LineaImpresion, length(LineaImpresion)";
             }
 
             IQuery consultaHql = mySession.CreateQuery(sentence);
@@ -968,8 +968,18 @@ namespace KioskoSuperNOMINA.Data
         }
         private object ConvertPropertyTypeToObject(Type tipo, object value, string property)
         {
-            string propertyType = tipo.GetProperty(property).PropertyType.FullName;
-            return Convert.ChangeType(value, System.Type.GetType(propertyType));
+            System.Type propertyType = tipo.GetProperty(property).PropertyType;
+            return Convert.ChangeType(value, System.Nullable.GetUnderlyingType(propertyType) ?? propertyType);
+        }
+
+        private static bool EsRutaPropiedad(string texto)
+        {
+            return texto.Length > 0 && texto.All(c => char.IsLetterOrDigit(c) || c == '.' || c == '_');
+        }
+
+        private static string LiteralCadena(object valor)
+        {
+            return "@\"" + valor.ToString().Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>
@@ -1034,7 +1044,7 @@ namespace KioskoSuperNOMINA.Data
                                 {                                   
                                     StringBuilder objstr = new StringBuilder();
                                     objstr.Append(entidad + " ent = new " + entidad + "();\n");
-                                    objstr.Append(" return ent.GetType().GetProperty(\"" + subPropiedad.GetValue(subPropiedad.Length - 2).ToString() + "\");");
+                                    objstr.Append(" return ent.GetType().GetProperty(\"" + subPropiedad.GetValue(0).ToString() + "\");");
                                     System.Reflection.PropertyInfo propiedad = (System.Reflection.PropertyInfo)VelleLio.Base.Evaluador.Eval(
                                         objstr.ToString());
 
@@ -1055,7 +1065,7 @@ namespace KioskoSuperNOMINA.Data
                                         if(propiedadPropiedad.PropertyType.IsEnum)
                                         {
                                             objPropiedad.Append("Enum PropertyEnumerator = (Enum)(Evaluador.ConvertStringToObject(\"" + subPropiedad.GetValue(1).ToString() + "\"));\n");
-                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), \"" + entry.Value.ToString() + "\");\n");
+                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), " + LiteralCadena(entry.Value) + ");\n");
                                             objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (" + subPropiedad.GetValue(x + 1).ToString() + ")k" + counter + "; \n");
                                         }
                                         else
@@ -1063,41 +1073,41 @@ namespace KioskoSuperNOMINA.Data
                                             switch (propiedadPropiedad.PropertyType.Name)
                                             {
                                                 case "char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(\"" + entry.Value.ToString() + "\");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(\"" + entry.Value.ToString() + "\");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int32":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int16":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt16(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt16(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int64":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int":
                                                 case "int":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (int)(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Float":
                                                 case "float":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (float)(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToSingle(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                                 case "Long":
                                                 case "long":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (long)(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (string)(\"" + entry.Value.ToString() + "\");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (string)(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDateTime(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDateTime(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "decimal":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDecimal(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDecimal(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break; 
                                             }
 
@@ -1130,7 +1140,7 @@ namespace KioskoSuperNOMINA.Data
                                         if (propiedadPropiedad.PropertyType.IsEnum)
                                         {
                                             objPropiedad.Append("Enum PropertyEnumerator = (Enum)(Evaluador.ConvertStringToObject(\"" + subPropiedad.GetValue(1).ToString() + "\"));\n");
-                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), \"" + entry.Value.ToString() + "\");\n");
+                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), " + LiteralCadena(entry.Value) + ");\n");
                                             objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (" + subPropiedad.GetValue(x + 1).ToString() + ")k" + counter + "; \n");
                                         }
                                         else
@@ -1138,41 +1148,41 @@ namespace KioskoSuperNOMINA.Data
                                             switch (propiedadPropiedad.PropertyType.Name)
                                             {
                                                 case "char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(\"" + entry.Value.ToString() + "\");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(\"" + entry.Value.ToString() + "\");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int32":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int16":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt16(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt16(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int64":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int":
                                                 case "int":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (int)(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Float":
                                                 case "float":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (float)(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToSingle(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                                 case "Long":
                                                 case "long":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (long)(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (string)(\"" + entry.Value.ToString() + "\");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (string)(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDateTime(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDateTime(" + LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "decimal":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDecimal(" + entry.Value.ToString() + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDecimal(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                             }
 
@@ -1200,7 +1210,7 @@ namespace KioskoSuperNOMINA.Data
                     {
                         StringBuilder objEntidad = new StringBuilder();
                         objEntidad.Append("\nEnum PropertyEnumerator" + counter.ToString() + " = (Enum)(Evaluador.ConvertStringToObject(\"" + propiedadPropiedad.PropertyType.Name.ToString() + "\"));\n");
-                        objEntidad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator" + counter.ToString() + ".GetType(), \"" + entry.Value.ToString() + "\");\n");
+                        objEntidad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator" + counter.ToString() + ".GetType(), " + LiteralCadena(entry.Value) + ");\n");
                         objEntidad.Append("ent." + entry.Key.ToString() + " = (" + propiedadPropiedad.PropertyType.Name.ToString() + ")k" + counter + "; \n");
                         asignaciones.Append(objEntidad.ToString());
                     }

@@ -21,6 +21,8 @@ namespace KioskoSuperNOMINA.Data
 
         public HistoricoNominaDTODAO(string sf) : base(sf) { }
 
+        private static readonly object _bloqueoArchivo = new object();
+
         public List<HistoricoNominaDTO> ObtenerRelacionNomina(string hql)
         {
             IList<CentroCosto> _CCosto = new List<CentroCosto>();
@@ -84,6 +86,9 @@ namespace KioskoSuperNOMINA.Data
             lista = this.ObtenerRelacionNomina(hql);
             string archivo = System.AppDomain.CurrentDomain.BaseDirectory.ToString();
             archivo += "Dispersion_Bancaria";
+
+            lock (_bloqueoArchivo)
+            {
 
             if (File.Exists(archivo + ".txt"))
             {
@@ -294,6 +299,7 @@ namespace KioskoSuperNOMINA.Data
                 zip.AddFile(archivo + ".txt", "");
                 zip.Save();
                 zip.Dispose();
+            }
             }
 
             return lista;

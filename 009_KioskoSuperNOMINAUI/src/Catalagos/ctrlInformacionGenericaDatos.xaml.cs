@@ -172,7 +172,7 @@ namespace KioskoSuperNOMINA.UI.Catalagos
         private static void Texto_PropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var ctrl = (ctrlInformacionGenericaDatos)d;
-            ctrl.Text = e.NewValue.ToString();
+            ctrl.Text = (string)e.NewValue;
         }
 
 

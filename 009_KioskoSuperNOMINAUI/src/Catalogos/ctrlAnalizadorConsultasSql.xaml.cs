@@ -48,13 +48,8 @@ namespace KioskoSuperNOMINA.UI.Catalogos
 
             if ((bool) dlg.ShowDialog())
             {
-                string strDirectory = dlg.Files[0].DirectoryName;
-
-                if (!strDirectory.Substring(strDirectory.Length - 1).Equals(@"\"))
-                    strDirectory += @"\";
-
-                string strFileName = dlg.File.Name;
-                txtConsulta.Text = System.IO.File.ReadAllText(strDirectory + strFileName);
+                using (System.IO.StreamReader reader = dlg.File.OpenText())
+                    txtConsulta.Text = reader.ReadToEnd();
             }
         }
 

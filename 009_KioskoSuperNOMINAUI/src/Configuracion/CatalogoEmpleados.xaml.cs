@@ -98,9 +98,9 @@ namespace KioskoSuperNOMINA.UI.Configuracion {
                 a.Handled = true;
             };
             txtSalarioDiario.CajaTexto_KeyUp += new EventHandler<KeyEventArgs>(txtSalarioDiario_CajaTexto_KeyUp);
-            // The hire date must hold a value before the salary is applied, since Fecha.Value is
+            // The salary is applied only when the hire date holds a value, since Fecha.Value is
             // read here. The same update also runs on a navigation key in the KeyUp handler.
-            txtSalarioDiario.LostFocus += (s, a) => { CambioSueldo(txtSalarioDiario.Text, txtFechaIngreso.Fecha.Value); };
+            txtSalarioDiario.LostFocus += (s, a) => { if (txtFechaIngreso.Fecha.HasValue) CambioSueldo(txtSalarioDiario.Text, txtFechaIngreso.Fecha.Value); };
         }
 
         private PaginaBase PaginaBase {
@@ -301,6 +301,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion {
             // shows the BAJA banner instead.
             if (((EmpleadoKiosko)AdminP.Entidad).FechaBaja == null) {
                 borderEstado.Visibility = Visibility.Visible;
+                borderBAJA.Visibility = Visibility.Collapsed;
                 lblEstado.Text = string.Format("Estado: {0}", ((EmpleadoKiosko)AdminP.Entidad).Estado.ToString());
             } else {
                 borderEstado.Visibility = Visibility.Collapsed;
@@ -310,7 +311,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion {
 
         private void txtSalarioDiario_CajaTexto_KeyUp(object sender, KeyEventArgs e)
         {
-            if (Tools.teclaNavegacionSiguiente(e))
+            if (Tools.teclaNavegacionSiguiente(e) && txtFechaIngreso.Fecha.HasValue)
             {
                 CambioSueldo(txtSalarioDiario.Text, txtFechaIngreso.Fecha.Value);
             }

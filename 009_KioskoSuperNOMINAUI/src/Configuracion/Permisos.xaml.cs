@@ -35,6 +35,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion
             // depends on these settings.
             IniciaAdministrador();
             _loaded = false;
+            _idUsuario = idusuario;
             this.Loaded += new RoutedEventHandler(Permisos_Loaded);
         }
         #endregion

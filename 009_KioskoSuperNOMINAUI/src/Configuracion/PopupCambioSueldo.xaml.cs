@@ -71,25 +71,26 @@ namespace KioskoSuperNOMINA.UI.Configuracion
 
          private void metodoAsignar()
          {
-             int index = 0;
+             int index = listaIMSS.Count;
              int indexAux = 0;
              bool cumpleFecha = false;
+             if (!txtFecha.Fecha.HasValue) return;
              DateTime fecha = txtFecha.Fecha.Value;
 
              // Copied to a local so a handler removed in the meantime cannot null the event
              // between the check and the call.
              EventHandler copia = aceptarCambio;
 
-             // index ends as the position of the last movement dated before fecha, or 0 when there
-             // is none. With a newest-first list [Mar, Jan] and a Feb date, index is 1, so Feb
-             // goes between them.
+             // index ends as the position of the first movement dated before fecha, or the end of
+             // the list when there is none. With a newest-first list [Mar, Jan] and a Feb date,
+             // index is 1, so Feb goes between them.
              foreach (EmpleadoMovimientoIMSS eMovimineto in listaIMSS)
              {
                  if (fecha == eMovimineto.Fecha)
                  {
                      cumpleFecha = true;
                  }
-                 if (fecha > eMovimineto.Fecha)
+                 if (fecha > eMovimineto.Fecha && indexAux < index)
                  {
                      index = indexAux;
 
@@ -108,15 +109,16 @@ namespace KioskoSuperNOMINA.UI.Configuracion
              else
              {
 
-
+                 decimal sueldo;
+                 if (!decimal.TryParse(this.txtSueldo.Text, out sueldo)) return;
 
                  EmpleadoMovimientoIMSS eMovimineto = new EmpleadoMovimientoIMSS();
                  eMovimineto.Estatus = 1;
                  eMovimineto.Fecha = fecha;
                  eMovimineto.Tipo = "M";
                  eMovimineto.Motivo = 0;
-                 // Non-numeric text throws FormatException here, before the insert.
-                 eMovimineto.Sueldo = Convert.ToDecimal(this.txtSueldo.Text);
+                 // Non-numeric text was rejected above, before the insert.
+                 eMovimineto.Sueldo = sueldo;
 
                  
                  listaIMSS.Insert(index, eMovimineto);

@@ -151,8 +151,8 @@ namespace KioskoSuperNOMINA.UI.Configuracion
         }
 
         /// <summary>
-        /// Writes each PerfilMenu's flags onto the first submenu in _menu with the same Id. Entries
-        /// with no matching Id change no submenu. The list must not be null, since foreach over
+        /// Clears the flags of _menu, then writes each PerfilMenu's flags onto the first submenu in
+        /// _menu with the same Id. Entries with no matching Id change no submenu. The list must not be null, since foreach over
         /// null throws.
         /// </summary>
         private void CargarMenu(IList<PerfilMenu> _menuParametro = null, Perfil _perfil = null)
@@ -169,9 +169,20 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                 Int32 x = 0;
                 Int32 y = 0;
                 Boolean _seraModificado = false;
+                foreach (MenuPerfil mr in _menu)
+                {
+                    mr.TienePermiso = true;
+                    foreach (SubMenuPerfil smr in mr.SubMenu)
+                    {
+                        smr.Mantenimiento = false;
+                        smr.Consulta = false;
+                        smr.TienePermiso = false;
+                    }
+                }
                 foreach (PerfilMenu lm in listaMenusModificados)
                 {
                     _seraModificado = false;
+                    _habilitado = true;
                     foreach (MenuPerfil m in _menu)
                     {
                         
@@ -195,7 +206,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                             y++;
 	                    }
                         #endregion
-                        this._menu[x].TienePermiso = _habilitado;
+                        this._menu[x].TienePermiso &= _habilitado;
                         x++;
                         // y is reset because the inner loop may stop early, and x is reset at the
                         // end of each outer pass. Without this, indexes would run past the lists.

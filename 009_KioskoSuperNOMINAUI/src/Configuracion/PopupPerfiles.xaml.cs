@@ -169,8 +169,8 @@ namespace KioskoSuperNOMINA.UI.Configuracion
 
         /// <summary>
         /// Copies each saved PerfilMenu's flags onto the matching submenu in _menu, then binds
-        /// _menu to the tree. _menu is changed in place and kept between loads, so submenus with no
-        /// saved entry keep the flags from the previous load.
+        /// _menu to the tree. _menu is changed in place and kept between loads, so its flags are
+        /// cleared first and submenus with no saved entry are left without permission.
         /// </summary>
         private void CargarMenu(IList<PerfilMenu> _menuParametro = null, Perfil _perfil = null)
         {
@@ -186,9 +186,20 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                 int posicionMenu = 0;
                 int posicionSubmenu = 0;
                 bool seguir = false;
+                foreach (MenuPerfil mr in _menu)
+                {
+                    mr.TienePermiso = true;
+                    foreach (SubMenuPerfil smr in mr.SubMenu)
+                    {
+                        smr.Mantenimiento = false;
+                        smr.Consulta = false;
+                        smr.TienePermiso = false;
+                    }
+                }
                 foreach (PerfilMenu m in lista)
                 {
                     seguir = false;
+                    Visible = true;
                     foreach (MenuPerfil me in _menu)
                     {
                         foreach (SubMenuPerfil sm in me.SubMenu)
@@ -211,7 +222,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                             }
                             posicionSubmenu++;
                         }
-                        this._menu[posicionMenu].TienePermiso = Visible;
+                        this._menu[posicionMenu].TienePermiso &= Visible;
                         posicionMenu++;
                         // The submenu index restarts for each menu, and the menu index restarts
                         // for each saved entry.

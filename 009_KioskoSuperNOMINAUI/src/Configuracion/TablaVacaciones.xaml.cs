@@ -134,6 +134,8 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                 SolicitudActual = resultados;
                 CboClave.Text = resultados.Clave.ToString();
                     //Se desmarcan los checks
+                    chkDesc.IsChecked = false;
+                    chkLunes.IsChecked = false;
                     chkMartes.IsChecked = false;
                     chkMiercoles.IsChecked = false;
                     chkJueves.IsChecked = false;
@@ -272,7 +274,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion
         {
             btnGuardar.IsEnabled = true;
             // chkDesc also has Dias_Click attached, so Opciones is rebuilt on the same click.
-            HabilitarCheck(chkDesc.IsChecked);
+            HabilitarCheck(chkDesc.IsChecked == true);
         }
 
         /// <summary>

@@ -90,9 +90,10 @@ namespace KioskoSuperNOMINA.UI.Configuracion
 
         /// <summary>
         /// Dias holds fixed 10-character slots, of which the first 9 characters are shown. Column 1
-        /// starts at offset 0, column 2 at 200 and column 3 at 300. For example, i=3 gives j=20,
-        /// which reads characters 20-28, 220-228 and 320-328 under keys 3, 23 and 43. Dias must be
-        /// at least 499 characters long, or Substring throws.
+        /// starts at offset 0, column 2 at 200 and column 3 at 400, one slot per year as
+        /// ClaseLaboral.DiasVAC reads them. For example, i=3 gives j=20, which reads characters
+        /// 20-28, 220-228 and 420-428 under keys 3, 23 and 43. Dias must be at least 399 characters
+        /// long, or Substring throws; third-column slots past its end are shown blank.
         /// </summary>
         private void cargarTabla(string Dias)
         {
@@ -108,7 +109,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion
             {
                 columna1 = Dias.Substring(j, 9);
                 columna2 = Dias.Substring(j + 200, 9);
-                columna3 = Dias.Substring(j + 300, 9);
+                columna3 = Dias.Length >= j + 409 ? Dias.Substring(j + 400, 9) : "";
 
                 items.Add(new ConsultaGenerica { Clave = i.ToString(), Nombre = columna1 });
                 items2.Add(new ConsultaGenerica { Clave = (i + 20).ToString(), Nombre = columna2 });

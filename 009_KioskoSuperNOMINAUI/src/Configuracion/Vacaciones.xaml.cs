@@ -63,9 +63,10 @@ namespace KioskoSuperNOMINA.UI.Configuracion
 
         /// <summary>
         /// Dias holds 20 slots of 10 characters per column, each read as 9 characters. Columns
-        /// start at offsets 0, 200 and 300. For example, row i=3 (k=20) reads characters 20–28 as
-        /// "3", 220–228 as "23" and 320–328 as "43". Dias needs at least 499 characters or
-        /// Substring throws.
+        /// start at offsets 0, 200 and 400. For example, row i=3 (k=20) reads characters 20–28 as
+        /// "3", 220–228 as "23" and 420–428 as "43", one slot per year as ClaseLaboral.DiasVAC reads
+        /// them. Dias needs at least 399 characters or Substring throws; third-column slots past its
+        /// end are shown blank.
         /// </summary>
         private void cargarTabla(string Dias)
         {
@@ -80,7 +81,7 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                 #region : Se lee el string de la clase laboral y se descomponen los datos para que muestre en la tabla correctamente
                 strClave2 = Dias.Substring(k, 9);
                 strClave3 = Dias.Substring(k + 200, 9);
-                strClave4 = Dias.Substring(k + 300, 9);
+                strClave4 = Dias.Length >= k + 409 ? Dias.Substring(k + 400, 9) : "";
                 lstColumn1.Add(new ConsultaGenerica() { Clave = i.ToString(), Nombre = strClave2 });
                 lstColumn2.Add(new ConsultaGenerica() { Clave = (i + 20).ToString(), Nombre = strClave3 });
                 lstColumn3.Add(new ConsultaGenerica() { Clave = (i + 40).ToString(), Nombre = strClave4 });

@@ -389,11 +389,22 @@ namespace KioskoSuperNOMINA.UI.Home
 
         void btnProceder_Boton_Click(object sender, EventArgs e)
         {
-            // The employee number must be numeric text within Int32 range. Convert.ToInt32 throws
-            // on other text and gives 0 for null.
+            // The employee number must be numeric text within Int32 range. Otherwise a message is
+            // shown and focus goes back to the employee number.
+            int clave;
+            if (!Int32.TryParse(txtNumeroEmpleado.Text, out clave))
+            {
+                CajaAlerta.Mostrar("Favor de capturar un número de empleado válido.", enumTipoAlerta.Advertencia,
+                    enumTipoSecuenciaBotones.Aceptar, (ss, aa) =>
+                    {
+                        txtNumeroEmpleado.Focus();
+                    });
+                return;
+            }
+
             var usuario = new Usuario()
             {
-                Clave = Convert.ToInt32(txtNumeroEmpleado.Text),
+                Clave = clave,
                 Password = txtContrasena.Text
             };
 

@@ -319,7 +319,8 @@ namespace KioskoSuperNOMINA.UI.Home
 
         private void FuncionProceder()
         {
-            if (string.IsNullOrEmpty(txtUsuario.Text) || string.IsNullOrEmpty(txtContrasena.Text))
+            int clave;
+            if (string.IsNullOrEmpty(txtUsuario.Text) || string.IsNullOrEmpty(txtContrasena.Text) || !Int32.TryParse(txtUsuario.Text, out clave))
             {
                 bi_login.IsBusy = false;
                 CajaAlerta.Mostrar("Debe indicar los datos del Usuario", callback:(ss,aa)=>

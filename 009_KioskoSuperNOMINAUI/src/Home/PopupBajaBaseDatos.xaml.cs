@@ -232,8 +232,17 @@ namespace KioskoSuperNOMINA.UI.Home
                 AjaxResponse = delegate(Object s, UploadStringCompletedEventArgs a)
                 {
                     busy_baja_base_datos.IsBusy = false;
-                    this.Close();
-                    _menu.AjaxObtenerListasBasesDatos();
+                    var resultado = JsonManager.ConvertJsonToObject(typeof(ServerResult), a.Result) as ServerResult;
+
+                    if (resultado.success)
+                    {
+                        this.Close();
+                        _menu.AjaxObtenerListasBasesDatos();
+                    }
+                    else
+                    {
+                        CajaAlerta.Mostrar(resultado.message, enumTipoAlerta.Informacion, enumTipoSecuenciaBotones.Aceptar);
+                    }
                 }
             };
 

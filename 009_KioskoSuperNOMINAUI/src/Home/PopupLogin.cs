@@ -390,6 +390,7 @@ namespace KioskoSuperNOMINA.UI.Home
             ajax.Params = new Dictionary<string, object>() { { "objUsuario", JsonManager.ConvertObjectToJSON(usuario) } };
             ajax.AjaxResponse += (s, a) =>
                 {
+                    btnProceder.IsEnabled = true;
                     if (a.Error == null)
                     {
                         var result = (ServerResult)JsonManager.ConvertJsonToObject(typeof(ServerResult), a.Result);

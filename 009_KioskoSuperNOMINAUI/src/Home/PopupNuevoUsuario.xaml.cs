@@ -68,7 +68,8 @@ namespace KioskoSuperNOMINA.UI.Home
         {
             // Checks run in order: number, date, state. The first one missing shows its alert,
             // returns focus to that field and stops.
-            if (txtNumeroEmpleado.Text == "")
+            int clave;
+            if (txtNumeroEmpleado.Text == "" || !int.TryParse(txtNumeroEmpleado.Text, out clave))
             {
                 CajaAlerta.Mostrar(txtNumeroEmpleado.TextoObligatorio, enumTipoAlerta.Information, enumTipoSecuenciaBotones.Aceptar, delegate
                 {
@@ -96,13 +97,11 @@ namespace KioskoSuperNOMINA.UI.Home
                     }
                     else
                     {
-                        // Only an empty number is rejected above. Convert.ToInt32 throws
-                        // FormatException on non-digits and OverflowException beyond the int
-                        // range.
+                        // An empty number, or one that is not a valid int, is rejected above.
                         var estadoPais = (EstadoPais)cboEstado.SelectedItem;
                         var _empleado = new Empleado
                         {
-                            Clave = Convert.ToInt32(txtNumeroEmpleado.Text),
+                            Clave = clave,
                             EstadoNacimientoClave = estadoPais.Abreviacion
                         };
                         // Exactly one date pair is filled, as a DateTime and as yyyyMMdd text; 5

@@ -62,9 +62,16 @@ namespace KioskoSuperNOMINA.UI.Home
             {
                 // Only the second password box is read here, since both boxes are known to match
                 // at this point.
+                int clave;
+                if (!int.TryParse(txtNumeroEmpleado.Text, out clave))
+                {
+                    CajaAlerta.Mostrar("Debe indicar un número de empleado válido.", onClickBotonOK: (s, a) => { txtNumeroEmpleado.Foco(100); });
+                    return;
+                }
+
                 Usuario usuario = new Usuario
                 {
-                    Clave = Convert.ToInt32(txtNumeroEmpleado.Text),
+                    Clave = clave,
                     Nombre = txtNombre.Text,
                     Password = txtContrasena2.Text
                 };
@@ -81,7 +88,16 @@ namespace KioskoSuperNOMINA.UI.Home
                     },
                     AjaxResponse = (sss, aaa) =>
                     {
-                        ServerResult result = (ServerResult)JsonManager.ConvertJsonToObject(typeof(ServerResult), aaa.Result);
+                        ServerResult result;
+                        try
+                        {
+                            result = (ServerResult)JsonManager.ConvertJsonToObject(typeof(ServerResult), aaa.Result);
+                        }
+                        catch (Exception)
+                        {
+                            CajaAlerta.Mostrar("Ocurrió un error al crear el usuario.");
+                            return;
+                        }
                         // An empty message shows nothing and leaves the popup open. On success the
                         // popup closes only after the informational alert is acknowledged.
                         if (result.message.Length > 0)

@@ -543,6 +543,13 @@ namespace KioskoSuperNOMINA.UI.Home
 
         private void SeleccionarPlantilla()
         {
+            if (cboPlantillas.SelectedItem == null)
+            {
+                CajaAlerta.Mostrar("Debe seleccionar una plantilla previamente.",
+                enumTipoAlerta.Informacion,
+                enumTipoSecuenciaBotones.Aceptar);
+                return;
+            }
             string nombrePlantilla = ((ConsultaGenerica)cboPlantillas.SelectedItem).Nombre;
             AjaxRequest Ajax = new AjaxRequest();
             Ajax.Uri = "Home/ModificarPlantilla";

@@ -412,7 +412,7 @@ namespace KioskoSuperNOMINA.Tests
         {
             using (var kiosko = Sesion())
             {
-                // The client's departmental order (3).
+                // The client's departmental order (3), alphabetical within each department.
                 string pdf = Antiguedad(kiosko, "3", " order by NCCTO, NDEP,Nombre");
 
                 // Each department's header (payroll, cost centre, department), its employees and their count.

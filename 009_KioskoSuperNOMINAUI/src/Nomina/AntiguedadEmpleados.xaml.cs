@@ -140,7 +140,7 @@ namespace KioskoSuperNOMINA.UI.Nomina
                 {
                     strOrder = " order by Nombre";
                 }
-                else if (this.cboOrden1.SelectedId == 1)
+                else if (this.cboOrden1.SelectedId == 3 && this.cboOrden2.SelectedId == 1)
                 {
                     strOrder = " order by NCCTO,NDEP,Clave";
                 }

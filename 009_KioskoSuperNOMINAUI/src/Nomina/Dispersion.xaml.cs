@@ -204,8 +204,8 @@ namespace KioskoSuperNOMINA.UI.Nomina {
                     order = " order by Empleado.Clave, Concepto.Clave";
                 else if (cboOrden1.SelectedId == 2)
                     order = " order by Empleado.Nombre, Concepto.Clave";
-                else if (cboOrden1.SelectedId == 1)
-                    order = " order by Nomina.Clave, ACCTO, ADEP,Empleado.Clave,Concepto.Clave";
+                else if (cboOrden1.SelectedId == 3 && cboOrden2.SelectedId == 2)
+                    order = " order by Empleado.NNOMI, Empleado.NCCTO, Empleado.NDEP,Empleado.Nombre,Concepto.Clave";
                 else order = " order by Empleado.NNOMI, Empleado.NCCTO, Empleado.NDEP,Empleado.Clave,Concepto.Clave";
 
                 if (Hql.ToUpper().IndexOf("WHERE") < 0) {

@@ -150,8 +150,8 @@ namespace KioskoSuperNOMINA.UI.Nomina
                         if(cboOrden1.SelectedId == 2)
                             ordenFiltro = " order by Empleado.Nombre, Concepto.Clave";
                         else
-                            if(cboOrden1.SelectedId == 1)
-                                ordenFiltro = " order by Nomina.Clave, ACCTO, ADEP,Empleado.Clave,Concepto.Clave";
+                            if(cboOrden1.SelectedId == 3 && cboOrden2.SelectedId == 2)
+                                ordenFiltro = " order by Empleado.NNOMI, Empleado.NCCTO, Empleado.NDEP,Empleado.Nombre,Concepto.Clave";
                             else
                                 ordenFiltro = " order by Empleado.NNOMI, Empleado.NCCTO, Empleado.NDEP,Empleado.Clave,Concepto.Clave";
 

@@ -225,9 +225,9 @@ namespace KioskoSuperNOMINA.UI.Nomina
                 {
                     sOrden = " order by Empleado.Nombre, Concepto.Clave";
                 }
-                else if (Convert.ToInt32(cboOrden1.SelectedId) == 1)
+                else if (Convert.ToInt32(cboOrden1.SelectedId) == 3 && Convert.ToInt32(cboOrden2.SelectedId) == 2)
                 {
-                    sOrden = " order by Nomina.Clave, ACCTO, ADEP,Empleado.Clave,Concepto.Clave";
+                    sOrden = " order by Empleado.NNOMI, Empleado.NCCTO, Empleado.NDEP,Empleado.Nombre,Concepto.Clave";
                 }
                 else
                 {

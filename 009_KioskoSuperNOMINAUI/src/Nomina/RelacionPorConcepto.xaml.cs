@@ -183,15 +183,15 @@ namespace KioskoSuperNOMINA.UI.Nomina
                 string titulo1 = "";
                 #region Multidimensional
 
-                if (cboConc1.SelectedId != 0 && cboOpc1.SelectedId != 1)
+                if (cboConc1.SelectedId != 0 && cboOpc1.SelectedId == 1)
                 {
                     hqlConsceptos = hqlConsceptos + " Concepto.Clave =" + cboConc1.SelectedId.ToString() + " or  ";
                 }
-                if (cboConc2.SelectedId != 0 && cboOpc2.SelectedId != 1)
+                if (cboConc2.SelectedId != 0 && cboOpc2.SelectedId == 1)
                 {
                     hqlConsceptos += " Concepto.Clave =" + cboConc2.SelectedId.ToString() + "  or ";
                 }
-                if (cboConc3.SelectedId != 0 && cboOpc3.SelectedId != 1)
+                if (cboConc3.SelectedId != 0 && cboOpc3.SelectedId == 1)
                 {
                     hqlConsceptos += " Concepto.Clave =" + cboConc3.SelectedId.ToString() + " And ";
                 }

@@ -24,8 +24,13 @@ namespace KioskoSuperNOMINA.UI.Servicios
                        pfechaFinal.Value.Year;
             }
 
+            if (pfechaInicial == null)
+            {
+                return string.Empty;
+            }
+
             var fechaInicial = pfechaInicial.Value;
-            var fechaFinal = pfechaFinal.Value;
+            var fechaFinal = pfechaFinal ?? fechaInicial;
 
             var rango = string.Empty;
 
@@ -125,7 +130,7 @@ namespace KioskoSuperNOMINA.UI.Servicios
                                                     whereOr = whereOr + " or ";
                                                 }
                                             }
-                                            else
+                                            else if (ii == 0)
                                             {
                                                 whereOr = whereOr + " " + (alia == "" ? "" : alia + ".") + obCaja.GetType().GetProperty("PropiedadFiltroReporte").GetValue(obCaja, null) + " = '" + Escapar(criterio) + "' ";
                                             }

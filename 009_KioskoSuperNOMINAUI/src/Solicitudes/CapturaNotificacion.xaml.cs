@@ -430,6 +430,7 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
                     }
                     busy_incidencias.IsBusy = false;
                 }
+                busy_incidencias.IsBusy = false;
             });
             ajax.Request();
         }       

@@ -318,6 +318,7 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
 
                     AjaxRequest request = new AjaxRequest { Uri = "Configuracion/GuardarParametrosFormatoVacacion", Params = new Dictionary<string, object> { { "Hql", sReporte }, { "saldo", sSaldo } }, AjaxResponse = (r, a) =>
                             {
+                                _imprimiendo = false;
                                 VelleLio.Silverlight.Base.Tools.AbrirVisualizadorReporte(true);
                             } };
                     request.Request();

@@ -88,22 +88,7 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
                 var empleado = 0;
                 if (int.TryParse(cboEmpleado.Text, out empleado))
                 {
-                    new VelleLio.Silverlight.Base.AjaxRequest()
-                    {
-                        Uri = "Configuracion/BuscarEmpleadoKioskoPorClave",
-                        Params = new Dictionary<string, object>()
-                        {
-                            {"ClaveEmpleado", empleado}
-                        },
-                        AjaxResponse = (ss, aa) =>
-                        {
-                            KioskoSuperNOMINA.UI.Core.EmpleadoKiosko empleadoKiosko = (KioskoSuperNOMINA.UI.Core.EmpleadoKiosko)JsonManager.ConvertJsonToObject(typeof(KioskoSuperNOMINA.UI.Core.EmpleadoKiosko), aa.Result);
-                            if (empleadoKiosko.MovimientoVAC.Count > 0)
-                            {
-                                _saldoVac = empleadoKiosko.MovimientoVAC[0].Actual;
-                            }
-                        }
-                    }.Request();
+                    CargarSaldoVacaciones(empleado);
                 }                
             };
 
@@ -174,13 +159,12 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
                                 Filtro = "entidad.Clave in ( Select user.Clave from Usuario as user )";
                             }
 
-                            Filtro = "";
-
                             this.cboEmpleado.Recargar(Filtro, (ssss, aaaa) =>
                             {
                                 if (iNivelUser == 1)
                                 {
                                     this.cboEmpleado.Text = _principal.Usuario.Clave.ToString();
+                                    CargarSaldoVacaciones(_principal.Usuario.Clave);
                                 }
                                 this.cboIncidencia.Recargar("entidad.idPerfil = " + _principal.Usuario.Perfil.Id, (sss, aaa) =>
                                 {
@@ -240,6 +224,27 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
         }
 
 
+        private void CargarSaldoVacaciones(int empleado)
+        {
+            new VelleLio.Silverlight.Base.AjaxRequest()
+            {
+                Uri = "Configuracion/BuscarEmpleadoKioskoPorClave",
+                Params = new Dictionary<string, object>()
+                {
+                    {"ClaveEmpleado", empleado}
+                },
+                AjaxResponse = (ss, aa) =>
+                {
+                    KioskoSuperNOMINA.UI.Core.EmpleadoKiosko empleadoKiosko = (KioskoSuperNOMINA.UI.Core.EmpleadoKiosko)JsonManager.ConvertJsonToObject(typeof(KioskoSuperNOMINA.UI.Core.EmpleadoKiosko), aa.Result);
+                    _saldoVac = 0;
+                    if (empleadoKiosko.MovimientoVAC.Count > 0)
+                    {
+                        _saldoVac = empleadoKiosko.MovimientoVAC[0].Actual;
+                    }
+                }
+            }.Request();
+        }
+
         private void gridIncidencias_AntesDibujarCelda(object sender, EventArgs e)
         {
 
@@ -266,7 +271,7 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
                 else
                 {
                     // validar que tenga saldo en prima vacacional
-                    decimal.TryParse(txtCantidad.Text, out cantidadPV);
+                    cantidadPV = _saldoVac;
                     if (cantidadPV <= 0)
                     {
                         CajaAlerta.Mostrar(String.Format("La cantidad de unidades para el pago de prima vacacional debe ser mayor a 0, por favor verifique el campo 'Actual' del catálogo de empleados, en la seccción de vacaciones."), enumTipoAlerta.Alerta, enumTipoSecuenciaBotones.Aceptar, (ss, aa) =>

@@ -57,7 +57,7 @@ namespace KioskoSuperNOMINA.UI.Solicitudes {
             cargarCombos();
             txtFecha1.Fecha = DateTime.Now;
             txtFecha12.Fecha= DateTime.Now;
-            bbFiniquitos.MostrarBoton(enumTipoBoton.imprimir, false);
+            bbFiniquitos.MostrarBoton(enumTipoBoton.imprimir, true);
             bbFiniquitos.MostrarBoton(enumTipoBoton.cancelar, true);
             bbFiniquitos.MostrarBoton(enumTipoBoton.x, true);
             txtNombreReporte.Foco(1000);

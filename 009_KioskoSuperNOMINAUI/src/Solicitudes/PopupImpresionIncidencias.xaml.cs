@@ -89,9 +89,9 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
 
         void PopupImpresionIncidencias_Loaded(object sender, RoutedEventArgs e)
         {
-            this.busy_impresion_incidencias.IsBusy = true;
             if (!this._loaded)
             {
+                this.busy_impresion_incidencias.IsBusy = true;
                 cargarCombos();
 
                 txtFecha1.Fecha = DateTime.Now;
@@ -217,7 +217,9 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
                 if (this._nivel == 2) {
                     String empleadoNomina = String.Format(" where ent.InformacionGenerica.CodigoPersona.Id in ( select user.Id from Usuario as user where " + 
                         "  user.SupervisorIncidencias1.Clave = {1} ) and  ", _claveEmpleado, _claveEmpleado);
-                    vQuerySelect = vQuerySelect.Replace("where", empleadoNomina);
+                    int idxWhere = vQuerySelect.IndexOf("where", StringComparison.Ordinal);
+                    if (idxWhere >= 0)
+                        vQuerySelect = vQuerySelect.Remove(idxWhere, 5).Insert(idxWhere, empleadoNomina);
                 }
 
                 servicios.GrabarParametrosCatalago(vQuerySelect, vQueryWhere, txtNombreReporte.Text, cboContenido.Text,

@@ -136,7 +136,7 @@ namespace KioskoSuperNOMINA.UI.Core
             get
             {
                 // Zero means the code has not been set yet, so it is derived from Estado and then
-                // cached. After that, a later change to Estado does not update it.
+                // cached. A later change to Estado clears the cache.
                 if (_estadoEntero == 0)
                 {
                     switch (Estado)
@@ -486,6 +486,7 @@ namespace KioskoSuperNOMINA.UI.Core
             set
             {
                 _estado = value;
+                _estadoEntero = 0;
                 RaisePropertyChange("Estado");
             }
         }

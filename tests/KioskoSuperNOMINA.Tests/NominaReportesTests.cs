@@ -389,7 +389,10 @@ namespace KioskoSuperNOMINA.Tests
         {
             using (var kiosko = Sesion())
             {
-                string pdf = Antiguedad(kiosko, "1", " order by Clave");
+                // Another user saving a printout of his own before this one is seen changes nothing in it.
+                string pdf;
+                using (var otro = Sesion())
+                    pdf = Antiguedad(kiosko, "1", " order by Clave", otro);
 
                 var lineas = new string[6];
                 for (int e = 0; e < 5; e++)
@@ -423,11 +426,13 @@ namespace KioskoSuperNOMINA.Tests
         }
 
         /// <summary>GuardarParametrosAntiguedad for the five employees (their numbers in the filter), in the
-        /// client's order, then the printout.</summary>
-        private string Antiguedad(Kiosko kiosko, string orden, string ordenHql)
+        /// client's order, then, after otro (when given) saved one for the first employee alone, the printout.</summary>
+        private string Antiguedad(Kiosko kiosko, string orden, string ordenHql, Kiosko otro = null)
         {
             string hql = "from Empleado " + " where (" + string.Join(" or ", h.Emp.Select(e => " Clave = " + e)) + " ) " + " and Vigente = true" + ordenHql;
             Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosAntiguedad", "Hql", hql, "orden", orden));
+            if (otro != null)
+                Assert.Equal("{success:true}", otro.Post("Configuracion/GuardarParametrosAntiguedad", "Hql", "from Empleado where Clave = " + h.Emp[0], "orden", "3"));
             return Pdf(kiosko);
         }
 

@@ -343,7 +343,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                                     report = MasterPage;
                                     break;
                                 case "RelacionNomina":
-                                    var rpt5 = new rptRelacionNomina(_parametros.IsTotalesDetalles, _parametros.Seleccion);
+                                    var rpt5 = new rptRelacionNomina(Parametros.IsTotalesDetalles, Parametros.Seleccion);
                                     rpt5.DataSource = ListObject;
                                     MasterPage.subReportMaster.Report = rpt5;
                                     MasterPage.Parameters[1].Value = ReporteTitulo;
@@ -354,7 +354,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                                     }
                                     break;
                                 case "Antiguedad":
-                                    var rptm = new rptAntiguedadEmpleados(_parametros.Seleccion);
+                                    var rptm = new rptAntiguedadEmpleados(Parametros.Seleccion);
                                     rptm.DataSource = ListObject;                               
 
                                     MasterPage.subReportMaster.Report = rptm;
@@ -366,7 +366,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                                     }
                                     break;
                                 case "RelacionConcepto": 
-                                    var rpt6 = new rptRelacionConcepto(_parametros.IsTotalesDetalles, _parametros.Seleccion, _parametros.ExtraParams);
+                                    var rpt6 = new rptRelacionConcepto(Parametros.IsTotalesDetalles, Parametros.Seleccion, Parametros.ExtraParams);
                                     rpt6.DataSource = ListObject;
                                     MasterPage.subReportMaster.Report = rpt6;
                                     MasterPage.Parameters[1].Value = ReporteTitulo;
@@ -400,7 +400,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                                     }
                                     break;
                                 case "SolicitudVacacionFMTO":
-                                	var rpt10 = new rptFormatoDeVacaciones(_parametros.ExtraParams, parameter.Value);                                
+                                	var rpt10 = new rptFormatoDeVacaciones(Parametros.ExtraParams, parameter.Value);                                
                                     rpt10.DataSource = ListObject;
                                     MasterPage.subReportMaster.Report = rpt10;
                                     MasterPage.Parameters[1].Value = ReporteTitulo;
@@ -411,7 +411,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
                                     }
                                     break;
                                 case "Reporte de Vacaciones":
-                                	var rpt11 = new rptReporteDeVacaciones(_parametros.Seleccion, _parametros.ExtraParams);                                
+                                	var rpt11 = new rptReporteDeVacaciones(Parametros.Seleccion, Parametros.ExtraParams);                                
                                     rpt11.DataSource = ListObject;
                                     MasterPage.subReportMaster.Report = rpt11;
                                     MasterPage.Parameters[1].Value = ReporteTitulo;

@@ -86,8 +86,21 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
         public static dynamic ListObject
         {
-            get { return _listObject; }
-            set { _listObject = value; }
+            get
+            {
+                var ctx = System.Web.HttpContext.Current;
+                if (ctx != null && ctx.Session != null)
+                    return ctx.Session["ImpresionListObject"];
+                return _listObject;
+            }
+            set
+            {
+                var ctx = System.Web.HttpContext.Current;
+                if (ctx != null && ctx.Session != null)
+                    ctx.Session["ImpresionListObject"] = value;
+                else
+                    _listObject = value;
+            }
         }
 
         public static object ListObject2
@@ -116,8 +129,21 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
         public static KioskoSuperNOMINA.Core.ParametrosReporteDTO Parametros
         {
-            get { return _parametros; }
-            set { _parametros = value; }
+            get
+            {
+                var ctx = System.Web.HttpContext.Current;
+                if (ctx != null && ctx.Session != null)
+                    return ctx.Session["ImpresionParametros"] as KioskoSuperNOMINA.Core.ParametrosReporteDTO;
+                return _parametros;
+            }
+            set
+            {
+                var ctx = System.Web.HttpContext.Current;
+                if (ctx != null && ctx.Session != null)
+                    ctx.Session["ImpresionParametros"] = value;
+                else
+                    _parametros = value;
+            }
         }
 
         [SessionPerRequestFilter]

@@ -266,7 +266,7 @@ namespace KioskoSuperNOMINA.Web
             ds.AddAccessRule(new FileSystemAccessRule(user, 
                 FileSystemRights.FullControl, 
                 InheritanceFlags.None,
-                PropagationFlags.InheritOnly, 
+                PropagationFlags.None, 
                 AccessControlType.Allow));
             // Propaga
             // Add the FileSystemAccessRule to the security settings. 

@@ -193,7 +193,7 @@ namespace VelleLio.Base
                             break;
                             case "string":
                             case "String":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = (string)(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = (string)(\"" + dic.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
                             break;
                             case "dateTime":
                             case "DateTime":
@@ -252,7 +252,7 @@ namespace VelleLio.Base
                             break;
                             case "string":
                             case "String":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (string)(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (string)(\"" + dic.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
                             break;
                             case "DateTime":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");
@@ -303,7 +303,7 @@ namespace VelleLio.Base
 		                        break;
                             case "string":
                             case "String":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (string)(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (string)(\"" + dic.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
 		                        break;
                             case "DateTime":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");

@@ -263,6 +263,11 @@ namespace KioskoSuperNOMINA.Tests
             kiosko.Post("Control/GuardarEntidad", "entidad", "CausaBajaFiniquito",
                 "propiedades", "Id", "propiedades", "Clave", "propiedades", "Nombre", "valores", id.ToString(), "valores", clave.ToString(), "valores", marca + " Cambiada");
             Assert.Equal(1, Contar("Id = @p0 and Nombre = @p1", id, marca + " Cambiada"));
+
+            // A name with quotes and a backslash is stored as written.
+            kiosko.Post("Control/GuardarEntidad", "entidad", "CausaBajaFiniquito",
+                "propiedades", "Id", "propiedades", "Clave", "propiedades", "Nombre", "valores", id.ToString(), "valores", clave.ToString(), "valores", marca + " \"Voluntaria\" A\\B");
+            Assert.Equal(1, Contar("Id = @p0 and Nombre = @p1", id, marca + " \"Voluntaria\" A\\B"));
         }
 
         [Fact]

@@ -111,8 +111,8 @@ namespace KioskoSuperNOMINA.Web.Models
          while (esenteronumerico == true)
          {                
             i1++;
-            sUltimoNumero = SiSigue.Substring(SiSigue.Length - i1, i1);
-            esenteronumerico = int.TryParse(sUltimoNumero, out j1);
+            sUltimoNumero = i1 <= SiSigue.Length ? SiSigue.Substring(SiSigue.Length - i1, i1) : sUltimoNumero;
+            esenteronumerico = i1 <= SiSigue.Length && int.TryParse(sUltimoNumero, out j1);
             si = true;
          }
 
@@ -122,15 +122,15 @@ namespace KioskoSuperNOMINA.Web.Models
              int nuevonum = int.Parse(sUltimoNumero.ToString()) + 1;
              SiSigue = SiSigue.Substring(0, SiSigue.Length - i1 + 1) + nuevonum.ToString();
          }
-         else if (Convert.ToInt32(sUltimoNumero) != 90 && Convert.ToInt32(sUltimoNumero) != 122)
+         else if (Convert.ToInt32(sUltimoNumero[0]) != 90 && Convert.ToInt32(sUltimoNumero[0]) != 122)
          {
-             sSiguiente = Convert.ToString(Convert.ToInt32(sUltimoNumero) + 1);
+             sSiguiente = Convert.ToString(Convert.ToChar(Convert.ToInt32(sUltimoNumero[0]) + 1));
              SiSigue = SiSigue.Substring(0, SiSigue.Length - 1) + sSiguiente;
          }
          else 
          {
              sUltimoNumero = SiSigue.Substring(SiSigue.Length - 2, 1);
-             sSiguiente = Convert.ToString(Convert.ToInt32(sUltimoNumero) + 1);
+             sSiguiente = int.TryParse(sUltimoNumero, out j1) ? Convert.ToString(j1 + 1) : Convert.ToString(Convert.ToChar(Convert.ToInt32(sUltimoNumero[0]) + 1));
              SiSigue = SiSigue.Substring(0, SiSigue.Length - 2) + sSiguiente + 'A';
          }
 			return SiSigue;
@@ -522,7 +522,7 @@ namespace KioskoSuperNOMINA.Web.Models
 					break;
                  case "MovimientosInventarioFisico":
                     queryString = "from " + hql + " as entidad where entidad.EsAutomaticoGlobal = false and entidad.Empresa.Id=" + idEmpresa + " and entidad.Sucursal.Id=" + idSucursal
-                    + " from " + hql + " as entidad2) " +
+                    + " " +
                     "and entidad.Clave = (select max(entidad3.Clave) from " + hql + " as entidad3 where entidad3.Empresa.Id = entidad.Empresa.Id)";
                     break;
 				case "Cliente":
@@ -712,12 +712,12 @@ namespace KioskoSuperNOMINA.Web.Models
 
             if (hql == "CuentaContable" || hql == "ActivoFijo")
             {
-                strhql = strhql + " order by obj.Empresa.Id, obj.Sucursal.Id, obj.LineaImpresion, length(obj.LineaImpresion) " ;
+                strhql = strhql + (filtroOrderBy.Length > 0 ? "," : " order by") + " obj.Empresa.Id, obj.Sucursal.Id, obj.LineaImpresion, length(obj.LineaImpresion) " ;
             }
 
             if (hql == "CentroCosto" || hql == "Linea" || hql == "ConceptoGasto")
 			{
-				strhql = strhql + " order by obj.LineaImpresion, length(obj.LineaImpresion)";
+				strhql = strhql + (filtroOrderBy.Length > 0 ? "," : " order by") + " obj.LineaImpresion, length(obj.LineaImpresion)";
 			}
             return strhql;
         }
@@ -937,7 +937,7 @@ namespace KioskoSuperNOMINA.Web.Models
                     if (Convert.ToInt32(Pareja.Value) > 0)
                     {
                         Strbld3.Append(TiClaEnt + " ent = new " + TiClaEnt + "();\n ent = (" + TiClaEnt + ")NHibernateHelper.Instance.GetSessionFrom(\"" + sm.currentDataBase + "\")." +
-                            "CreateCriteria(Evaluador.ConvertStringToObject(\"" + TiClaEnt + "\").GetType()).Add(Expression.Eq(\"Id\", Convert.ToInt32(" + Pareja.Value.ToString() + "))).UniqueResult();\n");
+                            "CreateCriteria(Evaluador.ConvertStringToObject(\"" + TiClaEnt + "\").GetType()).Add(Expression.Eq(\"Id\", Convert.ToInt32(" + Convert.ToInt32(Pareja.Value).ToString() + "))).UniqueResult();\n");
                         break;
                     }
                     else
@@ -1209,7 +1209,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                 {
                                     if (result.PropertyType.Name == "String" || result.PropertyType.Name == "string")
                                     {
-                                        cr.Add(Restrictions.IsNull(list[0]));
+                                        cr.Add(Restrictions.Eq(list[0], list[1]));
                                     }
                                     else
                                     {
@@ -1465,7 +1465,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (string)(\"" + pareja.Value.ToString() + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (string)(\"" + pareja.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
                                                     break;
                                                 case "DateTime":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDateTime(" + pareja.Value.ToString() + ");\n");
@@ -1541,7 +1541,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (string)(\"" + pareja.Value.ToString() + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (string)(\"" + pareja.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
                                                     break;
                                                 case "DateTime":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDateTime(" + pareja.Value.ToString() + ");\n");

@@ -81,6 +81,10 @@ namespace KioskoSuperNOMINA.Web.Models
             Perfil perfil = new Perfil();
             IList<Menu> menus = servicioMenu.FindAll();
             perfil = _DAO.BuscarPerfilPorUsuario(idUsuario);
+            if (perfil == null)
+            {
+                return null;
+            }
 
             // Obtiene la información del menú a la que corresponde el menú
             foreach (PerfilMenu pm in perfil.Menus)

@@ -91,7 +91,7 @@ namespace KioskoSuperNOMINA.Web.Models
             Empresa empresa = _DAOEmpresa.FindAll()[0];
 
             // Stays empty if no CCDP_FMTO entry exists. The Split below then yields a single
-            // element, and prtFormat[1] throws.
+            // element, and the department uses the default format.
             string format = "";
 
             foreach (ConfiguracionEmpresa config in lconf)
@@ -130,7 +130,7 @@ namespace KioskoSuperNOMINA.Web.Models
                 recibo.Empleado.CentroCosto = new CentroCosto { Clave = recibo.Empleado.CentroCostoClave.ToString(FormatoDepartamento(prtFormat[0])) };
                 // The department key is the formatted cost centre, a space, then the formatted
                 // department. The lookup on the next lines depends on this exact shape.
-                recibo.Empleado.Departamento = new Departamento { Clave = recibo.Empleado.CentroCosto.Clave + " " + recibo.Empleado.DepartamentoClave.ToString(FormatoDepartamento(prtFormat[1])) };
+                recibo.Empleado.Departamento = new Departamento { Clave = recibo.Empleado.CentroCosto.Clave + " " + recibo.Empleado.DepartamentoClave.ToString(FormatoDepartamento(prtFormat.Length > 1 ? prtFormat[1] : "")) };
 
                 // These lookups replace the placeholder objects built above, which were only used
                 // to compose the keys.

@@ -172,7 +172,7 @@ namespace KioskoSuperNOMINA.Web.Models
             StreamReader rd = new StreamReader(ruta);
 
             string strcontenido = EncryptionHelper.Base64Decode(rd.ReadToEnd());
-            XmlReader configReader = XmlReader.Create(new MemoryStream(Encoding.Default.GetBytes(strcontenido)));
+            XmlReader configReader = XmlReader.Create(new MemoryStream(Encoding.UTF8.GetBytes(strcontenido)));
 
             xmlDoc.Load(configReader);
             rd.Close();

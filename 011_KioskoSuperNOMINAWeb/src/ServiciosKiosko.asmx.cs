@@ -40,16 +40,13 @@ namespace KioskoSuperNOMINA.Web
                     // Spaces are stripped before decoding. An odd digit count or a non-hex pair
                     // throws, and the caller receives the exception message.
                     var myResult = writeByteArrayToFile(StringToByteArray(zipAlmacen.Replace(" ", "")), carpetaTemp + nombreAchivoZip);
-                    if (limpiarAlmacen)
+                    if (!myResult)
                     {
-                        // Directory.Delete throws if Almacen does not exist, so clearing requires
-                        // the folder to be present.
-                        System.IO.Directory.Delete(carpetaAlmacen, true); //Eliminando recursivamente 
-                        System.IO.Directory.CreateDirectory(carpetaAlmacen);
+                        throw new IOException("No se pudo guardar el archivo: " + carpetaTemp + nombreAchivoZip);
                     }
                     Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile(carpetaTemp + nombreAchivoZip);
                     // Every entry is checked before anything is extracted, so one bad path aborts
-                    // the whole archive. If the store was cleared above, it stays empty.
+                    // the whole archive. The store is only cleared after this check passes.
                     foreach (Ionic.Zip.ZipEntry entrada in zip)
                     {
                         if (!RutaDentroDeCarpeta(carpetaAlmacen, Path.Combine(carpetaAlmacen, entrada.FileName)))
@@ -57,6 +54,13 @@ namespace KioskoSuperNOMINA.Web
                             zip.Dispose();
                             throw new InvalidOperationException("El archivo contiene una ruta no válida: " + entrada.FileName);
                         }
+                    }
+                    if (limpiarAlmacen)
+                    {
+                        // Directory.Delete throws if Almacen does not exist, so clearing requires
+                        // the folder to be present.
+                        System.IO.Directory.Delete(carpetaAlmacen, true); //Eliminando recursivamente 
+                        System.IO.Directory.CreateDirectory(carpetaAlmacen);
                     }
                     // Files that already exist in the store are replaced. Files not in the archive
                     // are kept unless the store was cleared.
@@ -105,11 +109,12 @@ namespace KioskoSuperNOMINA.Web
                     {
                         throw new ArgumentException("Nombre de reporte no válido: " + nombreReporte);
                     }
+                    byte[] datosReporte = StringToByteArray(archivoRPX.Replace(" ", ""));
                     if (System.IO.File.Exists(rutaArchivos + nombreReporte))
                     {
                         System.IO.File.Delete(rutaArchivos + nombreReporte);
                     }
-                    var myResult = writeByteArrayToFile(StringToByteArray(archivoRPX.Replace(" ", "")), rutaArchivos + nombreReporte);
+                    var myResult = writeByteArrayToFile(datosReporte, rutaArchivos + nombreReporte);
                     resultado = true;
 
                     //Eliminar carpeta temp

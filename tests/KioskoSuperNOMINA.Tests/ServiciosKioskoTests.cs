@@ -81,6 +81,11 @@ namespace KioskoSuperNOMINA.Tests
                 using (var zip = ZipFile.OpenRead(archivo))
                     Assert.Equal("x.pdf", zip.Entries.Single().FullName);
 
+                // A damaged archive is refused before the store is cleared, so what it held stays.
+                Assert.StartsWith("False|",
+                    Soap("ActualizarAlmacen", "usuario", Usuario, "password", Contrasena, "zipAlmacen", Hex(Encoding.UTF8.GetBytes("no es un zip")), "limpiarAlmacen", "true"));
+                Assert.True(File.Exists(archivo));
+
                 // An entry that would land outside the store refuses the whole archive.
                 string fuera = Path.Combine(Kiosko.RaizWeb, nombre);
                 Assert.StartsWith("False|El archivo contiene una ruta no válida: ../" + nombre,
@@ -108,6 +113,11 @@ namespace KioskoSuperNOMINA.Tests
 
                 Assert.Equal("True|Guardado Exitoso! " + nombre + ".rpx guardado.",
                     Soap("ActualizarReporteRecibo", "usuario", Usuario, "password", Contrasena, "archivoRPX", hex, "nombreReporte", nombre));
+                Assert.Equal(rpx, File.ReadAllText(archivo));
+
+                // A template that is not hexadecimal is refused and the saved one stays.
+                Assert.StartsWith("False|",
+                    Soap("ActualizarReporteRecibo", "usuario", Usuario, "password", Contrasena, "archivoRPX", "no es hexadecimal", "nombreReporte", nombre));
                 Assert.Equal(rpx, File.ReadAllText(archivo));
             }
             finally

@@ -28,6 +28,9 @@ using HmacSha1=VelleLio.Base.Utils.HmacSha1;
 
 namespace VelleLio.Infraestructure.Services
 {
+    /// <summary>
+    /// Clase que contiene los metodos del core de comprobante fiscales
+    /// </summary>
     public partial class ServiciosCFD : IServiciosCFD
     {
         private readonly SqlTransaction _sqlTrans;

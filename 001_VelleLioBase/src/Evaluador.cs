@@ -33,7 +33,7 @@ namespace VelleLio.Base
         public static object Eval(string sExpression)
         {
             string path = AppDomain.CurrentDomain.BaseDirectory;
-            CSharpCodeProvider foo = new CSharpCodeProvider();
+            CSharpCodeProvider proveedor = new CSharpCodeProvider();
             CompilerParameters cp = new CompilerParameters();
 
             SessionManager sm = new SessionManager();
@@ -74,7 +74,7 @@ namespace VelleLio.Base
             src.Append("} \n");
             src.Append("}\n");
 
-            CompilerResults cr = foo.CompileAssemblyFromSource(cp, new String[] { src.ToString() });
+            CompilerResults cr = proveedor.CompileAssemblyFromSource(cp, new String[] { src.ToString() });
             
 			Assembly a = cr.CompiledAssembly;
             Object o = a.CreateInstance("CSCodeEvaler.CSCodeEvaler");
@@ -94,7 +94,7 @@ namespace VelleLio.Base
             SessionManager sm = new SessionManager();
 
             string path = AppDomain.CurrentDomain.BaseDirectory;
-            CSharpCodeProvider foo = new CSharpCodeProvider();
+            CSharpCodeProvider proveedor = new CSharpCodeProvider();
             CompilerParameters cp = new CompilerParameters();
 
             string AssemblyDescription = sm.AssemblyDescription.ToString();
@@ -138,7 +138,7 @@ namespace VelleLio.Base
             src.Append("} \n");
             src.Append("}\n");
 
-            CompilerResults cr = foo.CompileAssemblyFromSource(cp, new String[] { src.ToString() });
+            CompilerResults cr = proveedor.CompileAssemblyFromSource(cp, new String[] { src.ToString() });
 
             Assembly a = cr.CompiledAssembly;
             Object o = a.CreateInstance("CSCodeEvaler.CSCodeEvaler");

@@ -28,32 +28,32 @@ namespace VelleLio.Base.ActionFilters
             {
                 if (!EsDemo)
                 {
-                    var databse = sm.currentDataBase;
-                    if (!string.IsNullOrEmpty(databse))
+                    var baseDatos = sm.currentDataBase;
+                    if (!string.IsNullOrEmpty(baseDatos))
                     {
-                        var sesionner = CurrentSessionContext.Unbind(NHibernateHelper.Instance.GetSessionFrom(databse).SessionFactory);
+                        var sesion = CurrentSessionContext.Unbind(NHibernateHelper.Instance.GetSessionFrom(baseDatos).SessionFactory);
 
-                        if (sesionner != null)
+                        if (sesion != null)
                         {
                             try
                             {
-                                if (sesionner.Transaction.IsActive)
+                                if (sesion.Transaction.IsActive)
                                 {
-                                    NHibernateHelper.Instance.CommitTransactionOn(databse);
+                                    NHibernateHelper.Instance.CommitTransactionOn(baseDatos);
                                 }
                             }
                             catch (Exception ex)
                             {
-                                ILog _logger = LogManager.GetLogger(databse);
+                                ILog _logger = LogManager.GetLogger(baseDatos);
 
                                 _logger.Error(ex.StackTrace);
-                                NHibernateHelper.Instance.RollbackTransactionOn(databse);
+                                NHibernateHelper.Instance.RollbackTransactionOn(baseDatos);
                                 throw;
                             }
                         }
                         else
                         {
-                            NHibernateHelper.Instance.RollbackTransactionOn(databse);
+                            NHibernateHelper.Instance.RollbackTransactionOn(baseDatos);
                         }
                     }
                 }

@@ -59,7 +59,7 @@ namespace VelleLio.Infraestructure.Services
             string NumEmpleado = "";
             decimal sueldobase = 0;
 
-            XmlNode Comprobanete = Documento.SelectSingleNode("*[local-name()='Comprobante']");
+            XmlNode nodoComprobante = Documento.SelectSingleNode("*[local-name()='Comprobante']");
             XmlNodeList Nodes = Documento.SelectNodes("*[local-name()='Comprobante']/*[local-name()='Complemento']/*[local-name()='Nomina']");
 
             foreach (XmlNode Nodo in Nodes)
@@ -184,30 +184,30 @@ namespace VelleLio.Infraestructure.Services
                 recibo = item;
                 recibo.Curp = CURP;
                 recibo.NumEmpleado = NumEmpleado;
-                recibo.CertificadoSAT = Comprobanete.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["noCertificadoSAT"].Value;
-                recibo.CertificadoEmisor = Comprobanete.Attributes["noCertificado"].Value;
-                recibo.EmisorNombre = Comprobanete.SelectSingleNode("*[local-name()='Emisor']").Attributes["nombre"].Value;
-                recibo.EmisorRegimen = Comprobanete.SelectSingleNode("*[local-name()='Emisor']/*[local-name()='RegimenFiscal']").Attributes["Regimen"].Value;
-                recibo.EmisorRFC = Comprobanete.SelectSingleNode("*[local-name()='Emisor']").Attributes["rfc"].Value;
-                recibo.FechaEmision = Comprobanete.Attributes["fecha"].Value;
-                recibo.Folio = Comprobanete.Attributes["folio"] != null ? Comprobanete.Attributes["folio"].Value : "";
-                recibo.LugarExpedicion = Comprobanete.Attributes["LugarExpedicion"].Value;
-                recibo.MetodoDePago = Comprobanete.Attributes["metodoDePago"].Value;
+                recibo.CertificadoSAT = nodoComprobante.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["noCertificadoSAT"].Value;
+                recibo.CertificadoEmisor = nodoComprobante.Attributes["noCertificado"].Value;
+                recibo.EmisorNombre = nodoComprobante.SelectSingleNode("*[local-name()='Emisor']").Attributes["nombre"].Value;
+                recibo.EmisorRegimen = nodoComprobante.SelectSingleNode("*[local-name()='Emisor']/*[local-name()='RegimenFiscal']").Attributes["Regimen"].Value;
+                recibo.EmisorRFC = nodoComprobante.SelectSingleNode("*[local-name()='Emisor']").Attributes["rfc"].Value;
+                recibo.FechaEmision = nodoComprobante.Attributes["fecha"].Value;
+                recibo.Folio = nodoComprobante.Attributes["folio"] != null ? nodoComprobante.Attributes["folio"].Value : "";
+                recibo.LugarExpedicion = nodoComprobante.Attributes["LugarExpedicion"].Value;
+                recibo.MetodoDePago = nodoComprobante.Attributes["metodoDePago"].Value;
                 recibo.Periodo = "";
-                recibo.FechaCertificacion = Comprobanete.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["FechaTimbrado"].Value;
-                recibo.SelloEmisor = Comprobanete.Attributes["sello"].Value;
-                recibo.SelloSAT = Comprobanete.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["selloSAT"].Value;
-                recibo.ReceptorNombre = Comprobanete.SelectSingleNode("*[local-name()='Receptor']").Attributes["nombre"].Value;
-                recibo.RfcReceptor = Comprobanete.SelectSingleNode("*[local-name()='Receptor']").Attributes["rfc"].Value;
+                recibo.FechaCertificacion = nodoComprobante.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["FechaTimbrado"].Value;
+                recibo.SelloEmisor = nodoComprobante.Attributes["sello"].Value;
+                recibo.SelloSAT = nodoComprobante.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["selloSAT"].Value;
+                recibo.ReceptorNombre = nodoComprobante.SelectSingleNode("*[local-name()='Receptor']").Attributes["nombre"].Value;
+                recibo.RfcReceptor = nodoComprobante.SelectSingleNode("*[local-name()='Receptor']").Attributes["rfc"].Value;
                 recibo.SueldoBase = sueldobase.ToString("#,##0.00");
-                recibo.Uuid = Comprobanete.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["UUID"].Value;
-                recibo.TotalPagado = decimal.Parse(Comprobanete.Attributes["total"].Value);
+                recibo.Uuid = nodoComprobante.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").Attributes["UUID"].Value;
+                recibo.TotalPagado = decimal.Parse(nodoComprobante.Attributes["total"].Value);
                 recibo.TotalLetra = new ConvertirImporteALetras().Espanol( recibo.TotalPagado);
 
 
                 string cadenaOriginal ="";
                 DateTime? fechaCertificacionSAT = null;
-                ComprobanteFiscalBase.GenerarCadenaOriginal(Comprobanete.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").OuterXml, ref cadenaOriginal,
+                ComprobanteFiscalBase.GenerarCadenaOriginal(nodoComprobante.SelectSingleNode("*[local-name()='Complemento']/*[local-name()='TimbreFiscalDigital']").OuterXml, ref cadenaOriginal,
                                                             ref fechaCertificacionSAT, EnumTipoComprobanteEmitir.Nomina, true);
               
                 recibo.CadenaOriginal = cadenaOriginal;

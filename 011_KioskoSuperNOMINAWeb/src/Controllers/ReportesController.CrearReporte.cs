@@ -240,17 +240,13 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
                         }
 
-                        object asd = null;
                         if (Session["ImpresionListObject"] != null)
                         {
-                            asd = (object)Session["ImpresionListObject"];
-                            ListObject = asd;
+                            ListObject = Session["ImpresionListObject"];
                         }
-                        IList<object> RList = null;
                         if (Session["ImpresionObjetos"] != null)
                         {
-                            RList = (IList<object>)Session["ImpresionObjetos"];
-                            Objetos = RList;
+                            Objetos = (IList<object>)Session["ImpresionObjetos"];
                         }
 
 

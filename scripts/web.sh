@@ -4,7 +4,7 @@
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN="$ROOT/.run"
-WEBROOT="$ROOT/011_KioskoSuperNOMINAWeb/src"
+WEBROOT="$ROOT/KioskoSuperNOMINA.Web/src"
 WEB_PORT=${WEB_PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
 mkdir -p "$RUN"

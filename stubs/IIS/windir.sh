@@ -2,7 +2,7 @@
 # Lays out a fake %windir% folder holding what IIS and Windows give the installer helpers
 # (IIS is not rebuilt):
 #   System32/inetsrv/MetaBase.xml                  IIS 6 metabase with one IIsMimeMap (read and
-#                                                  written by 004_UpdateMimetype)
+#                                                  written by UpdateMimetype)
 #   System32/inetsrv/config/applicationHost.config IIS 7+ pools and sites (read by the
 #                                                  Microsoft.Web.Administration stand-in, Installer1)
 #   System32/iisreset                              the iisreset stand-in (run by "cmd /c iisreset")
@@ -10,9 +10,9 @@
 # Usage: stubs/IIS/windir.sh <folder>   (existing files in <folder> are overwritten)
 # Prints the environment to run the helpers with; for example:
 #   eval "$(stubs/IIS/windir.sh /tmp/win)"
-#   mono 004_UpdateMimetype/bin/Debug/net48/UpdateMimetype.exe
-#   mono 005_AfeterRegisterFWIIS/bin/Debug/net48/AfeterRegisterFWIIS.exe
-#   cd 011_KioskoSuperNOMINAWeb/src/bin && HOME=/tmp/h mono $IIS/InstallUtil/bin/Debug/net48/InstallUtil.exe \
+#   mono UpdateMimetype/bin/Debug/net48/UpdateMimetype.exe
+#   mono AfeterRegisterFWIIS/bin/Debug/net48/AfeterRegisterFWIIS.exe
+#   cd KioskoSuperNOMINA.Web/src/bin && HOME=/tmp/h mono $IIS/InstallUtil/bin/Debug/net48/InstallUtil.exe \
 #       '/TDIR=/tmp/app//' /VDIR=KioskoSuperNOMINA KioskoSuperNOMINA.Web.dll
 set -euo pipefail
 [ $# -eq 1 ] || { echo "usage: $0 <folder>" >&2; exit 2; }

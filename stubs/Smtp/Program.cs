@@ -1,6 +1,6 @@
 // Stand-in for the SMTP server the kiosk mails through (its SMTP settings: server, port, user,
 // password, SSL). Written from the caller, System.Net.Mail.SmtpClient on Mono as used by
-// 001_VelleLioBase/src/Utils/CorreoElectronico.cs: EHLO/HELO, AUTH LOGIN or PLAIN (any user and
+// VelleLio.Base/src/Utils/CorreoElectronico.cs: EHLO/HELO, AUTH LOGIN or PLAIN (any user and
 // password is accepted), MAIL FROM, RCPT TO (several), DATA (dot-unstuffed), RSET, NOOP, QUIT.
 // No TLS: EHLO does not offer STARTTLS.
 // Each message is stored as <mail dir>/<yyyyMMdd-HHmmss-fff>-<n>.eml: the message as received,

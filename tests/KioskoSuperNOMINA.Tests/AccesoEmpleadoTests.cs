@@ -305,13 +305,13 @@ namespace KioskoSuperNOMINA.Tests
             return kiosko.Post("Home/LoginUsuario", "clave", clave.ToString(), "password", password);
         }
 
-        /// <summary>The 010 Usuario of the login screens, as the client's DataContractJsonSerializer writes it.</summary>
+        /// <summary>The client's Usuario (KioskoSuperNOMINA.UI.Core) of the login screens, as the client's DataContractJsonSerializer writes it.</summary>
         private static string Credenciales(int clave, string password)
         {
             return "{\"Clave\":" + clave + ",\"Id\":0,\"Password\":\"" + password + "\",\"EsSupervisor\":false}";
         }
 
-        /// <summary>The 010 Empleado of PopupNuevoUsuario: one of the two dates, as a date and as yyyyMMdd.</summary>
+        /// <summary>The client's Empleado (KioskoSuperNOMINA.UI.Core) of PopupNuevoUsuario: one of the two dates, as a date and as yyyyMMdd.</summary>
         private static string EmpleadoCliente(int clave, string estado, DateTime? nacimiento = null, DateTime? alta = null)
         {
             return "{\"Clave\":" + clave + ",\"EstadoNacimientoClave\":\"" + estado + "\","

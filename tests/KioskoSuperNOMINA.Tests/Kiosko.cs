@@ -15,7 +15,7 @@ namespace KioskoSuperNOMINA.Tests
     {
         public static readonly string Url = Environment.GetEnvironmentVariable("KIOSKO_URL") ?? "http://127.0.0.1:8080/";
 
-        /// <summary>The web root of the program (011_KioskoSuperNOMINAWeb/src), found from the test's folder.</summary>
+        /// <summary>The web root of the program (KioskoSuperNOMINA.Web/src), found from the test's folder.</summary>
         public static readonly string RaizWeb = BuscarRaiz();
 
         private readonly HttpClient _cliente;
@@ -87,7 +87,7 @@ namespace KioskoSuperNOMINA.Tests
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
                 if (File.Exists(Path.Combine(dir.FullName, "KioskoSuperNOMINA.sln")))
-                    return Path.Combine(dir.FullName, "011_KioskoSuperNOMINAWeb", "src");
+                    return Path.Combine(dir.FullName, "KioskoSuperNOMINA.Web", "src");
             throw new DirectoryNotFoundException("No se encontró la raíz del proyecto.");
         }
 

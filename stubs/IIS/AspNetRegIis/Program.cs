@@ -1,6 +1,6 @@
 // Stand-in for %windir%\Microsoft.NET\Framework[64]\v4.0.30319\aspnet_regiis.exe, the tool that
 // registers ASP.NET 4 with IIS (IIS is not rebuilt). Written from its caller,
-// 005_AfeterRegisterFWIIS, which runs it with "-i" and prints what it writes.
+// AfeterRegisterFWIIS, which runs it with "-i" and prints what it writes.
 // Every call is recorded as one line in %windir%\aspnet_regiis.log. "-i" also adds the application
 // pools that registering ASP.NET 4 creates on IIS 7+ ("ASP.NET v4.0", "ASP.NET v4.0 Classic") to
 // %windir%\System32\inetsrv\config\applicationHost.config when that file exists (the pools

@@ -977,11 +977,6 @@ namespace KioskoSuperNOMINA.Data
             return texto.Length > 0 && texto.All(c => char.IsLetterOrDigit(c) || c == '.' || c == '_');
         }
 
-        private static string LiteralCadena(object valor)
-        {
-            return "@\"" + valor.ToString().Replace("\"", "\"\"") + "\"";
-        }
-
         /// <summary>
         /// titulo: RellenaCeros
         /// descripcion: Función para rellenar de ceros la clave de la entidad,
@@ -1065,7 +1060,7 @@ namespace KioskoSuperNOMINA.Data
                                         if(propiedadPropiedad.PropertyType.IsEnum)
                                         {
                                             objPropiedad.Append("Enum PropertyEnumerator = (Enum)(Evaluador.ConvertStringToObject(\"" + subPropiedad.GetValue(1).ToString() + "\"));\n");
-                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), " + LiteralCadena(entry.Value) + ");\n");
+                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), " + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                             objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (" + subPropiedad.GetValue(x + 1).ToString() + ")k" + counter + "; \n");
                                         }
                                         else
@@ -1073,41 +1068,41 @@ namespace KioskoSuperNOMINA.Data
                                             switch (propiedadPropiedad.PropertyType.Name)
                                             {
                                                 case "char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int32":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int16":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt16(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt16(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int64":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int":
                                                 case "int":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Float":
                                                 case "float":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToSingle(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                                 case "Long":
                                                 case "long":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (string)(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (string)(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDateTime(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "decimal":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDecimal(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break; 
                                             }
 
@@ -1140,7 +1135,7 @@ namespace KioskoSuperNOMINA.Data
                                         if (propiedadPropiedad.PropertyType.IsEnum)
                                         {
                                             objPropiedad.Append("Enum PropertyEnumerator = (Enum)(Evaluador.ConvertStringToObject(\"" + subPropiedad.GetValue(1).ToString() + "\"));\n");
-                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), " + LiteralCadena(entry.Value) + ");\n");
+                                            objPropiedad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator.GetType(), " + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                             objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = (" + subPropiedad.GetValue(x + 1).ToString() + ")k" + counter + "; \n");
                                         }
                                         else
@@ -1148,41 +1143,41 @@ namespace KioskoSuperNOMINA.Data
                                             switch (propiedadPropiedad.PropertyType.Name)
                                             {
                                                 case "char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Char":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int32":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int16":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt16(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt16(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int64":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Int":
                                                 case "int":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "Float":
                                                 case "float":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToSingle(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                                 case "Long":
                                                 case "long":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (string)(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = (string)(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDateTime(" + LiteralCadena(entry.Value) + ");\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
                                                 case "decimal":
-                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDecimal(" + LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
+                                                    objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                             }
 
@@ -1210,7 +1205,7 @@ namespace KioskoSuperNOMINA.Data
                     {
                         StringBuilder objEntidad = new StringBuilder();
                         objEntidad.Append("\nEnum PropertyEnumerator" + counter.ToString() + " = (Enum)(Evaluador.ConvertStringToObject(\"" + propiedadPropiedad.PropertyType.Name.ToString() + "\"));\n");
-                        objEntidad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator" + counter.ToString() + ".GetType(), " + LiteralCadena(entry.Value) + ");\n");
+                        objEntidad.Append("object k" + counter + " = Enum.Parse(PropertyEnumerator" + counter.ToString() + ".GetType(), " + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                         objEntidad.Append("ent." + entry.Key.ToString() + " = (" + propiedadPropiedad.PropertyType.Name.ToString() + ")k" + counter + "; \n");
                         asignaciones.Append(objEntidad.ToString());
                     }

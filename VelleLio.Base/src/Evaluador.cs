@@ -153,6 +153,15 @@ namespace VelleLio.Base
             return s;
         }
 
+        /// <summary>
+        /// The value as a C# verbatim string literal for the code Eval compiles, with its quotes doubled, so
+        /// any text comes back as written.
+        /// </summary>
+        public static string LiteralCadena(object valor)
+        {
+            return "@\"" + valor.ToString().Replace("\"", "\"\"") + "\"";
+        }
+
         public static string AsignarPropiedadPorTipo(Array props,PropertyInfo p,int pr,System.Collections.DictionaryEntry dic,int x,int nivel)
         {
             StringBuilder build = new StringBuilder();
@@ -193,7 +202,7 @@ namespace VelleLio.Base
                             break;
                             case "string":
                             case "String":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = (string)(\"" + dic.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = (string)(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "dateTime":
                             case "DateTime":
@@ -252,7 +261,7 @@ namespace VelleLio.Base
                             break;
                             case "string":
                             case "String":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (string)(\"" + dic.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (string)(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "DateTime":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");
@@ -303,7 +312,7 @@ namespace VelleLio.Base
 		                        break;
                             case "string":
                             case "String":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (string)(\"" + dic.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (string)(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "DateTime":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");

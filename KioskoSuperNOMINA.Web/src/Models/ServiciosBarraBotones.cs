@@ -1465,7 +1465,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (string)(\"" + pareja.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (string)(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDateTime(" + pareja.Value.ToString() + ");\n");
@@ -1541,7 +1541,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                     break;
                                                 case "string":
                                                 case "String":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (string)(\"" + pareja.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (string)(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDateTime(" + pareja.Value.ToString() + ");\n");

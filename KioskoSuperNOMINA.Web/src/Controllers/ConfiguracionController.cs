@@ -1791,7 +1791,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList<HistoricoNominaDTO> lstobj = _SvRelacionNomina.ObtenerRelacionNomina(hql);
             ReportesController.ListObject = lstobj;
             ReportesController.Parametros = _parametrosReporte;
-            Session.Add("ImpresionParametros", _parametrosReporte);
 
             return new JsonDataResult("{success:true}");
         }
@@ -1815,7 +1814,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList<SolicitudVacacion> lstobj = _SvSolicitudVacacion.FindByQueryFiltered(hql);
             ReportesController.ListObject = lstobj;
             ReportesController.Parametros = _parametrosReporte;
-            Session.Add("ImpresionParametros", _parametrosReporte);
 
             return new JsonDataResult("{success:true}");
         }
@@ -1839,7 +1837,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList<EmpleadosMovimientosVAC> listadoRep = _SvVacacionesControl.FindByQueryFiltered(hql);
             ReportesController.ListObject = listadoRep;
             ReportesController.Parametros = _parametrosReporte;
-            Session.Add("ImpresionParametros", _parametrosReporte);
 
             return new JsonDataResult("{success:true}");
         }
@@ -1865,7 +1862,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList<HistoricoNominaDTO> lstobj = _SvRelacionNomina.ObtenerRelacionNomina(hql);
             ReportesController.ListObject = lstobj;
             ReportesController.Parametros = _parametrosReporte;
-            Session.Add("ImpresionParametros", _parametrosReporte);
 
             return new JsonDataResult("{success:true}");
         }
@@ -1896,7 +1892,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             _parametrosReporte.ExtraParams = sCve + "|" + sDesc;
             ReportesController.ListObject = lstobj;
             ReportesController.Parametros = _parametrosReporte;
-            Session.Add("ImpresionParametros", _parametrosReporte);
 
             return new JsonDataResult("{success:true}");
         }
@@ -1920,7 +1915,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             IList<Empleado> lstobj = _SvEmpleado.AntiguedadEmpleados(hql);
             ReportesController.ListObject = lstobj;
             ReportesController.Parametros = _parametrosReporte;
-            Session.Add("ImpresionParametros", _parametrosReporte);
 
             return new JsonDataResult("{success:true}");
         }

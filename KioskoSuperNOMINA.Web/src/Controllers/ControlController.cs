@@ -376,7 +376,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             parametrosReporte.NumeroCeros = "0";
             parametrosReporte.OcultarEncabezados = false;
             ReportesController.Parametros = parametrosReporte;
-            this.Session.Add("ImpresionParametros", parametrosReporte);
 
             this.Session.Add("ImpresionListObject", servicios.ObtenerPaises().OrderBy(p => p.Clave).Select(p => (object)new object[] { p.Clave, p.Nombre }).ToList());
             
@@ -498,7 +497,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
             parametrosReporte.NumeroCeros = "2";
             parametrosReporte.OcultarEncabezados = false;
             ReportesController.Parametros = parametrosReporte;
-            this.Session.Add("ImpresionParametros", parametrosReporte);
 
             this.Session.Add("ImpresionListObject", servicios.ObtenerEstados(idPais).OrderBy(p => p.ClaveNumero).Select(p => (object)new object[] { p.ClaveNumero, p.Nombre }).ToList());
 

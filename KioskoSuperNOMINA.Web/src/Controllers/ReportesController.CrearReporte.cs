@@ -225,11 +225,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
                         {
                             _session = NHibernateHelper.Instance.GetSessionFrom(sm.currentDataBase.ToString());
                         }
-                        if (Session["ImpresionParametros"] != null)
-                        {
-                            Parametros = (ParametrosReporteDTO)Session["ImpresionParametros"];
-                        }
-
                         parameter3 = new Parameter();
                         parameter3.Key = "Rango";
                         parameter3.Value = Parametros.Rango;
@@ -240,10 +235,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
                         }
 
-                        if (Session["ImpresionListObject"] != null)
-                        {
-                            ListObject = Session["ImpresionListObject"];
-                        }
                         if (Session["ImpresionObjetos"] != null)
                         {
                             Objetos = (IList<object>)Session["ImpresionObjetos"];
@@ -260,7 +251,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
                                 string finalQuery = Parametros.Hql.Replace("\\", "");                                
                                 var query = _session.CreateQuery(finalQuery);
                                 ListObject = query.List<object>();
-                                Session.Add("ImpresionListObject", ListObject);
                                 ViewData["HasRecords"] = ListObject.Count  > 0;
 
 

@@ -80,24 +80,15 @@ namespace KioskoSuperNOMINA.Web.Controllers
                 EtiquetaTotales = EncryptionHelper.Base64Decode(etiquetaTotales == null ? "" : etiquetaTotales),
                 WhereRPX = EncryptionHelper.Base64Decode(whereRPX == null ? "" : whereRPX)
             };
-
-            Session.Add("ImpresionParametros", Parametros);
         }
 
         public static dynamic ListObject
         {
-            get
-            {
-                var ctx = System.Web.HttpContext.Current;
-                if (ctx != null && ctx.Session != null)
-                    return ctx.Session["ImpresionListObject"];
-                return _listObject;
-            }
+            get { return SesionActual != null ? SesionActual["ImpresionListObject"] : _listObject; }
             set
             {
-                var ctx = System.Web.HttpContext.Current;
-                if (ctx != null && ctx.Session != null)
-                    ctx.Session["ImpresionListObject"] = value;
+                if (SesionActual != null)
+                    SesionActual["ImpresionListObject"] = value;
                 else
                     _listObject = value;
             }
@@ -129,21 +120,21 @@ namespace KioskoSuperNOMINA.Web.Controllers
 
         public static KioskoSuperNOMINA.Core.ParametrosReporteDTO Parametros
         {
-            get
-            {
-                var ctx = System.Web.HttpContext.Current;
-                if (ctx != null && ctx.Session != null)
-                    return ctx.Session["ImpresionParametros"] as KioskoSuperNOMINA.Core.ParametrosReporteDTO;
-                return _parametros;
-            }
+            get { return SesionActual != null ? SesionActual["ImpresionParametros"] as KioskoSuperNOMINA.Core.ParametrosReporteDTO : _parametros; }
             set
             {
-                var ctx = System.Web.HttpContext.Current;
-                if (ctx != null && ctx.Session != null)
-                    ctx.Session["ImpresionParametros"] = value;
+                if (SesionActual != null)
+                    SesionActual["ImpresionParametros"] = value;
                 else
                     _parametros = value;
             }
+        }
+
+        /// <summary>The session of the request being served, where each user's report parameters and rows
+        /// are kept; null outside a request.</summary>
+        private static System.Web.SessionState.HttpSessionState SesionActual
+        {
+            get { return System.Web.HttpContext.Current != null ? System.Web.HttpContext.Current.Session : null; }
         }
 
         [SessionPerRequestFilter]

@@ -174,31 +174,31 @@ namespace VelleLio.Base
                         switch (p.PropertyType.Name)
                         {
                             case "char":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToChar(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToChar(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Char":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToChar(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToChar(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int32":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt32(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt32(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int16":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt16(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt16(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int64":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt64(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt64(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int":
                             case "int":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = (int)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt32(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Float":
                             case "float":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = (float)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToSingle(" + LiteralCadena(dic.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                             break;
                             case "Long":
                             case "long":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = (long)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt64(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "string":
                             case "String":
@@ -206,17 +206,17 @@ namespace VelleLio.Base
                             break;
                             case "dateTime":
                             case "DateTime":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToDateTime(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Decimal":
                             case "decimal":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToDecimal(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToDecimal(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "boolean":
                             case "Boolean":
                             case "Bool":
                             case "bool":
-                                build.Append("ent." + props.GetValue(x).ToString() + " = " + dic.Value.ToString() + "; \n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToBoolean(" + LiteralCadena(dic.Value) + "); \n");
                             break;
                             default:
                             break;
@@ -225,7 +225,7 @@ namespace VelleLio.Base
                         // PROCESAR PROPIEDADES NULABLE
                         if (p.PropertyType.Name.Length > 8)
                             if (p.PropertyType.Name.Substring(0, 8) == "Nullable")
-                                build.Append("ent." + props.GetValue(x).ToString() + " = " + ((dic.Value.ToString() == "") ? "(int)\"0\"" : dic.Value.ToString()) + ";\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToInt32(" + ((dic.Value.ToString() == "") ? "\"0\"" : LiteralCadena(dic.Value)) + ");\n");
 	        	        break;
 		        case 1:
                         
@@ -233,41 +233,41 @@ namespace VelleLio.Base
                         switch (p.PropertyType.Name)
                         {
                             case "char":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToChar(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToChar(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Char":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToChar(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToChar(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int32":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt32(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt32(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int16":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt16(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt16(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int64":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt64(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt64(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Int":
                             case "int":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (int)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt32(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "Float":
                             case "float":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (float)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToSingle(" + LiteralCadena(dic.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                             break;
                             case "Long":
                             case "long":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (long)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt64(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "string":
                             case "String":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = (string)(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "DateTime":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDateTime(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             case "decimal":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDecimal(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDecimal(" + LiteralCadena(dic.Value) + ");\n");
                             break;
                             default:
                             break;
@@ -276,7 +276,7 @@ namespace VelleLio.Base
                         // PROCESAR PROPIEDADES NULABLE
                         if (p.PropertyType.Name.Length > 8)
                             if (p.PropertyType.Name.Substring(0, 8) == "Nullable")
-                                build.Append("ent." + props.GetValue(x).ToString() + "." + props.GetValue(1).ToString() + " = " + ((dic.Value.ToString() == "") ? "(int)\"0\"" : dic.Value.ToString()) + ";\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToInt32(" + ((dic.Value.ToString() == "") ? "\"0\"" : LiteralCadena(dic.Value)) + ");\n");
 
 		        	break;
                 case 2:
@@ -284,41 +284,41 @@ namespace VelleLio.Base
                     switch (p.PropertyType.Name)
                     {
                             case "char":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToChar(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToChar(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "Char":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToChar(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToChar(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "Int32":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt32(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt32(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "Int16":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt16(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt16(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "Int64":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt64(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt64(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "Int":
                             case "int":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (int)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt32(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "Float":
                             case "float":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (float)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToSingle(" + LiteralCadena(dic.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
 		                        break;
                             case "Long":
                             case "long":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (long)(" + dic.Value.ToString() + ");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt64(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "string":
                             case "String":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = (string)(" + LiteralCadena(dic.Value) + ");\n");
 		                        break;
                             case "DateTime":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToDateTime(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToDateTime(" + LiteralCadena(dic.Value) + ");\n");
                 		        break;
                             case "decimal":
-                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " =  Convert.ToDecimal(\"" + dic.Value.ToString() + "\");\n");
+                                build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " =  Convert.ToDecimal(" + LiteralCadena(dic.Value) + ");\n");
                 		        break;
                             default:
                 		        break;
@@ -327,7 +327,7 @@ namespace VelleLio.Base
                         // PROCESAR PROPIEDADES NULABLE
                         if (p.PropertyType.Name.Length > 8)
                             if (p.PropertyType.Name.Substring(0, 8) == "Nullable")
-                                build.Append("ent." + props.GetValue(x).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = " + ((dic.Value.ToString() == "") ? "Convert.ToInt32(\"0\")" : dic.Value.ToString()) + ";\n");
+                                build.Append("ent." + props.GetValue(x).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToInt32(" + ((dic.Value.ToString() == "") ? "\"0\"" : LiteralCadena(dic.Value)) + ");\n");
 
 		        	break;
                 case 3:

@@ -1426,7 +1426,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                         if (resultadoPropertyInfo.PropertyType.IsEnum)
                                         {
                                             constructor.Append("Enum PropertyEnumerator = (Enum)(Evaluador.ConvertStringToObject(\"" + arrAtributos.GetValue(1).ToString() + "\"));\n");
-                                            constructor.Append("object k" + i + " = Enum.Parse(PropertyEnumerator.GetType(), \"" + pareja.Value.ToString() + "\");\n");
+                                            constructor.Append("object k" + i + " = Enum.Parse(PropertyEnumerator.GetType(), " + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                             constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (" + arrAtributos.GetValue(j + 1).ToString() + ")k" + i + "; \n");
                                         }
                                         else
@@ -1434,44 +1434,44 @@ namespace KioskoSuperNOMINA.Web.Models
                                             switch (resultadoPropertyInfo.PropertyType.Name)
                                             {
                                                 case "char":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToChar(\"" + pareja.Value.ToString() + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
 
                                                     break;
                                                 case "Char":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToChar(\"" + pareja.Value.ToString() + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int32":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt32(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int16":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt16(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt16(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int64":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt64(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int":
                                                 case "int":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (int)(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Float":
                                                 case "float":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (float)(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
 
                                                     break;
 
                                                 case "Long":
                                                 case "long":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (long)(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "string":
                                                 case "String":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (string)(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDateTime(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "decimal":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDecimal(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
 
                                             }
@@ -1479,7 +1479,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                             {
                                                 if (resultadoPropertyInfo.PropertyType.Name.Substring(0, 8) == "Nullable")
                                                 {
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = " + (pareja.Value.ToString() == "" ? "Convert.ToInt32(\"0\")" : pareja.Value.ToString()) + ";\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToInt32(" + (pareja.Value.ToString() == "" ? "\"0\"" : VelleLio.Base.Evaluador.LiteralCadena(pareja.Value)) + ");\n");
                                                 }
                                             }
 
@@ -1502,7 +1502,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                         if (resultadoPropertyInfo.PropertyType.IsEnum)
                                         {
                                             constructor.Append("Enum PropertyEnumerator = (Enum)(Evaluador.ConvertStringToObject(\"" + arrAtributos.GetValue(1).ToString() + "\"));\n");
-                                            constructor.Append("object k" + i + " = Enum.Parse(PropertyEnumerator.GetType(), \"" + pareja.Value.ToString() + "\");\n");
+                                            constructor.Append("object k" + i + " = Enum.Parse(PropertyEnumerator.GetType(), " + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                             constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = (" + arrAtributos.GetValue(j + 1).ToString()  + ")k" + i + "; \n");
                                         }
                                         else
@@ -1510,44 +1510,44 @@ namespace KioskoSuperNOMINA.Web.Models
                                             switch (resultadoPropertyInfo.PropertyType.Name)
                                             {
                                                 case "char":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToChar(\"" + pareja.Value.ToString() + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
 
                                                     break;
                                                 case "Char":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToChar(\"" + pareja.Value.ToString() + "\");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToChar(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int32":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt32(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int16":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt16(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt16(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int64":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt64(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Int":
                                                 case "int":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (int)(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt32(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "Float":
                                                 case "float":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (float)(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
 
                                                     break;
 
                                                 case "Long":
                                                 case "long":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (long)(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt64(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "string":
                                                 case "String":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = (string)(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "DateTime":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDateTime(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
                                                 case "decimal":
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDecimal(" + pareja.Value.ToString() + ");\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
 
                                             }
@@ -1555,7 +1555,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                             {
                                                 if (resultadoPropertyInfo.PropertyType.Name.Substring(0, 8) == "Nullable")
                                                 {
-                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = " + (pareja.Value.ToString() == "" ? "Convert.ToInt32(\"0\")" : pareja.Value.ToString()) + ";\n");
+                                                    constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToInt32(" + (pareja.Value.ToString() == "" ? "\"0\"" : VelleLio.Base.Evaluador.LiteralCadena(pareja.Value)) + ");\n");
                                                 }
                                             }
 
@@ -1575,7 +1575,7 @@ namespace KioskoSuperNOMINA.Web.Models
                         StringBuilder constructor = new StringBuilder();
 
                         constructor.Append("\nEnum PropertyEnumerator" + i + " = (Enum)(Evaluador.ConvertStringToObject(\"" + prop.PropertyType.Name.ToString() + "\"));\n");
-                        constructor.Append("object k" + i + " = Enum.Parse(PropertyEnumerator" + i + ".GetType(), \"" + pareja.Value.ToString() + "\");\n");
+                        constructor.Append("object k" + i + " = Enum.Parse(PropertyEnumerator" + i + ".GetType(), " + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                         constructor.Append("ent." + pareja.Key.ToString() + " = (" + prop.PropertyType.Name.ToString() + ")k" + i + "; \n");
                         resultado.Append(constructor.ToString());
                     }

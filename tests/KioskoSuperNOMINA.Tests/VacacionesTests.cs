@@ -356,8 +356,8 @@ namespace KioskoSuperNOMINA.Tests
             BaseDatos.Ejecutar("update tblSolicitudVacacion set Estado = 3 where Id = @p0", IdSolicitud(eq.Empleado, eq.Viernes));
             using (var kiosko = Sesion(eq.Empleado))
             {
-                Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosFormatoVacacion",
-                    "Hql", "from SolicitudVacacion o where o.Estado = 3 and o.Empleado.Clave  = " + eq.Empleado.Clave, "saldo", "8"));
+                // The server prints the requests of the session's own user; the client sends only the balance.
+                Assert.Equal("{success:true}", kiosko.Post("Configuracion/GuardarParametrosFormatoVacacion", "saldo", "8"));
                 List<string> impreso = Impreso(kiosko);
                 Assert.Contains(eq.Empleado.Clave + " ANA EMPLEADA", impreso);
                 Assert.Contains(eq.Anio.ToString(), impreso);

@@ -312,11 +312,9 @@ namespace KioskoSuperNOMINA.UI.Solicitudes
                 CajaAlerta.Mostrar(sMensaje, enumTipoAlerta.Informacion, enumTipoSecuenciaBotones.SinGuardarCancelar, (object ss, EventArgs aa) =>
                 {
                     _imprimiendo = true;
-                    string sReporte = string.Empty;
                     string sSaldo = lblSaldo.Text;
-                    sReporte = "from SolicitudVacacion o where o.Estado = 3 and o.Empleado.Clave  = " + _principal.Usuario.Clave;
 
-                    AjaxRequest request = new AjaxRequest { Uri = "Configuracion/GuardarParametrosFormatoVacacion", Params = new Dictionary<string, object> { { "Hql", sReporte }, { "saldo", sSaldo } }, AjaxResponse = (r, a) =>
+                    AjaxRequest request = new AjaxRequest { Uri = "Configuracion/GuardarParametrosFormatoVacacion", Params = new Dictionary<string, object> { { "saldo", sSaldo } }, AjaxResponse = (r, a) =>
                             {
                                 _imprimiendo = false;
                                 VelleLio.Silverlight.Base.Tools.AbrirVisualizadorReporte(true);

@@ -1799,7 +1799,7 @@ namespace KioskoSuperNOMINA.Web.Controllers
         #endregion
         #region FormatoVacacio
         [VelleLio.Base.ActionFilters.SessionPerRequestFilter]
-        public ActionResult GuardarParametrosFormatoVacacion(string hql, string saldo)
+        public ActionResult GuardarParametrosFormatoVacacion(string saldo)
         {
             ParametrosReporteDTO _parametrosReporte = new ParametrosReporteDTO();
             _parametrosReporte.TipoReporte = "True";
@@ -1811,7 +1811,9 @@ namespace KioskoSuperNOMINA.Web.Controllers
             var applicationContext = ContextRegistry.GetContext();
             var _SvSolicitudVacacion = (IServiciosSolicitudVacacion)applicationContext.GetObject("ServiciosSolicitudVacacion");
 
-            IList<SolicitudVacacion> lstobj = _SvSolicitudVacacion.FindByQueryFiltered(hql);
+            // The authorized requests of the user of this session, as CapturarVacaciones prints them.
+            var usuario = (Usuario)JsonManager.ConvertJsonToObject(typeof(Usuario), sm.UsuarioJSON);
+            IList<SolicitudVacacion> lstobj = _SvSolicitudVacacion.FindByQueryFiltered("from SolicitudVacacion o where o.Estado = 3 and o.Empleado.Clave = " + usuario.Clave);
             ReportesController.ListObject = lstobj;
             ReportesController.Parametros = _parametrosReporte;
 

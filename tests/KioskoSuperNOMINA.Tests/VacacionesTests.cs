@@ -245,10 +245,12 @@ namespace KioskoSuperNOMINA.Tests
                 Assert.Equal(new[] { Tuple.Create(eq.Viernes, 3), Tuple.Create(lunes, 2) }, Dias(eq.Empleado));
                 Assert.Single(CorreosA(eq.Empleado.Email, desde, texto: "fue cambiado a Autorizado"));
 
-                // Cancelling in a batch gives the day back to the balance of its year.
+                // Cancelling in a batch gives the day back to the balance of its year, and to the total of all years.
+                NuevoMovimiento(eq.Empleado.IdKiosko, eq.Anio - 1, 0, 5, 0, 5);
+                BaseDatos.Ejecutar("update tblEmpleadoKiosko set SaldoVAC = SaldoVAC + 5 where Id = @p0", eq.Empleado.IdKiosko);
                 kiosko.Post("Configuracion/CambiarEstadoSolicitudVacaciones", "objEntity", Lote(eq.Empleado, otra, lunes, marcada, eq.Viernes), "estado", "5");
                 Assert.Equal(new[] { Tuple.Create(eq.Viernes, 3), Tuple.Create(lunes, 5) }, Dias(eq.Empleado));
-                Assert.Equal(9, SaldoVAC(eq.Empleado));
+                Assert.Equal(14, SaldoVAC(eq.Empleado));
                 Assert.Equal(new[] { 0, 10, 1, 0, 9, 0 }, Movimiento(eq.Empleado.IdKiosko, eq.Anio));
             }
         }

@@ -1410,7 +1410,6 @@ namespace KioskoSuperNOMINA.Web.Controllers
                     int idUsuario = _servicioUsuario.ObtenerIdUsuarioPorClave(Convert.ToInt32(sm.idUsuario));
                     var _servSolicitudVacacion = (IServiciosSolicitudVacacion)applicationContext.GetObject("ServiciosSolicitudVacacion");
                     _servSolicitudVacacion.CambiarEstado(entety.Id, (EnumEstadoSolicitudVacacion)estado, idUsuario, "");
-                    int saldoEmpleado = 0;
 
                     EnumEstadoSolicitudVacacion evIndex = (EnumEstadoSolicitudVacacion)estado;
                     if (evIndex == EnumEstadoSolicitudVacacion.Cancelado)
@@ -1424,11 +1423,10 @@ namespace KioskoSuperNOMINA.Web.Controllers
                             {
                                 empleado.MovimientoVAC[j].Disfrutadas -= 1;
                                 empleado.MovimientoVAC[j].Saldo += 1;
-                                saldoEmpleado = empleado.MovimientoVAC[j].Saldo;
                                 break;
                             }
                         }
-                        empleado.SaldoVAC = saldoEmpleado;
+                        empleado.SaldoVAC += 1;
                         _servicioEmpleado.Update(empleado);
                     }
                     if (usuarioC.Email != null && usuarioC.Email.Length > 0)

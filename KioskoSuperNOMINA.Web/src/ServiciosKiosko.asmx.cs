@@ -178,7 +178,8 @@ namespace KioskoSuperNOMINA.Web
 
         private bool validacionUsuario(String usuario , String password)
         {
-            if(usuario=="usuario@empresa.example" && password == "CONTRASENA_PLACEHOLDER" )
+            var cuenta = System.Configuration.ConfigurationManager.AppSettings;
+            if(usuario != null && usuario == cuenta["UsuarioServiciosKiosko"] && password == cuenta["ContrasenaServiciosKiosko"])
             {
                 return true;
             }

@@ -49,15 +49,11 @@ namespace KioskoSuperNOMINA.Core
             set { _aIMPO = value; }
         }
 
-        /// <summary>
-        /// Reads and writes _aTRAB, the same field as ATRAB, so setting either property changes
-        /// both; _Clave is never used.
-        /// </summary>
         [DataMember]
         public int Clave
         {
-            get { return _aTRAB; }
-            set { _aTRAB = value; }
+            get { return _Clave; }
+            set { _Clave = value; }
         }
     }
 }

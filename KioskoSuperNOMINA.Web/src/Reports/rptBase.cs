@@ -283,7 +283,9 @@ namespace KioskoSuperNOMINA.Web.Reports
                                 var properties1 = obtjeto1.GetType().GetProperty(prop.Name);
                                 var atributos1 = VelleLio.Base.View.JsonManager.ExtraerAtributo(properties1);
 
-                                if (atributos[0].Description.Length > 0)
+                                // A property without a description has no attribute to make a column
+                                // from; its null value still uses one column index below.
+                                if (atributos.Length > 0 && atributos[0].Description.Length > 0)
                                 {
                                     CrearControl(atributos1[0],
                                                  atributos1[0],
@@ -438,8 +440,13 @@ namespace KioskoSuperNOMINA.Web.Reports
                         {
                             PropertyInfo[] propiedades1 = new PropertyInfo[10];
                             int cont1 = 0;
-                            // obj is not null-checked here, unlike in ReportStart.
                             var obj = obtjeto1.GetType().GetProperty(prop.Name).GetValue(obtjeto1, null);
+                            // A null nested object uses one column index, as in ReportStart.
+                            if (obj == null)
+                            {
+                                contador++;
+                                continue;
+                            }
                             #region Ordena las propiedades
                             foreach (PropertyInfo propiedad in obj.GetType().GetProperties())
                             {

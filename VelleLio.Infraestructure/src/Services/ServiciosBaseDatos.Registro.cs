@@ -175,7 +175,7 @@ namespace VelleLio.Infraestructure.Services
 
         MoverArchivosCFD(_DAO.ObtenerCfdsEmpresaSucursal(conn, iEmpresa, iSucursal, (int)modulo.Ingreso, sqlTrans), (int)modulo.Ingreso);
         MoverArchivosCFD(_DAO.ObtenerCfdsEmpresaSucursal(conn, iEmpresa, iSucursal, (int)modulo.Egreso, sqlTrans), (int)modulo.Egreso);
-        MoverArchivosCFD(_DAO.ObtenerCfdsEmpresaSucursal(conn, iEmpresa, iSucursal, (int)modulo.Notas_Credito, sqlTrans), (int)modulo.Ingreso);
+        MoverArchivosCFD(_DAO.ObtenerCfdsEmpresaSucursal(conn, iEmpresa, iSucursal, (int)modulo.Notas_Credito, sqlTrans), (int)modulo.Notas_Credito);
 
       }
     }

@@ -53,14 +53,14 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                 busy_festivos.IsBusy = true;
 
 
-                this.PaginaBase.btnImprimir_onClick += new EventHandler(delegate
-                {
-                    var imprimir = new PopupImpresionDiasFestivos();
-                    imprimir.Show();
-                });
-
                 if (PaginaBase != null)
                 {
+                    this.PaginaBase.btnImprimir_onClick += new EventHandler(delegate
+                    {
+                        var imprimir = new PopupImpresionDiasFestivos();
+                        imprimir.Show();
+                    });
+
                     PaginaBase.RequestManager.FormComplete += RequestManager_FormComplete;
                 }
 

@@ -205,9 +205,8 @@ namespace KioskoSuperNOMINA.UI.Configuracion {
             // flag keeps the lists from reloading and stops the print handler from being
             // subscribed a second time.
             if (!_loaded) {
-                PaginaBase.ObtenerBarraBotones().MostrarBoton(enumTipoBoton.Eliminar, false);
-
                 if (PaginaBase != null) {
+                    PaginaBase.ObtenerBarraBotones().MostrarBoton(enumTipoBoton.Eliminar, false);
                     busy_captura.IsBusy = true;
 
                     // The lookup lists reload one after another, each inside the previous one's

@@ -77,8 +77,8 @@ namespace KioskoSuperNOMINA.UI.Configuracion {
             if (!_loaded) {
                 this.busy_usuarios.Focus();
                 this.busy_usuarios.IsBusy = true;
-                this.PaginaBase.ObtenerBarraBotones().MostrarBoton(enumTipoBoton.limpiar, false);
                 if (this.PaginaBase != null) {
+                    this.PaginaBase.ObtenerBarraBotones().MostrarBoton(enumTipoBoton.limpiar, false);
                     // The combos reload one after another, each inside the previous callback. The
                     // user entity is fetched only after all eleven lists are filled, so its bound
                     // values can match list items. The busy indicator stays on until that fetch

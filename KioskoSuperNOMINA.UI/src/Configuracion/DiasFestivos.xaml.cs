@@ -52,15 +52,17 @@ namespace KioskoSuperNOMINA.UI.Configuracion
                 // clears it in BuscarUltimaEntidad.
                 busy_festivos.IsBusy = true;
 
-                PaginaBase.btnImprimir_onClick += (s, a) =>
-                {
-                    new PopupImpresionDiasFestivos().Show();
-                };
-
                 if (PaginaBase != null)
+                {
+                    PaginaBase.btnImprimir_onClick += (s, a) =>
+                    {
+                        new PopupImpresionDiasFestivos().Show();
+                    };
+
                     PaginaBase.RequestManager.FormComplete += new EventHandler(RequestManager_FormComplete);
 
-                PaginaBase.ObtenerBarraBotones().Visibility = System.Windows.Visibility.Collapsed;
+                    PaginaBase.ObtenerBarraBotones().Visibility = System.Windows.Visibility.Collapsed;
+                }
 
                 // These tell the grid which entity and list types to create for rows captured in
                 // it.

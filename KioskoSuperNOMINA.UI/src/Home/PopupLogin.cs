@@ -320,7 +320,8 @@ namespace KioskoSuperNOMINA.UI.Home
         private void FuncionProceder()
         {
             int clave;
-            if (string.IsNullOrEmpty(txtUsuario.Text) || string.IsNullOrEmpty(txtContrasena.Text) || !Int32.TryParse(txtUsuario.Text, out clave))
+            // In demo mode the user is filled in as "Supervisor"; the server logs such a user in as its demo user.
+            if (string.IsNullOrEmpty(txtUsuario.Text) || string.IsNullOrEmpty(txtContrasena.Text) || (_esDemo == 0 && !Int32.TryParse(txtUsuario.Text, out clave)))
             {
                 bi_login.IsBusy = false;
                 CajaAlerta.Mostrar("Debe indicar los datos del Usuario", callback:(ss,aa)=>
@@ -379,7 +380,8 @@ namespace KioskoSuperNOMINA.UI.Home
 
         private void AccesarAplicacion()
         {
-            var clave = Convert.ToInt32(txtUsuario.Text);
+            int clave;
+            Int32.TryParse(txtUsuario.Text, out clave);
             var password = txtContrasena.Text;
             var usuario = new Usuario();
             usuario.Clave = clave;

@@ -167,6 +167,13 @@ namespace KioskoSuperNOMINA.UI.Nomina {
                     });
                 return;
             }
+            if (txtAplicacionD.Text.Length < 10) {
+                CajaAlerta.Mostrar("¿Debe indicar la fecha de aplicación?", enumTipoAlerta.Informacion, enumTipoSecuenciaBotones.AceptarCancelar,
+                    (ss, aa) => {
+                        txtAplicacionD.Focus();
+                    });
+                return;
+            }
 
             if (!_imprimiendo) {
 

@@ -318,10 +318,11 @@ namespace KioskoSuperNOMINA.UI.Solicitudes {
         }
 
         private void txtDias7mo_LostFocus(object sender, RoutedEventArgs e) {
-            // Both dates are parsed from the text boxes; empty or unreadable text makes
-            // DateTime.Parse throw.
-            DateTime intermedio1 = DateTime.Parse(txtFechaFin.Text);
-            DateTime intermedio2 = DateTime.Parse(txtFechaInicio.Text);
+            // Both dates are parsed from the text boxes; while either is empty or unreadable
+            // there is nothing to count.
+            DateTime intermedio1, intermedio2;
+            if (!DateTime.TryParse(txtFechaFin.Text, out intermedio1) || !DateTime.TryParse(txtFechaInicio.Text, out intermedio2))
+                return;
             // The return date is the day after the end date.
             txtRegreso.Text = intermedio1.AddDays(1).ToString().Remove(11);
             TimeSpan difference = intermedio1.Subtract(intermedio2);

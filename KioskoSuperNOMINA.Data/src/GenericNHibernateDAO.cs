@@ -1088,6 +1088,7 @@ namespace KioskoSuperNOMINA.Data
                                                     break;
                                                 case "Float":
                                                 case "float":
+                                                case "Single":
                                                     objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                                 case "Long":
@@ -1101,6 +1102,7 @@ namespace KioskoSuperNOMINA.Data
                                                 case "DateTime":
                                                     objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
+                                                case "Decimal":
                                                 case "decimal":
                                                     objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break; 
@@ -1163,6 +1165,7 @@ namespace KioskoSuperNOMINA.Data
                                                     break;
                                                 case "Float":
                                                 case "float":
+                                                case "Single":
                                                     objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
                                                 case "Long":
@@ -1176,6 +1179,7 @@ namespace KioskoSuperNOMINA.Data
                                                 case "DateTime":
                                                     objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ");\n");
                                                     break;
+                                                case "Decimal":
                                                 case "decimal":
                                                     objPropiedad.Append("ent." + subPropiedad.GetValue(0).ToString() + "." + subPropiedad.GetValue(1).ToString() + "." + subPropiedad.GetValue(2).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(entry.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;

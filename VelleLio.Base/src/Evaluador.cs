@@ -14,6 +14,24 @@ namespace VelleLio.Base
     {
         private SessionManager sm = new SessionManager();
 
+        // Each source compiles once: its assembly is kept and reused, since a loaded assembly is
+        // never unloaded from the AppDomain.
+        private static readonly System.Collections.Generic.Dictionary<string, Assembly> compilados = new System.Collections.Generic.Dictionary<string, Assembly>();
+
+        private static Assembly Compilar(CSharpCodeProvider proveedor, CompilerParameters cp, string codigo)
+        {
+            Assembly a;
+            lock (compilados)
+                compilados.TryGetValue(codigo, out a);
+            if (a == null)
+            {
+                a = proveedor.CompileAssemblyFromSource(cp, new String[] { codigo }).CompiledAssembly;
+                lock (compilados)
+                    compilados[codigo] = a;
+            }
+            return a;
+        }
+
         public static object ConvertStringToObject(string entidad)
         {
             SessionManager sm= new SessionManager();
@@ -74,9 +92,7 @@ namespace VelleLio.Base
             src.Append("} \n");
             src.Append("}\n");
 
-            CompilerResults cr = proveedor.CompileAssemblyFromSource(cp, new String[] { src.ToString() });
-            
-			Assembly a = cr.CompiledAssembly;
+			Assembly a = Compilar(proveedor, cp, src.ToString());
             Object o = a.CreateInstance("CSCodeEvaler.CSCodeEvaler");
             
 
@@ -138,9 +154,7 @@ namespace VelleLio.Base
             src.Append("} \n");
             src.Append("}\n");
 
-            CompilerResults cr = proveedor.CompileAssemblyFromSource(cp, new String[] { src.ToString() });
-
-            Assembly a = cr.CompiledAssembly;
+            Assembly a = Compilar(proveedor, cp, src.ToString());
             Object o = a.CreateInstance("CSCodeEvaler.CSCodeEvaler");
 
 
@@ -194,6 +208,7 @@ namespace VelleLio.Base
                             break;
                             case "Float":
                             case "float":
+                            case "Single":
                                 build.Append("ent." + props.GetValue(x).ToString() + " = Convert.ToSingle(" + LiteralCadena(dic.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                             break;
                             case "Long":
@@ -253,6 +268,7 @@ namespace VelleLio.Base
                             break;
                             case "Float":
                             case "float":
+                            case "Single":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToSingle(" + LiteralCadena(dic.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                             break;
                             case "Long":
@@ -266,6 +282,7 @@ namespace VelleLio.Base
                             case "DateTime":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDateTime(" + LiteralCadena(dic.Value) + ");\n");
                             break;
+                            case "Decimal":
                             case "decimal":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + " = Convert.ToDecimal(" + LiteralCadena(dic.Value) + ");\n");
                             break;
@@ -304,6 +321,7 @@ namespace VelleLio.Base
 		                        break;
                             case "Float":
                             case "float":
+                            case "Single":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToSingle(" + LiteralCadena(dic.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
 		                        break;
                             case "Long":
@@ -317,6 +335,7 @@ namespace VelleLio.Base
                             case "DateTime":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " = Convert.ToDateTime(" + LiteralCadena(dic.Value) + ");\n");
                 		        break;
+                            case "Decimal":
                             case "decimal":
                                 build.Append("ent." + props.GetValue(0).ToString() + "." + props.GetValue(1).ToString() + "." + props.GetValue(2).ToString() + " =  Convert.ToDecimal(" + LiteralCadena(dic.Value) + ");\n");
                 		        break;

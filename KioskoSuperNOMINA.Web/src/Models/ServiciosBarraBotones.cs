@@ -1455,6 +1455,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                     break;
                                                 case "Float":
                                                 case "float":
+                                                case "Single":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
 
                                                     break;
@@ -1470,6 +1471,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                 case "DateTime":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
+                                                case "Decimal":
                                                 case "decimal":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;
@@ -1531,6 +1533,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                     break;
                                                 case "Float":
                                                 case "float":
+                                                case "Single":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToSingle(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
 
                                                     break;
@@ -1546,6 +1549,7 @@ namespace KioskoSuperNOMINA.Web.Models
                                                 case "DateTime":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDateTime(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ");\n");
                                                     break;
+                                                case "Decimal":
                                                 case "decimal":
                                                     constructor.Append("ent." + arrAtributos.GetValue(0).ToString() + "." + arrAtributos.GetValue(1).ToString() + "." + arrAtributos.GetValue(2).ToString() + " = Convert.ToDecimal(" + VelleLio.Base.Evaluador.LiteralCadena(pareja.Value) + ", System.Globalization.CultureInfo.InvariantCulture);\n");
                                                     break;

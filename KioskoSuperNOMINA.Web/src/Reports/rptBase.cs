@@ -176,7 +176,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                          atributos[0],
                                                          i,
                                                          anchoInicial,
-                                                         null, 0);
+                                                         null, atributos[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos[0].Description.Split('|')[0].Split('@')[4]) : 0);
 
                                                 anchoInicial += largo;
 
@@ -205,7 +205,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                      atributos1[0],
                                                      i,
                                                      anchoInicial,
-                                                     null, 0);
+                                                     null, atributos[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos[0].Description.Split('|')[0].Split('@')[4]) : 0);
 
                                         anchoInicial += largo;
 
@@ -264,7 +264,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                      atributos1[0],
                                                      i,
                                                      anchoInicial,
-                                                     null, 0);
+                                                     null, atributos1[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos1[0].Description.Split('|')[0].Split('@')[4]) : 0);
 
                                             anchoInicial += largo;
 
@@ -291,7 +291,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                  atributos1[0],
                                                  i,
                                                  anchoInicial,
-                                                 null, 0);
+                                                 null, atributos[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos[0].Description.Split('|')[0].Split('@')[4]) : 0);
 
                                     anchoInicial += largo;
 
@@ -545,7 +545,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                             }
                             else
                             {
-                                if (Convert.ToInt16(obj.GetType().GetProperty(propiedad).GetValue(obj, null).ToString()) == 0)
+                                if (Convert.ToInt64(obj.GetType().GetProperty(propiedad).GetValue(obj, null).ToString()) == 0)
                                     ((TextBox)detail.Controls["control" + cont]).Text = "";
                                 else
                                     ((TextBox)detail.Controls["control" + cont]).Text = VelleLio.Base.View.JsonManager.RellenaCeros(obj.GetType().GetProperty(propiedad).GetValue(obj, null).ToString(), Convert.ToInt16(atributos1[0].Description.Split('|')[0].Split('@')[1]));
@@ -682,14 +682,15 @@ namespace KioskoSuperNOMINA.Web.Reports
             // next.
             alinea = "";
 
-            if (att1.Description.Split('|')[0].Split('@').Length > 4)
-                alinea = att1.Description.Split('|')[0].Split('@')[4].ToString() == "R" ? ";text-align:right" : "";
+            // A sixth '@' item "R" right-aligns the data; the fifth is the field length.
+            if (att1.Description.Split('|')[0].Split('@').Length > 5)
+                alinea = att1.Description.Split('|')[0].Split('@')[5].ToString() == "R" ? ";text-align:right" : "";
 
             dato.Style = "font-size: 8pt; font-family: Arial" + alinea;
             
-            // Exactly five '@' items use the length passed in. Otherwise the width comes from part
+            // Five or more '@' items use the length passed in. Otherwise the width comes from part
             // [1] after '|'.
-            if (att1.Description.Split('|')[0].Split('@').Length == 5)
+            if (att1.Description.Split('|')[0].Split('@').Length > 4)
                 dato.Width = CalculaTamanoCampo(longCampo);
             else
                 dato.Width = CalculaTamanoCampo(Convert.ToInt16(att2.Description.Split('|')[1]));

@@ -176,7 +176,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                          atributos[0],
                                                          i,
                                                          anchoInicial,
-                                                         null, atributos[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos[0].Description.Split('|')[0].Split('@')[4]) : 0);
+                                                         null, 0);
 
                                                 anchoInicial += largo;
 
@@ -205,7 +205,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                      atributos1[0],
                                                      i,
                                                      anchoInicial,
-                                                     null, atributos[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos[0].Description.Split('|')[0].Split('@')[4]) : 0);
+                                                     null, 0);
 
                                         anchoInicial += largo;
 
@@ -264,7 +264,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                      atributos1[0],
                                                      i,
                                                      anchoInicial,
-                                                     null, atributos1[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos1[0].Description.Split('|')[0].Split('@')[4]) : 0);
+                                                     null, 0);
 
                                             anchoInicial += largo;
 
@@ -291,7 +291,7 @@ namespace KioskoSuperNOMINA.Web.Reports
                                                  atributos1[0],
                                                  i,
                                                  anchoInicial,
-                                                 null, atributos[0].Description.Split('|')[0].Split('@').Length > 4 ? Convert.ToInt32(atributos[0].Description.Split('|')[0].Split('@')[4]) : 0);
+                                                 null, 0);
 
                                     anchoInicial += largo;
 
@@ -688,10 +688,10 @@ namespace KioskoSuperNOMINA.Web.Reports
 
             dato.Style = "font-size: 8pt; font-family: Arial" + alinea;
             
-            // Five or more '@' items use the length passed in. Otherwise the width comes from part
-            // [1] after '|'.
+            // Five or more '@' items take the width from the fifth, the length every caller moves x
+            // by. Otherwise the width comes from part [1] after '|'.
             if (att1.Description.Split('|')[0].Split('@').Length > 4)
-                dato.Width = CalculaTamanoCampo(longCampo);
+                dato.Width = CalculaTamanoCampo(Convert.ToInt32(att1.Description.Split('|')[0].Split('@')[4]));
             else
                 dato.Width = CalculaTamanoCampo(Convert.ToInt16(att2.Description.Split('|')[1]));
 
